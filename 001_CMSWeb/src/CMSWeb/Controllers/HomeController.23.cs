@@ -1,0 +1,81 @@
+using System;
+using System.Linq;
+using System.Web;
+using System.Web.Mvc;
+using Bamboo.BSTL.Web;
+using Bamboo.BSTL;
+using Bamboo.BSTL.Extension;
+using CMSWeb._Code;
+using CMSWeb.DB.CMS;
+using AsyncPoco;
+using System.Threading.Tasks;
+using System.Web.Routing;
+using P = CMSWeb._Code.Parser;
+using S = CMSWeb._Code.SessionObj;
+using CMSWeb._Code.LineBot;
+
+namespace CMSWeb.Controllers
+{
+    public partial class HomeController : Controller
+    {
+
+        /// <summary>
+        /// Sent instead of the page when the session is not logged in; reloading the whole page
+        /// lets the site's normal login handling take over, including when this is fetched by ajax.
+        /// </summary>
+        public static string retAjaxTimeout = "<script>window.location.reload(true);</script>";
+
+        [Route("研報_關鍵字組合_ItemUpdate")]
+        public virtual async Task<ActionResult> 研報_關鍵字組合_ItemUpdate()
+        {
+            var ret = new ItemReturn<研報_關鍵字組合>();
+
+            if (!S.GetInstance().IsLogged()) return Content(retAjaxTimeout);
+
+            try
+            {
+                var query = Sql.Builder;
+                query.Append($@"
+SELECT *
+    FROM [{研報_關鍵字組合.TableName}] 
+    WHERE 1=1
+");
+                // The id is required: a missing or blank value throws rather than running the
+                // query with only "1=1", which would return every row.
+                if (Request["研報_關鍵字組合_ID"].Nullify() != null)
+                {
+                    // int.Parse throws on a non-numeric id; the value goes in as parameter @0, not
+                    // as SQL text.
+                    query.Append($" AND {研報_關鍵字組合._ID}=@0", int.Parse(Request["研報_關鍵字組合_ID"]));
+                }
+                else
+                {
+                    throw new InvalidOperationException(研報_關鍵字組合._ID);
+                }
+
+                query.Append($"ORDER BY {研報_關鍵字組合._ID} DESC");
+
+                var db = DB.CMS.CMS.GetInstance();
+                var items = await db.FetchAsync<研報_關鍵字組合>(query);
+                // An id with no matching row also throws, so the view always receives an item.
+                if (!items.Any())
+                {
+                    throw new InvalidOperationException(研報_關鍵字組合._ID);
+                }
+                var item = items.First();
+                var _itemReturn = new ItemReturn<研報_關鍵字組合>()
+                {
+                    Item = item,
+                    Key = 研報_關鍵字組合._ID
+                };
+                ViewBag.Item = _itemReturn;
+
+                return View(MVC.Home.Views.研報_關鍵字組合_ItemUpdate);
+            }
+            catch (Exception)
+            {
+                throw;
+            }
+        }
+    }
+}

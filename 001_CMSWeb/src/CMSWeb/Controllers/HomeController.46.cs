@@ -1,0 +1,8 @@
+using System.Web.Mvc;
+
+namespace CMSWeb.Controllers
+{
+    public partial class HomeController : Controller
+    {
+    }
+}

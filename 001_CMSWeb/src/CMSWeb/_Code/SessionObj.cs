@@ -1,0 +1,117 @@
+using AsyncPoco;
+using System;
+using System.Web;
+using System.Diagnostics;
+using CMSWeb.DB.CMS;
+
+namespace CMSWeb._Code
+{
+    public class SessionObj
+    {
+        private readonly HttpSessionStateBase _session;
+
+        public void RegisterLoginCookie(HttpResponseBase response) {
+            Debug.Assert(IsLogged());
+
+            var cookieLoggedID = new HttpCookie("cookie_loggedID")
+            {
+                Expires = DateTime.Now.AddDays(7),
+                Value = GetLoggedUser().User_ID.ToString(),
+                Path = "/"
+            };
+
+            response.SetCookie(cookieLoggedID);
+        }
+
+        public void UnregisterLoginCookie(HttpResponseBase response)
+        {
+            var cookieLoggedID = new HttpCookie("cookie_loggedID")
+            {
+                Expires = DateTime.Now.AddDays(-365),
+                Path = "/"
+            };
+             
+            var cookiePassword = new HttpCookie("cookie_password")
+            {
+                Expires = DateTime.Now.AddDays(-365),
+                Path = "/"
+            };
+
+            response.SetCookie(cookieLoggedID);
+            response.SetCookie(cookiePassword);
+        }
+
+        public static SessionObj GetInstance()
+        {
+            var session = new SessionObj();
+            return session;
+        }
+
+        public static HttpSessionStateBase _GetSession()
+        {
+            HttpSessionStateBase theSession = new HttpSessionStateWrapper(HttpContext.Current.Session);
+            return theSession;
+        }
+
+        public SessionObj()
+        {
+            _session = _GetSession();
+        }
+
+        public SessionObj(HttpSessionStateBase session)
+        {
+            _session = session;
+        }
+
+        public User GetLoggedUser()
+        {
+            return (User)_session["logged_user"];
+        }
+
+        public void SetLoggedUser(User user)
+        {
+            _session["logged_user"] = user;
+        }
+
+        public void Logout()
+        {
+            _session["logged_user"] = null;
+        }
+
+        public Boolean IsLogged()
+        {
+            var user = (User)_session["logged_user"];
+            return user != null ? true : false;
+        }
+
+        public Boolean IsLogged(int userID)
+        {
+            return IsLogged() && userID == GetLoggedUser().User_ID;
+        }
+        public Boolean IsLogged(int? userID)
+        {
+            if (!userID.HasValue)
+                return false;
+            return IsLogged() && userID == GetLoggedUser().User_ID;
+        }
+
+        public Boolean IsLogged(int[] someUsers)
+        {
+            foreach (var uid in someUsers)
+            {
+                if (!IsLogged())
+                    break;
+                if (uid == GetLoggedUser().User_ID)
+                    return true;
+            }
+
+            return false;
+        }
+         
+
+        public Boolean IsAdmin()
+        {
+            return IsLogged(new int[] { 1 });
+        }
+    }
+}
