@@ -5,15 +5,8 @@ using System.Linq;
 using System.Web;
 using System.Web.Mvc;
 using System.Threading.Tasks;
-using Bamboo.BSTL.Encryption;
-using Bamboo.BSTL.IO;
-using Bamboo.BSTL.Web;
 using Bamboo.BSTL.Extension;
 using CMSWeb.Controllers;
-using CMSWeb.Services;
-using CMSWeb.Models.CMSModel;
-using CMSWeb.Models.IO;
-using CMSWeb.Models.IO.Fetch;
 using AsyncPoco;
 
 namespace CMSWeb.Controllers

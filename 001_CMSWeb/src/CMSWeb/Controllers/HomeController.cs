@@ -14,12 +14,6 @@ namespace CMSWeb.Controllers
     public partial class HomeController : Controller
     {
 
-        ///逾時回應值
-        ///begin
-        public static string retAjaxTimeout;
-        ///end
-
-
         /// <summary>index
         /// </summary>  
         /// <returns> </returns>
@@ -46,7 +40,7 @@ namespace CMSWeb.Controllers
                     throw new InvalidOperationException();
 
                 LoginLogic.LoginRes res = await LoginLogic.LogMeIn(param_Account, param_Password);
-                if (res != LoginLogic.LoginRes.ok)
+                if (res != LoginLogic.LoginRes.Success)
                     throw new InvalidOperationException();
 
                 var ajaxDone = new AjaxDone

@@ -1,6 +1,5 @@
 using AsyncPoco;
 using AsyncPoco.Attributes.Special;
-using CMS;
 using fastJSON;
 using System;
 using System.ComponentModel.DataAnnotations;
@@ -18,7 +17,7 @@ namespace CMSWeb.DB.CMS
     [PrimaryKey("基金_ID", autoIncrement = false)]
     [ExplicitColumns]
     [MetadataType(typeof(Metadata))]
-    public class 基金 : Record<基金>
+    public class 基金 : CMS.Record<基金>
     {
         /// <summary>
         /// Like every column setter in these records, this calls MarkColumnModified with the column
@@ -305,7 +304,7 @@ namespace CMSWeb.DB.CMS
     [PrimaryKey("關鍵字群組_ID")]
     [ExplicitColumns]
     [MetadataType(typeof(Metadata))]
-    public class 關鍵字群組 : Record<關鍵字群組>
+    public class 關鍵字群組 : CMS.Record<關鍵字群組>
     {
         [Column] public int 關鍵字群組_ID { get { return _關鍵字群組_ID; } set { _關鍵字群組_ID = value; MarkColumnModified("關鍵字群組_ID"); } }
         int _關鍵字群組_ID;
@@ -362,7 +361,7 @@ namespace CMSWeb.DB.CMS
     [PrimaryKey("關鍵字_ID")]
     [ExplicitColumns]
     [MetadataType(typeof(Metadata))]
-    public class 關鍵字 : Record<關鍵字>
+    public class 關鍵字 : CMS.Record<關鍵字>
     {
         [Column] public int 關鍵字_ID { get { return _關鍵字_ID; } set { _關鍵字_ID = value; MarkColumnModified("關鍵字_ID"); } }
         int _關鍵字_ID;
@@ -451,7 +450,7 @@ namespace CMSWeb.DB.CMS
     [PrimaryKey("版位配置_ID")]
     [ExplicitColumns]
     [MetadataType(typeof(Metadata))]
-    public class 版位配置 : Record<版位配置>
+    public class 版位配置 : CMS.Record<版位配置>
     {
         [Column] public int 版位配置_ID { get { return _版位配置_ID; } set { _版位配置_ID = value; MarkColumnModified("版位配置_ID"); } }
         int _版位配置_ID;

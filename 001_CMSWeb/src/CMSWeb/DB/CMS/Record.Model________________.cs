@@ -4,10 +4,10 @@ using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Linq.Expressions;
-using Bamboo.BSTL.Utils;
 using Bamboo.BSTL.Extension;
-using Bamboo.BSTL.SQLUtils;
 using AsyncPoco;
+using AsyncPoco.Attributes.Special;
+using MaxLengthAttribute = System.ComponentModel.DataAnnotations.MaxLengthAttribute;
 
 namespace CMSWeb.DB.CMS
 {

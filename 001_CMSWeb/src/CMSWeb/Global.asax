@@ -1,0 +1,1 @@
+<%@ Application Codebehind="Global.asax.cs" Inherits="CMSWeb.MvcApplication" Language="C#" %>
