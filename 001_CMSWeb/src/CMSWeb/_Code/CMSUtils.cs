@@ -1,0 +1,29 @@
+using System;
+using System.Globalization;
+using System.Text;
+
+namespace CMSWeb._Code
+{
+    public static class CMSUtils
+    {
+        /// <summary>
+        /// Turns posted text into a value of the property's type t (string, int, int?, bool?,
+        /// decimal?, DateTime?, byte[] ...). Empty text gives null, or the default of a
+        /// non-nullable value type. The result is dynamic so that callers may compare it with and
+        /// assign it to typed properties.
+        /// </summary>
+        public static dynamic StringToTypedValue(this string value, Type t)
+        {
+            Type target = Nullable.GetUnderlyingType(t) ?? t;
+            if (string.IsNullOrEmpty(value))
+                return target == t && t.IsValueType ? Activator.CreateInstance(t) : null;
+            if (target == typeof(string))
+                return value;
+            if (target == typeof(byte[]))
+                return Encoding.UTF8.GetBytes(value);
+            if (target == typeof(bool))
+                return value == "1" || value.Equals("true", StringComparison.OrdinalIgnoreCase) || value.Equals("on", StringComparison.OrdinalIgnoreCase);
+            return Convert.ChangeType(value.Trim(), target, CultureInfo.InvariantCulture);
+        }
+    }
+}
