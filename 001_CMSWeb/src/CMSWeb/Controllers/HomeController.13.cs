@@ -4,9 +4,7 @@ using System.Web;
 using System.Web.Mvc;
 using CMSWeb.DB.CMS;
 using CMSWeb._Code;
-using CMSWeb._Code.Utility;
 using Bamboo.BSTL.Extension;
-using CMSWeb._Code.Profiles;
 using CMSWeb._Code.Models;
 using System.Web.Caching;
 

@@ -17,8 +17,6 @@ namespace CMSWeb.Controllers
 {
     public partial class HomeController : Controller
     {
-        public static string retAjaxTimeout;
-
 
         [Route("版位_ItemUpdateDone")]
         public virtual async Task<ActionResult> 版位_ItemUpdateDone()

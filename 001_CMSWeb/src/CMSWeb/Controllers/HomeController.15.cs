@@ -6,25 +6,12 @@ using CMSWeb._Code;
 using fastJSON;
 using System.Data.SqlClient;
 using CMSWeb.DB.CMS;
-using Bamboo.Web.Extensions;
-using Bamboo.STL;
-using Bamboo.STL.Extensions;
-using Bamboo.Web.Legacy;
-using CMSWeb._Code.Extensions;
 using System.Threading.Tasks;
 using CMSWeb._Code.Models;
 using AsyncPoco;
 using Bamboo.BSTL.Extension;
-using Common.UserAgentParser;
-using CMSWeb.Models;
-using Validator = CMSWeb._Code.Validator;
-using Bamboo.Web;
 using System.ComponentModel.DataAnnotations;
-using Bamboo.Web.DPJson;
 using System.Runtime.Serialization.Json;
-using CMSWeb._Code.Attributes;
-using Bamboo.Web.Extensions.Validation;
-using Bamboo.WebCore.Form;
 
 namespace CMSWeb.Controllers
 {

@@ -6,8 +6,6 @@ using System.Threading.Tasks;
 using CMSWeb.DB.CMS;
 using CMSWeb._Code;
 using CMSWeb._Code.Models;
-using Bamboo.BLL;
-using T4MVCExtensions;
 using fastJSON;
 using System.Text;//因轉碼問題，自動增加2013-04-07
 

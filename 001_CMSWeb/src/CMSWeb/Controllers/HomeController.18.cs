@@ -7,7 +7,6 @@ using Bamboo.BSTL.Extension;
 using CMSWeb.DB.CMS;
 using CMSWeb._Code;
 using CMSWeb._Code.Models;
-using CMSWeb.Models;
 using System.Threading.Tasks;
 using AsyncPoco;
 using fastJSON;

@@ -11,6 +11,7 @@ using Bamboo.BSTL.Extension;
 using CMSWeb.DB.CMS;
 using CMSWeb._Code.Models;
 using AsyncPoco;
+using Cms = CMSWeb.DB.CMS;
 
 namespace CMSWeb.Controllers
 {

@@ -1,10 +1,8 @@
 using AsyncPoco;
 using Bamboo.BSTL.Extension;
-using Bamboo.BSTL.Extension.Net45;
 using CMSWeb;
 using CMSWeb._Code;
 using CMSWeb.DB.CMS;
-using CMSWeb.Extension;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -17,8 +15,6 @@ using System.Web.Mvc;
 using CMSWeb.DB;
 using fastJSON;
 using System.Threading.Tasks;
-using CMSWeb.DB.LoggerDb;
-using Text = CMSWeb.DB.Text;
 
 namespace CMSWeb.Controllers
 {

@@ -1,3 +1,4 @@
+using AsyncPoco;
 using Bamboo.BSTL.Extension;
 using CMSWeb._Code;
 using CMSWeb._Code.Models;
@@ -14,8 +15,6 @@ namespace CMSWeb.Controllers
 {
     public partial class HomeController : Controller
     {
-        public static string retAjaxTimeout;
-
         [Route("研報_關鍵字組合_ItemAddDone")]
         public virtual async Task<ActionResult> 研報_關鍵字組合_ItemAddDone()
         {

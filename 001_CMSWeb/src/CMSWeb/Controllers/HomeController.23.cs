@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Web;
 using System.Web.Mvc;
-using Bamboo.BSTL.Web;
 using Bamboo.BSTL;
 using Bamboo.BSTL.Extension;
 using CMSWeb._Code;
@@ -10,20 +9,12 @@ using CMSWeb.DB.CMS;
 using AsyncPoco;
 using System.Threading.Tasks;
 using System.Web.Routing;
-using P = CMSWeb._Code.Parser;
 using S = CMSWeb._Code.SessionObj;
-using CMSWeb._Code.LineBot;
 
 namespace CMSWeb.Controllers
 {
     public partial class HomeController : Controller
     {
-
-        /// <summary>
-        /// Sent instead of the page when the session is not logged in; reloading the whole page
-        /// lets the site's normal login handling take over, including when this is fetched by ajax.
-        /// </summary>
-        public static string retAjaxTimeout = "<script>window.location.reload(true);</script>";
 
         [Route("研報_關鍵字組合_ItemUpdate")]
         public virtual async Task<ActionResult> 研報_關鍵字組合_ItemUpdate()

@@ -3,7 +3,6 @@ using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using System.Web.Mvc;
 using AsyncPoco;
-using Bamboo.BSTL.Framework.Database.Mapping;
 using CMSWeb._Code;
 using fastJSON;
 using CMSWeb.DB.CMS;

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Web.Mvc;
 using AsyncPoco;
-using Bamboo.BSTL.Entities;
 using Bamboo.BSTL.Extension;
 using CMSWeb._Code;
 using CMSWeb._Code.Models;

@@ -1,7 +1,6 @@
 using Bamboo.BSTL.Extension;
 using CMSWeb.Controllers;
 using CMSWeb.DB.CMS;
-using CMSWeb.Models.First;
 using System;
 using System.Collections.Generic;
 using System.Linq;

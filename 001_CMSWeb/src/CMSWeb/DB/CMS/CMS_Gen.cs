@@ -67,6 +67,7 @@ namespace CMSWeb.DB.CMS
     [System.ComponentModel.DataAnnotations.MetadataType(typeof(研報_關鍵字組合.Metadata))]
     public class 研報_關鍵字組合 : CMS.Record<研報_關鍵字組合>
     {
+    public const string TableName = "研報_關鍵字組合", _ID = "研報_關鍵字組合_ID";
   [Column]
   public int 研報_關鍵字組合_ID
         {
@@ -144,6 +145,7 @@ namespace CMSWeb.DB.CMS
     [System.ComponentModel.DataAnnotations.MetadataType(typeof(研報_基金組合.Metadata))]
     public class 研報_基金組合 : CMS.Record<研報_基金組合>
     {
+    public static class TableInfo { public const string TableName = "研報_基金組合", PrimaryKey = "研報_基金組合_ID"; }
   [Column]
   public int 研報_基金組合_ID
         {

@@ -452,6 +452,8 @@ namespace CMSWeb.DB.CMS
     [MetadataType(typeof(Metadata))]
     public class 版位配置 : CMS.Record<版位配置>
     {
+        public const string TableName = "版位配置";
+        public static class Columns { public const string 版位配置_ID = "版位配置_ID"; }
         [Column] public int 版位配置_ID { get { return _版位配置_ID; } set { _版位配置_ID = value; MarkColumnModified("版位配置_ID"); } }
         int _版位配置_ID;
 

@@ -17,6 +17,7 @@ namespace CMSWeb.DB.CMS
      [MetadataType(typeof(研報.Metadata))]
      public class 研報 : CMS.Record<研報>
      {
+          public const string name_str = "研報", __研報_ID = "研報_ID";
           private int _研報_ID;
           [Column] 
           public int 研報_ID
