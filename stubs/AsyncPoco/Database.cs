@@ -380,7 +380,7 @@ namespace AsyncPoco
 			cmd.Transaction = _transaction;
 			if (args != null)
 				for (int i = 0; i < args.Length; i++)
-					cmd.Parameters.Add(new SqliteParameter("@" + i, args[i] ?? DBNull.Value));
+					cmd.Parameters.Add(new SqliteParameter("@" + i, PocoData.ToDbValue(args[i]) ?? DBNull.Value));
 			return cmd;
 		}
 

@@ -57,6 +57,22 @@ namespace AsyncPoco
 			OnLoaded = type.GetMethod("OnLoaded", BindingFlags.Public | BindingFlags.Instance, null, Type.EmptyTypes, null);
 		}
 
+		/// <summary>
+		/// SQL Server compares a binary value with a number by the number its bytes stand for
+		/// (binary 0x01 = 1); SQLite never equates a BLOB with a number. So a byte[] of 1 to 8
+		/// bytes is stored as that big-endian number, and ConvertValue turns it back into bytes.
+		/// </summary>
+		public static object ToDbValue(object value)
+		{
+			var bytes = value as byte[];
+			if (bytes == null || bytes.Length == 0 || bytes.Length > 8)
+				return value;
+			long n = 0;
+			foreach (byte b in bytes)
+				n = (n << 8) | b;
+			return n;
+		}
+
 		/// <summary>Turns a value read from SQLite into the given property type.</summary>
 		public static object ConvertValue(object value, Type type)
 		{
@@ -67,6 +83,13 @@ namespace AsyncPoco
 				return value;
 			if (t == typeof(string))
 				return value is byte[] ? Encoding.UTF8.GetString((byte[])value) : Convert.ToString(value, CultureInfo.InvariantCulture);
+			if (t == typeof(byte[]) && value is long)
+			{
+				var bytes = new List<byte>();
+				ulong n = (ulong)(long)value;
+				do { bytes.Insert(0, (byte)n); n >>= 8; } while (n != 0);
+				return bytes.ToArray();
+			}
 			if (t == typeof(byte[]))
 				return Encoding.UTF8.GetBytes(Convert.ToString(value, CultureInfo.InvariantCulture));
 			if (t == typeof(DateTime))

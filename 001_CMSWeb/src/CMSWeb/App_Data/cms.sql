@@ -1,5 +1,6 @@
 -- Schema of the CMS database (SQLite), from the record classes in DB/CMS. start.sh makes
--- App_Data/cms.db from it when the file is absent.
+-- App_Data/cms.db from it when the file is absent. The byte[] (SQL Server binary) columns are
+-- INTEGER: the AsyncPoco replacement stores a short binary value as the number it stands for.
 CREATE TABLE [User] (
   [User_ID] INTEGER PRIMARY KEY AUTOINCREMENT,
   [Account] TEXT,
@@ -12,7 +13,7 @@ CREATE TABLE [User] (
 );
 CREATE TABLE [基金] (
   [基金_ID] INTEGER PRIMARY KEY,
-  [IsReady] BLOB,
+  [IsReady] INTEGER,
   [FundCode] TEXT,
   [ClassInfo_ID] INTEGER,
   [ClassInfo_Code] TEXT,
@@ -76,7 +77,7 @@ CREATE TABLE [基金] (
   [Subsequent_Inv] NUMERIC,
   [SwitchingFee] NUMERIC,
   [DeferLoadFee] NUMERIC,
-  [DelRmk] BLOB,
+  [DelRmk] INTEGER,
   [ModifyDate] DATETIME
 );
 CREATE TABLE [基金_基金組合] (

@@ -19,6 +19,15 @@ namespace CMSWeb._Code
                 return target == t && t.IsValueType ? Activator.CreateInstance(t) : null;
             if (target == typeof(string))
                 return value;
+            ulong number;
+            if (target == typeof(byte[]) && ulong.TryParse(value.Trim(), NumberStyles.None, CultureInfo.InvariantCulture, out number))
+            {
+                // A number becomes its big-endian bytes, as SQL Server casts a number to binary
+                // ("1" -> 0x01, which SQL Server's binary columns then compare equal to 1).
+                var bytes = new System.Collections.Generic.List<byte>();
+                do { bytes.Insert(0, (byte)number); number >>= 8; } while (number != 0);
+                return bytes.ToArray();
+            }
             if (target == typeof(byte[]))
                 return Encoding.UTF8.GetBytes(value);
             if (target == typeof(bool))
