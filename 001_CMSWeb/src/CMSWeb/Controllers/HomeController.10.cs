@@ -4,14 +4,10 @@ using System.Web;
 using System.Web.Mvc;
 using AsyncPoco;
 using CMSWeb.DB.CMS;
-using Bamboo.BSTL.DatabaseExt;
 using Bamboo.BSTL.Extension;
-using Bamboo.BSTL.FileTypeExt;
 using CMSWeb._Code;
 using CMSWeb._Code.Models;
 using fastJSON;
-using T4MVCExtensions;
-using D = CMSWeb.DB.CMS.基金_期貨大額交易;
 
 namespace CMSWeb.Controllers
 {

@@ -8,8 +8,6 @@ using Microsoft.Owin.Security;
 using System.Security.Cryptography.X509Certificates;
 using System.Web.Configuration;
 using System.Net.Mail;
-using CMSWeb.Models;
-using CMSWeb._Service;
 using CMSWeb.DB.CMS;
 using CMSWeb._Code;
 using Bamboo.BSTL.Extension;

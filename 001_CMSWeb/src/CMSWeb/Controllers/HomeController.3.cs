@@ -7,7 +7,6 @@ using CMSWeb._Code;
 using CMSWeb._Code.Models;
 using CMSWeb.DB.CMS;
 using fastJSON;
-using T4MVCExtensions;
 
 namespace CMSWeb.Controllers
 {
@@ -38,7 +37,7 @@ SELECT *
                 if (Request["基金_ID"].Nullify() != null)
                 {
                     // A non-numeric id makes int.Parse throw, which also ends in the failure JSON.
-                    query.Append($" AND {基金.基金_ID}=@0", int.Parse(Request["基金_ID"]));
+                    query.Append($" AND {nameof(基金.基金_ID)}=@0", int.Parse(Request["基金_ID"]));
                 }
                 else
                 {
@@ -47,7 +46,7 @@ SELECT *
                 // The leading space in " AND" keeps the column from running into "1=1"; this ORDER
                 // BY has no leading space and relies on the preceding fragment ending in a line
                 // break.
-                query.Append($"ORDER BY {基金.基金_ID} DESC");
+                query.Append($"ORDER BY {nameof(基金.基金_ID)} DESC");
 
                 var db = CMS.GetInstance();
                 var items = await db.FetchAsync<基金>(query);
@@ -104,14 +103,14 @@ SELECT *
 
                 if (Request["基金_ID"].Nullify() != null)
                 {
-                    query.Append($" AND {基金.基金_ID}=@0", int.Parse(Request["基金_ID"]));
+                    query.Append($" AND {nameof(基金.基金_ID)}=@0", int.Parse(Request["基金_ID"]));
                 }
                 else
                 {
                     throw new InvalidOperationException("基金_ID");
                 }
                 // Same spacing rule as the delete query: this fragment has no leading space.
-                query.Append($"ORDER BY {基金.基金_ID} DESC"); 
+                query.Append($"ORDER BY {nameof(基金.基金_ID)} DESC"); 
 
                 var db = CMS.GetInstance();
                 var items = await db.FetchAsync<基金>(query);

@@ -4,12 +4,10 @@ using System.Linq;
 using System.Web;
 using System.Web.Mvc;
 
-using T4MVCExtensions;
 
 using CMSWeb._Code;
 using CMSWeb.DB.CMS;
 using Bamboo.BSTL.Extension;
-using Bamboo.BSTL.Web.Mvc;
 using AsyncPoco;
 namespace CMSWeb.Controllers
 {

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Web;
 using System.Web.Mvc;
 using System.Web.Profile;
-using T4MVCExtensions;
 using CMSWeb._Code;
 using CMSWeb.DB.CMS;
 using System.Threading.Tasks;

@@ -5,13 +5,10 @@ using System.Threading.Tasks;
 using System.Web;
 using System.Web.Mvc;
 
-using amg = CMSWeb.Areas.Manager.Controllers;
-using com = CMSWeb.Areas.Company.Controllers;
 using CMSWeb._Code;
 using AsyncPoco;
 using Bamboo.BSTL.Extension;
 using CMSWeb.DB.CMS;
-using CMSWeb.Areas.Manager._Code;
 
 namespace CMSWeb.Controllers
 {

@@ -365,7 +365,7 @@ WHERE     (IsReady = 1) AND (DelRmk = 0)
                 throw;
             }
 
-            return View(Views.基金_Table);
+            return View(MVC.Home.Views.基金_Table);
         }
         ///<summary>
         ///基金_TableSearch
@@ -373,7 +373,7 @@ WHERE     (IsReady = 1) AND (DelRmk = 0)
         [Route("基金_TableSearch")]
         public virtual async Task<ActionResult> 基金_TableSearch()
         {
-            return View(Views.基金_TableSearch);
+            return View(MVC.Home.Views.基金_TableSearch);
         }
         ///<summary>
         ///基金_基金組合_ItemAdd
@@ -384,7 +384,7 @@ WHERE     (IsReady = 1) AND (DelRmk = 0)
             // This page runs the same login check as the table page, so a session that has run out
             // gets the timeout text.
             if (!_Code.SessionObj.GetInstance().IsLogged()) return Content(retAjaxTimeout);
-            return View(Views.基金_基金組合_ItemAdd);
+            return View(MVC.Home.Views.基金_基金組合_ItemAdd);
         }
     }
 }

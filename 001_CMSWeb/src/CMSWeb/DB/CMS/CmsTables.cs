@@ -26,6 +26,7 @@ namespace CMSWeb.DB.CMS
         /// </summary>
         [Column] public int 基金_ID { get { return _基金_ID; } set { _基金_ID = value; MarkColumnModified("基金_ID"); } }
         int _基金_ID;
+        public static readonly string DbObjectName = "基金", DbObjectKeyName = nameof(基金_ID);
 
         /// <summary>
         /// Stored as raw bytes rather than a bool; callers must handle a null array as well as an
