@@ -26,6 +26,7 @@ namespace CMSWeb.DB.CMS
         /// </summary>
         [Column] public int 基金_ID { get { return _基金_ID; } set { _基金_ID = value; MarkColumnModified("基金_ID"); } }
         int _基金_ID;
+        public static readonly string DbObjectName = "基金", DbObjectKeyName = nameof(基金_ID);
 
         /// <summary>
         /// Stored as raw bytes rather than a bool; callers must handle a null array as well as an
@@ -452,6 +453,8 @@ namespace CMSWeb.DB.CMS
     [MetadataType(typeof(Metadata))]
     public class 版位配置 : CMS.Record<版位配置>
     {
+        public const string TableName = "版位配置";
+        public static class Columns { public const string 版位配置_ID = "版位配置_ID"; }
         [Column] public int 版位配置_ID { get { return _版位配置_ID; } set { _版位配置_ID = value; MarkColumnModified("版位配置_ID"); } }
         int _版位配置_ID;
 
