@@ -1056,6 +1056,141 @@ namespace Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Bạn phải nhập điểm môn 1 HK 1 lớp 11?.
+        /// </summary>
+        public static string MSG_SUBJECT1_SCORE_GRADE11_HK1_REQUIRED {
+            get {
+                return ResourceManager.GetString("MSG_SUBJECT1_SCORE_GRADE11_HK1_REQUIRED", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Bạn phải nhập điểm môn 1 HK 2 lớp 11?.
+        /// </summary>
+        public static string MSG_SUBJECT1_SCORE_GRADE11_HK2_REQUIRED {
+            get {
+                return ResourceManager.GetString("MSG_SUBJECT1_SCORE_GRADE11_HK2_REQUIRED", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Bạn phải nhập điểm môn 1 HK 1 lớp 12?.
+        /// </summary>
+        public static string MSG_SUBJECT1_SCORE_GRADE12_HK1_REQUIRED {
+            get {
+                return ResourceManager.GetString("MSG_SUBJECT1_SCORE_GRADE12_HK1_REQUIRED", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Bạn phải nhập điểm môn 1 HK 2 lớp 12?.
+        /// </summary>
+        public static string MSG_SUBJECT1_SCORE_GRADE12_HK2_REQUIRED {
+            get {
+                return ResourceManager.GetString("MSG_SUBJECT1_SCORE_GRADE12_HK2_REQUIRED", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Bạn phải nhập điểm môn 2 HK 1 lớp 11?.
+        /// </summary>
+        public static string MSG_SUBJECT2_SCORE_GRADE11_HK1_REQUIRED {
+            get {
+                return ResourceManager.GetString("MSG_SUBJECT2_SCORE_GRADE11_HK1_REQUIRED", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Bạn phải nhập điểm môn 2 HK 2 lớp 11?.
+        /// </summary>
+        public static string MSG_SUBJECT2_SCORE_GRADE11_HK2_REQUIRED {
+            get {
+                return ResourceManager.GetString("MSG_SUBJECT2_SCORE_GRADE11_HK2_REQUIRED", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Bạn phải nhập điểm môn 2 HK 1 lớp 12?.
+        /// </summary>
+        public static string MSG_SUBJECT2_SCORE_GRADE12_HK1_REQUIRED {
+            get {
+                return ResourceManager.GetString("MSG_SUBJECT2_SCORE_GRADE12_HK1_REQUIRED", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Bạn phải nhập điểm môn 2 HK 2 lớp 12?.
+        /// </summary>
+        public static string MSG_SUBJECT2_SCORE_GRADE12_HK2_REQUIRED {
+            get {
+                return ResourceManager.GetString("MSG_SUBJECT2_SCORE_GRADE12_HK2_REQUIRED", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Bạn phải nhập điểm môn 3 HK 1 lớp 11?.
+        /// </summary>
+        public static string MSG_SUBJECT3_SCORE_GRADE11_HK1_REQUIRED {
+            get {
+                return ResourceManager.GetString("MSG_SUBJECT3_SCORE_GRADE11_HK1_REQUIRED", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Bạn phải nhập điểm môn 3 HK 2 lớp 11?.
+        /// </summary>
+        public static string MSG_SUBJECT3_SCORE_GRADE11_HK2_REQUIRED {
+            get {
+                return ResourceManager.GetString("MSG_SUBJECT3_SCORE_GRADE11_HK2_REQUIRED", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Bạn phải nhập điểm môn 3 HK 1 lớp 12?.
+        /// </summary>
+        public static string MSG_SUBJECT3_SCORE_GRADE12_HK1_REQUIRED {
+            get {
+                return ResourceManager.GetString("MSG_SUBJECT3_SCORE_GRADE12_HK1_REQUIRED", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Bạn phải nhập điểm môn 3 HK 2 lớp 12?.
+        /// </summary>
+        public static string MSG_SUBJECT3_SCORE_GRADE12_HK2_REQUIRED {
+            get {
+                return ResourceManager.GetString("MSG_SUBJECT3_SCORE_GRADE12_HK2_REQUIRED", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Bạn phải nhập điểm thi THPT môn 1?.
+        /// </summary>
+        public static string MSG_SUBJECT_EXAM1_SCORE_REQUIRED {
+            get {
+                return ResourceManager.GetString("MSG_SUBJECT_EXAM1_SCORE_REQUIRED", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Bạn phải nhập điểm thi THPT môn 2?.
+        /// </summary>
+        public static string MSG_SUBJECT_EXAM2_SCORE_REQUIRED {
+            get {
+                return ResourceManager.GetString("MSG_SUBJECT_EXAM2_SCORE_REQUIRED", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Bạn phải nhập điểm thi THPT môn 3?.
+        /// </summary>
+        public static string MSG_SUBJECT_EXAM3_SCORE_REQUIRED {
+            get {
+                return ResourceManager.GetString("MSG_SUBJECT_EXAM3_SCORE_REQUIRED", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Dữ liệu đã tồn tại, vui lòng chọn Đợt xét tuyển khác.
         /// </summary>
         public static string MSG_THIS_PERIOD_HAVE_PROFILE {

@@ -1,6 +1,4 @@
-using CMS.Model;
 using CMSWEB.Models;
-using SHO.Model;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,15 +9,10 @@ using QualeRix.Models;
 using TN.ComLib;
 using EDU.Business;
 using TN.ComLib.DateTime;
-using RM.Model;
 using EDU.Model;
 using SYS.Model;
-using TN.ComLib.Language;
 using TN.ComLib.Mail;
 using TN.ComLib.File;
-using TN.ComLib.Enums;
-using TN.ComLib.Web;
-using CMSWEB.Reports;
 using QualeRix.Controllers;
 namespace CMSWEB.Controllers {
     public class AdmissionController : CommonController {

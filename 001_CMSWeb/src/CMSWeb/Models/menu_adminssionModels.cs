@@ -1,8 +1,6 @@
 using System.Web;
 using System.Web.Mvc;
 using TN.ComLib;
-using RM.Model;
-using CMS.Model;
 using EDU.Model;
 using EDU.Business;
 namespace CMSWEB.Models
@@ -19,7 +17,7 @@ namespace CMSWEB.Models
         }
         public ADMISSION ADMISSION { get; set; }
         public string LINK { get; set; }
-        public string EMAIL { get; set; }
+        public string EMAIL { get { return ADMISSION.EMAIL; } set { ADMISSION.EMAIL = value; } }
         public string CAPCHA { get; set; }
     }
 }

@@ -1,0 +1,112 @@
+// Replacement for TN.ComLib (QualeRix common library): the model base class, text and number
+// conversions, dates, the log and mail. Mail goes through System.Net.Mail as the configuration's
+// system.net/mailSettings say (a pickup folder: a relative folder is taken from the app's folder).
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Net.Mail;
+using System.Text;
+
+namespace TN.ComLib
+{
+	/// <summary>Base class of the module models.</summary>
+	public class CommonModel
+	{
+	}
+
+	public static class ConvertUtil
+	{
+		/// <summary>The text without Vietnamese accents: "Nguyễn Văn Đức" -> "Nguyen Van Duc".</summary>
+		public static string UnicodeToNoSign(string text)
+		{
+			if (text == null)
+				return null;
+			string decomposed = text.Replace('đ', 'd').Replace('Đ', 'D').Normalize(NormalizationForm.FormD);
+			return new string(decomposed.Where(c => CharUnicodeInfo.GetUnicodeCategory(c) != UnicodeCategory.NonSpacingMark).ToArray())
+				.Normalize(NormalizationForm.FormC);
+		}
+	}
+
+	public static class NumberUtil
+	{
+		/// <summary>
+		/// The number written in the text, read in the language's notation ("en": 7.5, "vi": 7,5);
+		/// 0 when the text is empty or no number.
+		/// </summary>
+		public static decimal ToNumber(this string text, string lang)
+		{
+			decimal value;
+			CultureInfo culture = lang == "vi" ? new CultureInfo("vi-VN") : CultureInfo.InvariantCulture;
+			return decimal.TryParse(text, NumberStyles.Number, culture, out value) ? value : 0;
+		}
+	}
+}
+
+namespace TN.ComLib.DateTime
+{
+	public static class DateTimeConvert
+	{
+		static readonly string[] TextFormats = { "d/M/yyyy", "yyyyMMdd", "yyyyMMddHHmmss" };
+
+		/// <summary>The date in the given format.</summary>
+		public static string GetDate(System.DateTime date, string format)
+		{
+			return date.ToString(format, CultureInfo.InvariantCulture);
+		}
+
+		/// <summary>A date written d/M/yyyy, yyyyMMdd or yyyyMMddHHmmss, in the given format; "" when it is none of these.</summary>
+		public static string GetDate(string date, string format)
+		{
+			System.DateTime d;
+			return System.DateTime.TryParseExact(date, TextFormats, CultureInfo.InvariantCulture, DateTimeStyles.None, out d)
+				? d.ToString(format, CultureInfo.InvariantCulture) : "";
+		}
+	}
+}
+
+namespace TN.ComLib.File
+{
+	/// <summary>Writes log lines to the standard error stream (the server's log).</summary>
+	public static class Log
+	{
+		public static void Write(string source, string message)
+		{
+			Console.Error.WriteLine("{0:yyyy-MM-dd HH:mm:ss} {1}: {2}", System.DateTime.Now, source, message);
+		}
+
+		public static void Write(string source, string errorSource, string message, string stackTrace)
+		{
+			Write(source, errorSource + ": " + message + Environment.NewLine + stackTrace);
+		}
+	}
+}
+
+namespace TN.ComLib.Mail
+{
+	public static class MailUtil
+	{
+		/// <summary>Sends an HTML mail; false (and a log line) when it cannot be sent.</summary>
+		public static bool Send(string from, string to, string subject, string body)
+		{
+			try
+			{
+				using (var client = new SmtpClient())
+				using (var message = new MailMessage(from, to, subject, body))
+				{
+					message.IsBodyHtml = true;
+					message.BodyEncoding = message.SubjectEncoding = Encoding.UTF8;
+					if (client.DeliveryMethod == SmtpDeliveryMethod.SpecifiedPickupDirectory && !Path.IsPathRooted(client.PickupDirectoryLocation))
+						client.PickupDirectoryLocation = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, client.PickupDirectoryLocation);
+					client.Send(message);
+				}
+				return true;
+			}
+			catch (Exception ex)
+			{
+				File.Log.Write("MailUtil.Send", ex.Message);
+				return false;
+			}
+		}
+	}
+}

@@ -1,0 +1,238 @@
+// Replacement for TN.ComLib (QualeRix common library): CommonHelper<T>, the table helper, run on the
+// SQLite database of the connection string "ADMISSION" through Mono.Data.Sqlite. The table is T's
+// class name; a condition object's set properties make the WHERE clause (see SqlCondition); values
+// always go in as parameters. GetList/GetOne answer null when no row matches.
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Data;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using Mono.Data.Sqlite;
+
+namespace TN.ComLib
+{
+	public static class CommonHelper<T> where T : new()
+	{
+		static readonly string Table = typeof(T).Name;
+
+		/// <summary>At most top rows matching the condition, in its ORDER_BY order; null when none.</summary>
+		public static List<T> GetList(object condition, int top)
+		{
+			var args = new List<object>();
+			string sql = "SELECT * FROM [" + Table + "]" + SqlCondition.Where(condition, args) + SqlCondition.OrderBy(condition)
+				+ " LIMIT " + SqlCondition.Param(args, top);
+			return AdmissionDb.Query<T>(sql, args);
+		}
+
+		/// <summary>The first row matching the condition, or null.</summary>
+		public static T GetOne(object condition)
+		{
+			List<T> list = GetList(condition, 1);
+			return list == null ? default(T) : list[0];
+		}
+
+		/// <summary>Inserts the item's values into the table's columns (an INTEGER PRIMARY KEY is left to SQLite); answers the rows added.</summary>
+		public static int Insert(T item)
+		{
+			var names = new List<string>();
+			var args = new List<object>();
+			foreach (string column in AdmissionDb.Columns(Table))
+			{
+				PropertyInfo p = typeof(T).GetProperty(column, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
+				if (p == null)
+					continue;
+				names.Add("[" + column + "]");
+				SqlCondition.Param(args, p.GetValue(item, null));
+			}
+			string sql = "INSERT INTO [" + Table + "] (" + string.Join(", ", names) + ") VALUES ("
+				+ string.Join(", ", Enumerable.Range(0, args.Count).Select(i => "@p" + i)) + ")";
+			return AdmissionDb.Execute(sql, args);
+		}
+
+		/// <summary>The table's last identity value (its AUTOINCREMENT counter, 0 before the first row) plus increment.</summary>
+		public static decimal CurrentIdentity(int increment)
+		{
+			object seq = AdmissionDb.Scalar("SELECT seq FROM sqlite_sequence WHERE name = @p0", new List<object> { Table });
+			return (seq == null || seq is DBNull ? 0 : Convert.ToDecimal(seq, CultureInfo.InvariantCulture)) + increment;
+		}
+	}
+
+	/// <summary>
+	/// Turns a condition object into SQL. Each property holding a value (not null, not "") is one
+	/// term joined by AND: NAME_IN (comma list) -> [NAME] IN (...); NAME_FR0 / NAME_MORE_EQUAL ->
+	/// [NAME] &gt;= value; NAME_TO0 / NAME_LESS_EQUAL -> [NAME] &lt;= value; VALUE_BW0 with VALUE_BW1,
+	/// VALUE_BW2 (column names) -> value BETWEEN [VALUE_BW1] AND [VALUE_BW2]; any other NAME ->
+	/// [NAME] = value. ORDER_BY (columns) and ORDER_TYPE (ASC/DESC) make the ORDER BY.
+	/// </summary>
+	internal static class SqlCondition
+	{
+		static readonly string[] NotTerms = { "ORDER_BY", "ORDER_TYPE", "VALUE_BW1", "VALUE_BW2" };
+		static readonly string[][] Suffixes =
+		{
+			new[] { "_FR0", ">=" }, new[] { "_MORE_EQUAL", ">=" }, new[] { "_TO0", "<=" }, new[] { "_LESS_EQUAL", "<=" },
+		};
+
+		public static string Where(object condition, List<object> args)
+		{
+			var terms = new List<string>();
+			foreach (KeyValuePair<string, object> v in Values(condition))
+			{
+				string name = v.Key;
+				if (NotTerms.Contains(name))
+					continue;
+				if (name == "VALUE_BW0")
+				{
+					Dictionary<string, object> all = Values(condition).ToDictionary(x => x.Key, x => x.Value);
+					terms.Add(Param(args, v.Value) + " BETWEEN " + Column(all["VALUE_BW1"]) + " AND " + Column(all["VALUE_BW2"]));
+					continue;
+				}
+				if (name.EndsWith("_IN"))
+				{
+					var items = Convert.ToString(v.Value, CultureInfo.InvariantCulture).Split(',').Select(s => Param(args, s.Trim()));
+					terms.Add(Column(name.Substring(0, name.Length - 3)) + " IN (" + string.Join(", ", items) + ")");
+					continue;
+				}
+				string[] suffix = Suffixes.FirstOrDefault(s => name.EndsWith(s[0]));
+				if (suffix != null)
+					terms.Add(Column(name.Substring(0, name.Length - suffix[0].Length)) + " " + suffix[1] + " " + Param(args, v.Value));
+				else
+					terms.Add(Column(name) + " = " + Param(args, v.Value));
+			}
+			return terms.Count == 0 ? "" : " WHERE " + string.Join(" AND ", terms);
+		}
+
+		public static string OrderBy(object condition)
+		{
+			Dictionary<string, object> all = Values(condition).ToDictionary(x => x.Key, x => x.Value);
+			object by, type;
+			if (!all.TryGetValue("ORDER_BY", out by))
+				return "";
+			string direction = all.TryGetValue("ORDER_TYPE", out type) && "DESC".Equals(type as string, StringComparison.OrdinalIgnoreCase) ? " DESC" : " ASC";
+			return " ORDER BY " + string.Join(", ", ((string)by).Split(',').Select(c => Column(c.Trim()) + direction));
+		}
+
+		/// <summary>Adds a value as the next parameter and answers its name.</summary>
+		public static string Param(List<object> args, object value)
+		{
+			args.Add(value);
+			return "@p" + (args.Count - 1);
+		}
+
+		static string Column(object name)
+		{
+			string s = Convert.ToString(name, CultureInfo.InvariantCulture);
+			if (!Regex.IsMatch(s, @"^\w+$"))
+				throw new ArgumentException("Not a column name: " + s);
+			return "[" + s + "]";
+		}
+
+		static IEnumerable<KeyValuePair<string, object>> Values(object condition)
+		{
+			if (condition == null)
+				yield break;
+			foreach (PropertyInfo p in condition.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
+			{
+				if (!p.CanRead || p.GetIndexParameters().Length > 0)
+					continue;
+				object value = p.GetValue(condition, null);
+				if (value != null && !"".Equals(value))
+					yield return new KeyValuePair<string, object>(p.Name, value);
+			}
+		}
+	}
+
+	/// <summary>The admission database: connection string "ADMISSION"; |DataDirectory| stands for App_Data.</summary>
+	internal static class AdmissionDb
+	{
+		static readonly Lazy<string> ConnectionString = new Lazy<string>(() =>
+		{
+			ConnectionStringSettings setting = ConfigurationManager.ConnectionStrings["ADMISSION"];
+			if (setting == null)
+				throw new InvalidOperationException("No connection string named 'ADMISSION' in the configuration.");
+			string dir = AppDomain.CurrentDomain.GetData("DataDirectory") as string;
+			if (string.IsNullOrEmpty(dir))
+				dir = AppDomain.CurrentDomain.BaseDirectory;
+			dir = dir.TrimEnd('/', '\\') + Path.DirectorySeparatorChar;
+			return Regex.Replace(setting.ConnectionString, @"\|DataDirectory\|[\\/]?", m => dir, RegexOptions.IgnoreCase);
+		});
+
+		static SqliteCommand Command(SqliteConnection conn, string sql, List<object> args)
+		{
+			SqliteCommand cmd = conn.CreateCommand();
+			cmd.CommandText = sql;
+			for (int i = 0; i < args.Count; i++)
+				cmd.Parameters.Add(new SqliteParameter("@p" + i, args[i] ?? DBNull.Value));
+			return cmd;
+		}
+
+		static SqliteConnection Open()
+		{
+			var conn = new SqliteConnection(ConnectionString.Value);
+			conn.Open();
+			return conn;
+		}
+
+		public static int Execute(string sql, List<object> args)
+		{
+			using (SqliteConnection conn = Open())
+			using (SqliteCommand cmd = Command(conn, sql, args))
+				return cmd.ExecuteNonQuery();
+		}
+
+		public static object Scalar(string sql, List<object> args)
+		{
+			using (SqliteConnection conn = Open())
+			using (SqliteCommand cmd = Command(conn, sql, args))
+				return cmd.ExecuteScalar();
+		}
+
+		/// <summary>Reads the rows into new T objects (columns to properties by name, any case); null when there is none.</summary>
+		public static List<T> Query<T>(string sql, List<object> args) where T : new()
+		{
+			var list = new List<T>();
+			using (SqliteConnection conn = Open())
+			using (SqliteCommand cmd = Command(conn, sql, args))
+			using (IDataReader reader = cmd.ExecuteReader())
+			{
+				while (reader.Read())
+				{
+					var item = new T();
+					for (int i = 0; i < reader.FieldCount; i++)
+					{
+						PropertyInfo p = typeof(T).GetProperty(reader.GetName(i), BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
+						object value = reader.GetValue(i);
+						if (p != null && p.CanWrite && !(value is DBNull))
+						{
+							Type type = Nullable.GetUnderlyingType(p.PropertyType) ?? p.PropertyType;
+							p.SetValue(item, Convert.ChangeType(value, type, CultureInfo.InvariantCulture), null);
+						}
+					}
+					list.Add(item);
+				}
+			}
+			return list.Count == 0 ? null : list;
+		}
+
+		/// <summary>The table's column names, less an INTEGER PRIMARY KEY (SQLite numbers it).</summary>
+		public static List<string> Columns(string table)
+		{
+			var columns = new List<string>();
+			using (SqliteConnection conn = Open())
+			using (SqliteCommand cmd = Command(conn, "PRAGMA table_info([" + table + "])", new List<object>()))
+			using (IDataReader reader = cmd.ExecuteReader())
+			{
+				while (reader.Read())
+				{
+					bool rowKey = Convert.ToInt32(reader["pk"]) == 1 && "INTEGER".Equals(Convert.ToString(reader["type"]), StringComparison.OrdinalIgnoreCase);
+					if (!rowKey)
+						columns.Add(Convert.ToString(reader["name"]));
+				}
+			}
+			return columns;
+		}
+	}
+}
