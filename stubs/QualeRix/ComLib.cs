@@ -1,10 +1,12 @@
 // Replacement for TN.ComLib (QualeRix common library): the model base class, text and number
-// conversions, dates, the log and mail. Mail goes through System.Net.Mail as the configuration's
-// system.net/mailSettings say (a pickup folder: a relative folder is taken from the app's folder).
+// conversions, dates, the log and mail. Mail goes through System.Net.Mail into the pickup folder
+// that the configuration's system.net/mailSettings/smtp names (relative to the app's folder).
 using System;
+using System.Configuration;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Net.Configuration;
 using System.Net.Mail;
 using System.Text;
 
@@ -91,13 +93,18 @@ namespace TN.ComLib.Mail
 		{
 			try
 			{
+				var settings = (SmtpSection)ConfigurationManager.GetSection("system.net/mailSettings/smtp");
 				using (var client = new SmtpClient())
 				using (var message = new MailMessage(from, to, subject, body))
 				{
 					message.IsBodyHtml = true;
 					message.BodyEncoding = message.SubjectEncoding = Encoding.UTF8;
-					if (client.DeliveryMethod == SmtpDeliveryMethod.SpecifiedPickupDirectory && !Path.IsPathRooted(client.PickupDirectoryLocation))
-						client.PickupDirectoryLocation = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, client.PickupDirectoryLocation);
+					// Mono's SmtpClient does not read the configuration itself.
+					if (settings.DeliveryMethod == SmtpDeliveryMethod.SpecifiedPickupDirectory)
+					{
+						client.DeliveryMethod = SmtpDeliveryMethod.SpecifiedPickupDirectory;
+						client.PickupDirectoryLocation = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, settings.SpecifiedPickupDirectory.PickupDirectoryLocation);
+					}
 					client.Send(message);
 				}
 				return true;
