@@ -5,7 +5,7 @@ using NPOI.SS.UserModel;
 
 namespace FlexCel.Core
 {
-    public abstract class ExcelFile
+    public abstract partial class ExcelFile
     {
         /// <summary>The NPOI workbook behind this file (null until Open).</summary>
         internal IWorkbook Book;

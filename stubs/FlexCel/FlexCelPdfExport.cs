@@ -25,7 +25,7 @@ namespace FlexCel.Pdf
 
 namespace FlexCel.Render
 {
-    public class FlexCelPdfExport : IDisposable
+    public partial class FlexCelPdfExport : IDisposable
     {
         private const string FontDir = "/usr/share/fonts/truetype/dejavu/";
         private const double Margin = 40;
@@ -99,6 +99,7 @@ namespace FlexCel.Render
 
             PdfPageBuilder page = builder.AddPage(PageSize.A4);
             double y = pageHeight - Margin;
+            var rowBoxes = new Dictionary<int, RowBox>();
             for (int r = top; r <= bottom; r++)
             {
                 IRow row = sheet.GetRow(r);
@@ -137,11 +138,13 @@ namespace FlexCel.Render
                     y = pageHeight - Margin;
                 }
                 y -= lineHeight;
+                rowBoxes[r] = new RowBox { Page = page, Top = y + lineHeight, Bottom = y };
                 foreach (var l in lines)
                 {
                     page.AddText(l.Item2, l.Item4, new PdfPoint(l.Item1, y), l.Item3);
                 }
             }
+            DrawPictures(sheet, x, left, right, rowBoxes);
         }
 
         public void EndExport()

@@ -13,7 +13,7 @@ using NPOI.SS.UserModel;
 
 namespace FlexCel.Report
 {
-    public class FlexCelReport : IDisposable
+    public partial class FlexCelReport : IDisposable
     {
         private static readonly Regex Tag = new Regex(@"<#([^<>]+)>");
 
@@ -153,6 +153,7 @@ namespace FlexCel.Report
                 object v = lookup(tags[0].Groups[1].Value);
                 if (v == null) cell.SetCellValue((string)null);
                 else if (v is bool) cell.SetCellValue((bool)v);
+                else if (v is byte[]) Picture(cell, (byte[])v);
                 else if (v is decimal || v is double || v is float || v is int || v is long || v is short)
                     cell.SetCellValue(Convert.ToDouble(v, CultureInfo.InvariantCulture));
                 else cell.SetCellValue(Text(v));

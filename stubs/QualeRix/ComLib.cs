@@ -30,7 +30,7 @@ namespace TN.ComLib
 		}
 	}
 
-	public static class NumberUtil
+	public static partial class NumberUtil
 	{
 		/// <summary>
 		/// The number written in the text, read in the language's notation ("en": 7.5, "vi": 7,5);

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Web;
 using System.Reflection;
-using System.Data.Entity;
 namespace CMSWEB.Models
 {
     /// <summary>

@@ -1,8 +1,13 @@
 using System.Collections.Generic;
+using System.Data;
+using System.Linq;
 using System.Configuration;
 using System.Web;
 using System.Web.Mvc;
 using System.Web.Routing;
+using FlexCel.Core;
+using FlexCel.Report;
+using FlexCel.XlsAdapter;
 using SYS.Model;
 using TN.ComLib;
 
@@ -72,6 +77,41 @@ namespace QualeRix.Models
         public static string DomainName()
         {
             return HttpContext.Current.Request.Url.GetLeftPart(System.UriPartial.Authority) + "/";
+        }
+
+        /// <summary>
+        /// A report made from the template at path (FlexCel tags, see FlexCelReport): the template
+        /// rows numbered in deleteRows (1-based) are taken away first; the first table of ds fills
+        /// the band named tableName, its dateFields columns written dd/MM/yyyy; each valueFields
+        /// tag gets the text at its place in values; image, when given, goes where a cell holds
+        /// only the imageField tag. TODO int, last string
+        /// </summary>
+        public static ExcelFile CreateReportEx(DataSet ds, string path, string[] dateFields, string[] deleteRows, string tableName,
+            string[] valueFields, string[] values, int reportType, byte[] image, string imageField, string sheetName)
+        {
+            XlsFile xls = new XlsFile();
+            xls.Open(path);
+            foreach (int row in (deleteRows ?? new string[0]).Select(int.Parse).OrderByDescending(r => r))
+            {
+                xls.DeleteRange(new TXlsCellRange(row, 1, row, 1), TFlxInsertMode.ShiftRowDown);
+            }
+            using (FlexCelReport report = new FlexCelReport())
+            {
+                if (ds.Tables.Count > 0)
+                {
+                    report.AddTable(tableName, ds.Tables[0]);
+                }
+                for (int i = 0; i < valueFields.Length; i++)
+                {
+                    report.SetValue(valueFields[i], values[i]);
+                }
+                if (image != null)
+                {
+                    report.SetValue(imageField, image);
+                }
+                report.Run(xls);
+            }
+            return xls;
         }
     }
 }

@@ -3,7 +3,6 @@ using System.Web.Mvc;
 using QualeRix.Models;
 using TN.ComLib;
 using RM.Model;
-using CMS.Model;
 using SYS.Model;
 
 namespace QualeRix.Controllers.Admin
