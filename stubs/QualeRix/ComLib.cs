@@ -42,6 +42,46 @@ namespace TN.ComLib
 			CultureInfo culture = lang == "vi" ? new CultureInfo("vi-VN") : CultureInfo.InvariantCulture;
 			return decimal.TryParse(text, NumberStyles.Number, culture, out value) ? value : 0;
 		}
+
+		/// <summary>
+		/// The number written in the language's notation with the given decimals, e.g. 4500000 in
+		/// "vi" with 0 decimals is "4.500.000". (The flag is false at every call and is not read.)
+		/// </summary>
+		public static string ToString(decimal value, string lang, int decimals, bool flag)
+		{
+			CultureInfo culture = lang == "vi" ? new CultureInfo("vi-VN") : CultureInfo.InvariantCulture;
+			return value.ToString("N" + decimals, culture);
+		}
+	}
+
+	/// <summary>A page of a list screen: its number, size, the totals and the pager's HTML.</summary>
+	public class Paging
+	{
+		public int CURRENT_PAGE { get; set; }
+		public int ITEM_PER_PAGE { get; set; }
+		public int TOTAL_ITEMS { get; set; }
+		public int TOTAL_PAGES { get; set; }
+		/// <summary>What the pager's links carry the page in (see CommonHelper.PaginationEx).</summary>
+		public string LINK { get; set; }
+		public string PAGINATION { get; set; }
+	}
+
+	public static class DataParse<T>
+	{
+		/// <summary>A table with a column per public property of T (nullable ones as their value type) and a row per item.</summary>
+		public static System.Data.DataTable ToDataTable(System.Collections.Generic.List<T> items)
+		{
+			var table = new System.Data.DataTable(typeof(T).Name);
+			System.Reflection.PropertyInfo[] properties = typeof(T).GetProperties();
+			foreach (System.Reflection.PropertyInfo p in properties)
+				table.Columns.Add(p.Name, Nullable.GetUnderlyingType(p.PropertyType) ?? p.PropertyType);
+			if (items != null)
+			{
+				foreach (T item in items)
+					table.Rows.Add(properties.Select(p => p.GetValue(item, null) ?? DBNull.Value).ToArray());
+			}
+			return table;
+		}
 	}
 }
 
@@ -114,6 +154,20 @@ namespace TN.ComLib.Mail
 				File.Log.Write("MailUtil.Send", ex.Message);
 				return false;
 			}
+		}
+	}
+}
+
+namespace TN.ComLib.Config
+{
+	/// <summary>Reads the appSettings of the configuration.</summary>
+	public static class ConfigReader
+	{
+		/// <summary>The setting as a number; defaultValue when it is absent or no number.</summary>
+		public static int ReadInt(string key, int defaultValue)
+		{
+			int value;
+			return int.TryParse(ConfigurationManager.AppSettings[key], out value) ? value : defaultValue;
 		}
 	}
 }

@@ -59,6 +59,100 @@ namespace TN.ComLib
 			object seq = AdmissionDb.Scalar("SELECT seq FROM sqlite_sequence WHERE name = @p0", new List<object> { Table });
 			return (seq == null || seq is DBNull ? 0 : Convert.ToDecimal(seq, CultureInfo.InvariantCulture)) + increment;
 		}
+
+		/// <summary>Every row matching the condition, in its ORDER_BY order; null when none.</summary>
+		public static List<T> GetList(object condition)
+		{
+			var args = new List<object>();
+			string sql = "SELECT * FROM [" + Table + "]" + SqlCondition.Where(condition, args) + SqlCondition.OrderBy(condition);
+			return AdmissionDb.Query<T>(sql, args);
+		}
+
+		/// <summary>One page (1-based) of the rows matching the condition; null when the page has none.</summary>
+		public static List<T> GetList(object condition, int page, int itemPerPage)
+		{
+			var args = new List<object>();
+			string sql = "SELECT * FROM [" + Table + "]" + SqlCondition.Where(condition, args) + SqlCondition.OrderBy(condition)
+				+ " LIMIT " + SqlCondition.Param(args, itemPerPage) + " OFFSET " + SqlCondition.Param(args, (Math.Max(page, 1) - 1) * itemPerPage);
+			return AdmissionDb.Query<T>(sql, args);
+		}
+
+		/// <summary>How many rows match the condition.</summary>
+		public static int Count(object condition)
+		{
+			var args = new List<object>();
+			return Convert.ToInt32(AdmissionDb.Scalar("SELECT COUNT(*) FROM [" + Table + "]" + SqlCondition.Where(condition, args), args));
+		}
+
+		/// <summary>How many pages of itemPerPage rows the matching rows fill; count gets the number of rows.</summary>
+		public static int GetTotalPages(object condition, int itemPerPage, ref int count)
+		{
+			count = Count(condition);
+			return (count + itemPerPage - 1) / itemPerPage;
+		}
+
+		/// <summary>
+		/// The pager of a list screen: a submit button per page, named by fieldName and valued with
+		/// the page number, so the screen's form posts its filters with the page; the current page
+		/// is plain text.
+		/// </summary>
+		public static string PaginationEx(int currentPage, int totalPages, string fieldName)
+		{
+			var html = new System.Text.StringBuilder("<div class=\"pagination\">");
+			for (int i = 1; i <= totalPages; i++)
+			{
+				html.Append(i == currentPage
+					? "<b>" + i + "</b> "
+					: "<button type=\"submit\" name=\"" + System.Net.WebUtility.HtmlEncode(fieldName) + "\" value=\"" + i + "\">" + i + "</button> ");
+			}
+			return html.Append("</div>").ToString();
+		}
+
+		/// <summary>Writes all the item's column values to the rows whose keyColumn is keyValue; answers the rows changed.</summary>
+		public static int Update(T item, string keyColumn, string keyValue)
+		{
+			var args = new List<object>();
+			string set = Set(item, AdmissionDb.Columns(Table), args);
+			string sql = "UPDATE [" + Table + "] SET " + set + " WHERE [" + keyColumn + "] = " + SqlCondition.Param(args, keyValue);
+			return AdmissionDb.Execute(sql, args);
+		}
+
+		/// <summary>
+		/// Writes the item's values of the named columns to the rows matching the condition; answers
+		/// the rows changed. (The flag is false at every call and is not read.)
+		/// </summary>
+		public static int Update(T item, string[] columns, bool flag, object condition)
+		{
+			var args = new List<object>();
+			string set = Set(item, columns, args);
+			return AdmissionDb.Execute("UPDATE [" + Table + "] SET " + set + SqlCondition.Where(condition, args), args);
+		}
+
+		/// <summary>Deletes the rows whose column is value; answers the rows deleted.</summary>
+		public static int Delete(string column, string value)
+		{
+			var args = new List<object>();
+			return AdmissionDb.Execute("DELETE FROM [" + Table + "] WHERE [" + column + "] = " + SqlCondition.Param(args, value), args);
+		}
+
+		/// <summary>Deletes the rows matching the condition; answers the rows deleted.</summary>
+		public static int Delete(object condition)
+		{
+			var args = new List<object>();
+			return AdmissionDb.Execute("DELETE FROM [" + Table + "]" + SqlCondition.Where(condition, args), args);
+		}
+
+		static string Set(T item, IEnumerable<string> columns, List<object> args)
+		{
+			var terms = new List<string>();
+			foreach (string column in columns)
+			{
+				PropertyInfo p = typeof(T).GetProperty(column, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
+				if (p != null)
+					terms.Add("[" + p.Name + "] = " + SqlCondition.Param(args, p.GetValue(item, null)));
+			}
+			return string.Join(", ", terms);
+		}
 	}
 
 	/// <summary>

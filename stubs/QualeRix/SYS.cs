@@ -31,6 +31,26 @@ namespace SYS.Model
 		public string META_KEY { get; set; }
 	}
 
+	/// <summary>The signed-in user of the admin screens: USER_ID and the user's branches.</summary>
+	public class USERISAUTHENTICATED
+	{
+		public string USER_ID { get; set; }
+		public string BRANCH_ID { get; set; }
+		public string BRANCH_MAIN_ID { get; set; }
+	}
+
+	/// <summary>
+	/// An admin user (table USERS) of the admission screens: the sign-in name, password, name and
+	/// ROLES, the comma list of the role numbers the user holds (QualeRix.Models.ROLE_OR_PERMISSION).
+	/// </summary>
+	public class USERS
+	{
+		public string USER_ID { get; set; }
+		public string PASSWORD { get; set; }
+		public string FULL_NAME { get; set; }
+		public string ROLES { get; set; }
+	}
+
 	/// <summary>The site's configuration, read from the appSettings (key "SYS.FROM_EMAIL", ...).</summary>
 	public class GlobalConfiguration
 	{

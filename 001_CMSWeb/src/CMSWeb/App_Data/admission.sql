@@ -120,3 +120,20 @@ INSERT INTO [GENERALVALUE] ([GROUP], [VALUE], [NAME], [VALUE_1], [VALUE_2], [ORD
 INSERT INTO [GENERALVALUE] ([GROUP], [VALUE], [NAME], [VALUE_1], [VALUE_2], [ORDERING]) VALUES ('EDU_AREA', 'KV3', 'Khu vực 3', NULL, NULL, 4);
 INSERT INTO [GENERALVALUE] ([GROUP], [VALUE], [NAME], [VALUE_1], [VALUE_2], [ORDERING]) VALUES ('EDU_ADMISSION_FORM', 'PT1', 'Học bạ: 2 học kỳ lớp 12', NULL, NULL, 1);
 INSERT INTO [GENERALVALUE] ([GROUP], [VALUE], [NAME], [VALUE_1], [VALUE_2], [ORDERING]) VALUES ('EDU_ADMISSION_FORM', 'PT2', 'Học bạ: 2 học kỳ lớp 11 và học kỳ 1 lớp 12', NULL, NULL, 2);
+
+-- Admin users of the admission screens (the sign-in stand-in checks USER_ID and PASSWORD). ROLES is
+-- the comma list of the role numbers the user holds: 1001 applications, 1002 admission info,
+-- 1003 notices, 1004 periods. No user is shipped; the README shows the line that adds one.
+CREATE TABLE [USERS] (
+  [USER_ID] TEXT PRIMARY KEY,
+  [PASSWORD] TEXT,
+  [FULL_NAME] TEXT,
+  [ROLES] TEXT
+);
+
+-- The admin menu (group menu-admission): NAME, the screen's address in VALUE and the role that opens
+-- it in VALUE_1.
+INSERT INTO [GENERALVALUE] ([GROUP], [VALUE], [NAME], [VALUE_1], [VALUE_2], [ORDERING]) VALUES ('menu-admission', '~/AdmissionManage/Index', 'Danh sách hồ sơ', '1001', NULL, 1);
+INSERT INTO [GENERALVALUE] ([GROUP], [VALUE], [NAME], [VALUE_1], [VALUE_2], [ORDERING]) VALUES ('menu-admission', '~/AdmissionManage/InputInfo', 'Nhập thông tin nhập học', '1002', NULL, 2);
+INSERT INTO [GENERALVALUE] ([GROUP], [VALUE], [NAME], [VALUE_1], [VALUE_2], [ORDERING]) VALUES ('menu-admission', '~/AdmissionManage/ListPrintAdmission', 'In giấy báo nhập học', '1003', NULL, 3);
+INSERT INTO [GENERALVALUE] ([GROUP], [VALUE], [NAME], [VALUE_1], [VALUE_2], [ORDERING]) VALUES ('menu-admission', '~/AdmissionPeriod/Index', 'Đợt tuyển sinh', '1004', NULL, 4);

@@ -9,7 +9,6 @@ using TN.ComLib;
 using TN.ComLib.Config;
 using TN.ComLib.DateTime;
 using TN.ComLib.File;
-using TN.ComLib.XML;
 using QualeRix.Controllers;
 using QualeRix.Models;
 
