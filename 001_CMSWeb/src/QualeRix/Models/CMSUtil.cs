@@ -1,13 +1,16 @@
 using System.Collections.Generic;
+using System.Configuration;
 using System.Data;
 using System.Linq;
-using System.Configuration;
-using System.Web;
-using System.Web.Mvc;
-using System.Web.Routing;
+using System.Security.Principal;
+using System.Web.Security;
 using FlexCel.Core;
 using FlexCel.Report;
 using FlexCel.XlsAdapter;
+using TN.ComLib.DateTime;
+using System.Web;
+using System.Web.Mvc;
+using System.Web.Routing;
 using SYS.Model;
 using TN.ComLib;
 
@@ -80,14 +83,118 @@ namespace QualeRix.Models
         }
 
         /// <summary>
-        /// A report made from the template at path (FlexCel tags, see FlexCelReport): the template
-        /// rows numbered in deleteRows (1-based) are taken away first; the first table of ds fills
-        /// the band named tableName, its dateFields columns written dd/MM/yyyy; each valueFields
-        /// tag gets the text at its place in values; image, when given, goes where a cell holds
-        /// only the imageField tag. TODO int, last string
+        /// Lets the request through when the user is signed in and holds the role; else ends it
+        /// with a redirect to the login form (Web.config forms loginUrl), which returns here after
+        /// sign-in. from (the screen the request came from) plays no part in the check.
         /// </summary>
-        public static ExcelFile CreateReportEx(DataSet ds, string path, string[] dateFields, string[] deleteRows, string tableName,
-            string[] valueFields, string[] values, int reportType, byte[] image, string imageField, string sheetName)
+        public static void CheckAdRole(HttpResponseBase response, IPrincipal user, int? from, int role)
+        {
+            if (GetRoleAdValue(user, role) == 0)
+            {
+                response.Redirect(FormsAuthentication.LoginUrl + "?ReturnUrl=" + HttpUtility.UrlEncode(HttpContext.Current.Request.RawUrl), true);
+            }
+        }
+
+        /// <summary>1 when the signed-in user holds the role (its number is in the user's ROLES), else 0.</summary>
+        public static int GetRoleAdValue(IPrincipal user, int role)
+        {
+            USERS account = GetUser(GetUserIsAuthenticated(user).USER_ID);
+            return account != null && GetRoles(account).Contains(role.ToString()) ? 1 : 0;
+        }
+
+        /// <summary>The signed-in user (USER_ID null when nobody is signed in).</summary>
+        public static USERISAUTHENTICATED GetUserIsAuthenticated(IPrincipal user)
+        {
+            return new USERISAUTHENTICATED
+            {
+                USER_ID = user != null && user.Identity.IsAuthenticated ? user.Identity.Name : null,
+            };
+        }
+
+        /// <summary>The entries of the menu group (GENERALVALUE, role in VALUE_1) that the user's roles open; null for no user.</summary>
+        public static List<GENERALVALUE> GetListMenuAdByUser(string userId, string group)
+        {
+            USERS account = GetUser(userId);
+            if (account == null)
+            {
+                return null;
+            }
+            List<GENERALVALUE> menu = CommonHelper<GENERALVALUE>.GetList(new GENERALVALUESEARCHCONDITION { GROUP = group, ORDER_BY = "ORDERING", ORDER_TYPE = "ASC" });
+            return menu == null ? null : menu.Where(m => GetRoles(account).Contains(m.VALUE_1)).ToList();
+        }
+
+        /// <summary>
+        /// The page to show: curPage, else the current_page of the address (set by redirects),
+        /// else 1. The pager's buttons post the page in the form field CURRENT_PAGE.
+        /// </summary>
+        public static Paging GetPaging(TempDataDictionary tempData, int curPage, int pageSize)
+        {
+            int page = curPage;
+            if (page < 1)
+            {
+                int.TryParse(HttpContext.Current.Request.QueryString["current_page"], out page);
+            }
+            if (page < 1)
+            {
+                page = 1;
+            }
+            return new Paging { CURRENT_PAGE = page, ITEM_PER_PAGE = pageSize, LINK = "CURRENT_PAGE" };
+        }
+
+        /// <summary>
+        /// Fills the template workbook (path) with the table of the data set: the rows of
+        /// ds.Tables[0] go to the template's band of tableName (tags &lt;#tableName.COLUMN&gt;); the
+        /// formatDateField columns are written dd/MM/yyyy. formatNumberField, valueField,
+        /// sumTemplate and the last argument are empty or 1 at the call and are not read.
+        /// </summary>
+        public static ExcelFile CreateReportEx(DataSet ds, string path, string[] formatDateField, string[] formatNumberField,
+            string tableName, string[] valueField, string[] sumTemplate, int type)
+        {
+            DataTable table = ds.Tables[0];
+            foreach (string column in formatDateField)
+            {
+                if (table.Columns.Contains(column))
+                {
+                    foreach (DataRow row in table.Rows)
+                    {
+                        if (row[column] is string)
+                        {
+                            row[column] = DateTimeConvert.GetDate((string)row[column], "dd/MM/yyyy");
+                        }
+                    }
+                }
+            }
+
+            XlsFile xls = new XlsFile();
+            xls.Open(path);
+            using (FlexCelReport report = new FlexCelReport())
+            {
+                report.AddTable(tableName, table);
+                report.Run(xls);
+            }
+            return xls;
+        }
+
+        private static USERS GetUser(string userId)
+        {
+            return string.IsNullOrEmpty(userId) ? null : CommonHelper<USERS>.GetOne(new USERS { USER_ID = userId });
+        }
+
+        private static string[] GetRoles(USERS account)
+        {
+            return (account.ROLES ?? "").Split(',').Select(r => r.Trim()).ToArray();
+        }
+
+        /// <summary>
+        /// Fills the template workbook (path) with single values: the template rows numbered in
+        /// deleteRows (1-based, in the template's own numbering) are taken away first; each
+        /// valueField tag (&lt;#NAME&gt;) gets the text at its place in values; image, when given,
+        /// goes where a cell holds only the imageField tag; ds.Tables[0] fills the band of
+        /// tableName, if the template has one. formatDateField, type and the last argument are
+        /// empty or 2 at the call and are not read.
+        /// </summary>
+        public static ExcelFile CreateReportEx(DataSet ds, string path, string[] formatDateField, string[] deleteRows,
+            string tableName, string[] valueField, string[] values, int type, byte[] image, string imageField, string extra)
         {
             XlsFile xls = new XlsFile();
             xls.Open(path);
@@ -97,13 +204,10 @@ namespace QualeRix.Models
             }
             using (FlexCelReport report = new FlexCelReport())
             {
-                if (ds.Tables.Count > 0)
+                report.AddTable(tableName, ds.Tables[0]);
+                for (int i = 0; i < valueField.Length; i++)
                 {
-                    report.AddTable(tableName, ds.Tables[0]);
-                }
-                for (int i = 0; i < valueFields.Length; i++)
-                {
-                    report.SetValue(valueFields[i], values[i]);
+                    report.SetValue(valueField[i], values[i]);
                 }
                 if (image != null)
                 {
