@@ -3,15 +3,11 @@ using System.IO;
 using System.Threading.Tasks;
 using System.Web;
 using System.Web.Mvc;
-using CMSWeb._Code.Attributes;
 using CMSWeb._Code;
-using Bamboo.Lexer;
-using Bamboo.SimpleTemplateLanguage;
 using System.Data.SqlClient;
 using AsyncPoco;
 using CMSWeb._Code.Models;
 using System.ComponentModel.DataAnnotations;
-using CMSWeb.Services;
 using CMSWeb.DB.CMS;
 namespace CMSWeb.Controllers
 {

@@ -10,14 +10,13 @@ using Bamboo.BSTL;
 using Bamboo.BSTL.Extension;
 using CMSWeb._Code;
 using CMSWeb._Code.Models;
+using CMSWeb.DB.CMS;
 
 
 namespace CMSWeb.Controllers
 {
     public partial class HomeController : Controller
     {
-        public static string retAjaxTimeout;
-
         /// <summary>
         /// The route appends "Done" to the action name, so this action answers a different URL from
         /// its method name.

@@ -14,12 +14,6 @@ namespace CMSWeb.Controllers
 {
     public partial class HomeController : Controller
     {
-        public class ItemReturn<T>{
-		    public T Data { get; set; }
-		    public bool Success { get; set; }
-		    public string Message { get; set; }
-	    }
-	    
         [Route("素材_ItemUpdateDone")]
         public virtual async Task<ActionResult> 素材_ItemUpdateDone()
         {

@@ -6,11 +6,9 @@ using System.Web.Mvc;
 using System.Linq.Expressions;
 
 using AsyncPoco;
-using Bamboo.BSTL.BstlHelper;
 using CMSWeb._Code;
 using CMSWeb.DB.CMS;
 using Bamboo.BSTL.Extension;
-using Bamboo.BSTL.Common;
 
 
 namespace CMSWeb.Controllers
@@ -18,12 +16,6 @@ namespace CMSWeb.Controllers
     public partial class HomeController : Controller
     {
        
-        /// <summary>
-        /// Static, so one value is shared by every controller instance and request, and it is what
-        /// logged-out callers get back instead of a view.
-        /// </summary>
-        public static string retAjaxTimeout;
-
         /// <summary>
         /// Lists 素材 rows, with an optional filter for each column, an optional sort on one column,
         /// and either one page or every row.

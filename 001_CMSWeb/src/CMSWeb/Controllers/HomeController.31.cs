@@ -7,7 +7,6 @@ using System.Web.Mvc;
 using System.Threading.Tasks;
 using CMSWeb.DB.CMS;
 using CMSWeb._Code;
-using CMSWeb._Code.TranslateHelper;
 using CMSWeb._Code.Models;
 using System.Reflection;
 

@@ -15,7 +15,7 @@ namespace CMSWeb.Controllers
 	{
 
 		ItemReturn<DB.CMS.議題> ret = new ItemReturn<DB.CMS.議題>();
-        if (!_Code.SessionObj.GetInstance().IsLogged()) return Content(this.retAjaxTimeout);
+        if (!_Code.SessionObj.GetInstance().IsLogged()) return Content(retAjaxTimeout);
 
         try {
             DB.CMS.議題 item = new DB.CMS.議題();

@@ -3,22 +3,12 @@ using System.Web;
 using System.Web.Mvc;
 using CMSWeb._Code;
 using CMSWeb._Code.Models;
-using Bamboo.BSTL.RESTful;
-using Bamboo.BSTL.Extension.Object;
 using Bamboo.BSTL.Extension;
-using Bamboo.BSTL.Reflection.Helper;
 using System.Threading.Tasks;
 using System.Linq;
 using AsyncPoco;
-using CMSWeb.Reflection.Helper;
-using CMSWeb.Validation;
-using Bamboo.BSTL.Validation.Result;
-using static CMSWeb.DB.CMS.CMSDB;
+using CMSWeb.DB.CMS;
 using static CMSWeb.Controllers.HomeController;
-using static CMSWeb._Code.FrameWork;
-using static CMSWeb._Code.Models.Common.BaseSearchModel;
-using static CMSWeb._Code.Models.Common.BaseUpdateModel;
-using static CMSWeb._Code.Models.Common.BaseUpdateModel<CMSWeb.DB.CMS.議題>;
 
 namespace CMSWeb.Controllers
 {

@@ -6,13 +6,9 @@ using System.Web;
 using System.Web.Mvc;
 using CMSWeb.DB.CMS;
 using Bamboo.BSTL.Extension;
-using CMSWeb.Resources.Locale;
 using CMSWeb._Code;
 using CMSWeb._Code.Models;
-using DB.CMS.Modle;
-using DBIntegration;
 using AsyncPoco;
-using T4MVCExtensions;
 
 namespace CMSWeb.Controllers
 {

@@ -10,12 +10,9 @@ namespace CMSWeb.Controllers
     using AsyncPoco;
     using System.Threading.Tasks;
     using _Code;
-    using T4MVCExtensions;
 
     public partial class HomeController : Controller
     {
-        public static string retAjaxTimeout = "<script language='javascript'> alert('long time no connection,re login'); window.location.href ='" + C.RootPath + "index.html" + "'; </script>";
-
         [Route("關鍵字_ItemUpdate")]
         public virtual async Task<ActionResult> 關鍵字_ItemUpdate()
         {
@@ -31,7 +28,7 @@ namespace CMSWeb.Controllers
 SELECT *
     FROM [{0}] 
     WHERE 1=1
-", DB.CMS.關鍵字._tablename));
+", DB.CMS.關鍵字.TableName));
 
                 // A missing or empty ID is rejected before any query runs.
                 if (Request["關鍵字_ID"].Nullify() != null)
@@ -39,7 +36,7 @@ SELECT *
                     // The ID is passed as parameter @0, not spliced into the SQL; int.Parse throws
                     // on a non-numeric value, so such an ID fails the request instead of matching
                     // nothing.
-                    query.Append(string.Format(" AND {0}=@0", DB.CMS.關鍵字._關鍵字_ID), int.Parse(Request["關鍵字_ID"]));
+                    query.Append(string.Format(" AND {0}=@0", DB.CMS.關鍵字.TableColumnName.關鍵字_ID), int.Parse(Request["關鍵字_ID"]));
                 }
                 else
                 {
@@ -47,7 +44,7 @@ SELECT *
                 }
 
 
-                query.Append(String.Format("ORDER BY {0} DESC",DB.CMS.關鍵字._關鍵字_ID));  
+                query.Append(String.Format("ORDER BY {0} DESC",DB.CMS.關鍵字.TableColumnName.關鍵字_ID));  
 
                 var db = DB.CMS.CMS.GetInstance();
                 var items = await db.FetchAsync<DB.CMS.關鍵字>(query);

@@ -6,14 +6,10 @@ using System.Web.Mvc;
 using System.Web.SessionState;
 using AsyncPoco;
 using Bamboo.BSTL.Extension;
-using Bamboo.BSTL.Text;
 using CMSWeb._Code;
-using CMSWeb._Code.Attributes;
 using CMSWeb._Code.Models;
-using CMSWeb._Code.Services;
 using CMSWeb.DB.CMS;
 using fastJSON;
-using T4MVCExtensions;
 
 namespace CMSWeb.Controllers
 {

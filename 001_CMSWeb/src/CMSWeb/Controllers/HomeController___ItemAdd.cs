@@ -1,6 +1,4 @@
 using CMSWeb.Controllers;
-using CMSWeb.DB.MGMT;
-using CMSWeb.Models.First;
 using System.Threading.Tasks;
 using System.Web;
 using System.Web.Mvc;

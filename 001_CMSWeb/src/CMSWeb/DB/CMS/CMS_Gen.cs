@@ -10,6 +10,8 @@ namespace CMSWeb.DB.CMS
     [System.ComponentModel.DataAnnotations.MetadataType(typeof(議題_基金組合.Metadata))]
     public class 議題_基金組合 : CMS.Record<議題_基金組合>
     {
+        public const string TableName = "議題_基金組合", PrimaryKey = "議題_基金組合_ID";
+        public static class _ { public const string 議題_基金組合_ID = PrimaryKey; }
   [Column]
   public int 議題_基金組合_ID
         {

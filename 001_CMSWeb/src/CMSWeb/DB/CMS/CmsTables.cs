@@ -306,6 +306,8 @@ namespace CMSWeb.DB.CMS
     [MetadataType(typeof(Metadata))]
     public class 關鍵字群組 : CMS.Record<關鍵字群組>
     {
+        public const string TableName = "關鍵字群組";
+        public static class TableColumnName { public const string 關鍵字群組_ID = "關鍵字群組_ID"; }
         [Column] public int 關鍵字群組_ID { get { return _關鍵字群組_ID; } set { _關鍵字群組_ID = value; MarkColumnModified("關鍵字群組_ID"); } }
         int _關鍵字群組_ID;
 
@@ -363,6 +365,9 @@ namespace CMSWeb.DB.CMS
     [MetadataType(typeof(Metadata))]
     public class 關鍵字 : CMS.Record<關鍵字>
     {
+        public const string TableName = "關鍵字";
+        public static class TableColumnName { public const string 關鍵字_ID = "關鍵字_ID", 關鍵字群組_ID = "關鍵字群組_ID", 關鍵字詞 = "關鍵字詞", 內容描述 = "內容描述",
+            有效碼 = "有效碼", 最後修改資料帳戶 = "最後修改資料帳戶", 最後修改資料時間 = "最後修改資料時間"; }
         [Column] public int 關鍵字_ID { get { return _關鍵字_ID; } set { _關鍵字_ID = value; MarkColumnModified("關鍵字_ID"); } }
         int _關鍵字_ID;
 

@@ -165,6 +165,10 @@ namespace CMSWeb.DB.CMS
      [MetadataType(typeof(組別.Metadata))]
      public class 組別 : CMS.Record<組別>
      {
+          public const string TableName = "組別", Key_組別_ID = "組別_ID";
+          public static class Table { public const string Value = TableName; }
+          public static class Column { public const string 組別_ID = "組別_ID", 組別類別_ID = "組別類別_ID", 組別名稱 = "組別名稱", 組別內容描述 = "組別內容描述",
+               關鍵字_ID = "關鍵字_ID", 基金_ID = "基金_ID", 組別有效碼 = "組別有效碼", 最後修改資料帳戶 = "最後修改資料帳戶", 最後修改資料時間 = "最後修改資料時間"; }
           /// <summary>
           /// Loads every link row of this group into the two public lists; both calls must finish
           /// before either list is read, and each call replaces the list rather than merging into
