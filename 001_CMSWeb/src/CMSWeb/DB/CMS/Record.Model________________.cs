@@ -185,6 +185,7 @@ namespace CMSWeb.DB.CMS
           public async Task Write_DependentTable()
           {
                await Expand();
+               var 關鍵字_IDList = this.關鍵字_ID; // the 基金 sync below re-reads 關鍵字_ID from the link rows
 
                // Runs only when the stored comma list differs from the link rows joined in row
                // order, so the same ids in another order, e.g. "3,1" against rows 1,3, still run
@@ -240,9 +241,9 @@ namespace CMSWeb.DB.CMS
                }
                // Same sync as above for keyword links; it reads the lists that Read_DependentTable
                // just refreshed through Expand, so the keyword comparison uses current rows.
-               if(this.關鍵字_ID != __基金_關鍵字組合List.Select(r => r.關鍵字_ID).JoinAsString(","))
+               if(關鍵字_IDList != __基金_關鍵字組合List.Select(r => r.關鍵字_ID).JoinAsString(","))
                {
-                    var 關鍵字_IDs = (this.關鍵字_ID + ",").Split(new[] {','},　StringSplitOptions.RemoveEmptyEntries);
+                    var 關鍵字_IDs = (關鍵字_IDList + ",").Split(new[] {','},　StringSplitOptions.RemoveEmptyEntries);
                     var clone = new List<基金_關鍵字組合>(__基金_關鍵字組合List);
                     foreach(var id in 關鍵字_IDs)
                     {
