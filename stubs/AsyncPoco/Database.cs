@@ -17,6 +17,7 @@ namespace AsyncPoco
 		static readonly Regex SelectStart = new Regex(@"^\s*SELECT\b", RegexOptions.IgnoreCase);
 		static readonly Regex FromStart = new Regex(@"^\s*FROM\b", RegexOptions.IgnoreCase);
 		static readonly Regex WhereStart = new Regex(@"^\s*WHERE\b", RegexOptions.IgnoreCase);
+		static readonly Regex ColumnEqualsParam = new Regex(@"\[?(\w+)\]?\s*=\s*@(\d+)\b");
 
 		readonly string _connectionString;
 		SqliteConnection _connection;
@@ -271,7 +272,7 @@ namespace AsyncPoco
 			return Done(() =>
 			{
 				string select = AutoSelect<T>(sql);
-				long total = Convert.ToInt64(Scalar("SELECT COUNT(*) FROM (" + select + "\n)", args));
+				long total = Convert.ToInt64(Scalar("SELECT COUNT(*) FROM (" + select + "\n)", DateArgs(PocoData.For(typeof(T)), select, args)));
 				return new Page<T>
 				{
 					CurrentPage = page,
@@ -384,6 +385,27 @@ namespace AsyncPoco
 			return cmd;
 		}
 
+		/// <summary>
+		/// T-SQL turns text compared with a datetime column into a datetime ('2024-03-01' matches
+		/// midnight of that day); SQLite would compare the stored text. So text compared by = with a
+		/// DateTime column of T is bound as a DateTime, which is stored in the same form.
+		/// </summary>
+		static object[] DateArgs(PocoData pd, string sql, object[] args)
+		{
+			args = args == null ? null : (object[])args.Clone();
+			foreach (Match m in ColumnEqualsParam.Matches(sql ?? ""))
+			{
+				PocoColumn c;
+				DateTime d;
+				int i = int.Parse(m.Groups[2].Value);
+				if (args != null && i < args.Length && args[i] is string && pd.ByName.TryGetValue(m.Groups[1].Value, out c)
+					&& (Nullable.GetUnderlyingType(c.Property.PropertyType) ?? c.Property.PropertyType) == typeof(DateTime)
+					&& DateTime.TryParse((string)args[i], System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out d))
+					args[i] = d;
+			}
+			return args;
+		}
+
 		int Execute(string sql, object[] args)
 		{
 			SqliteConnection conn = Open();
@@ -420,7 +442,7 @@ namespace AsyncPoco
 			SqliteConnection conn = Open();
 			try
 			{
-				using (SqliteCommand cmd = Command(conn, AutoSelect<T>(sql), args))
+				using (SqliteCommand cmd = Command(conn, AutoSelect<T>(sql), DateArgs(pd, sql, args)))
 				using (IDataReader reader = cmd.ExecuteReader())
 				{
 					while (reader.Read())
