@@ -166,6 +166,10 @@ namespace CMSWeb.DB.CMS
      [MetadataType(typeof(組別.Metadata))]
      public class 組別 : CMS.Record<組別>
      {
+          public const string TableName = "組別", Key_組別_ID = "組別_ID";
+          public static class Table { public const string Value = TableName; }
+          public static class Column { public const string 組別_ID = "組別_ID", 組別類別_ID = "組別類別_ID", 組別名稱 = "組別名稱", 組別內容描述 = "組別內容描述",
+               關鍵字_ID = "關鍵字_ID", 基金_ID = "基金_ID", 組別有效碼 = "組別有效碼", 最後修改資料帳戶 = "最後修改資料帳戶", 最後修改資料時間 = "最後修改資料時間"; }
           /// <summary>
           /// Loads every link row of this group into the two public lists; both calls must finish
           /// before either list is read, and each call replaces the list rather than merging into
@@ -182,6 +186,7 @@ namespace CMSWeb.DB.CMS
           public async Task Write_DependentTable()
           {
                await Expand();
+               var 關鍵字_IDList = this.關鍵字_ID; // the 基金 sync below re-reads 關鍵字_ID from the link rows
 
                // Runs only when the stored comma list differs from the link rows joined in row
                // order, so the same ids in another order, e.g. "3,1" against rows 1,3, still run
@@ -237,9 +242,9 @@ namespace CMSWeb.DB.CMS
                }
                // Same sync as above for keyword links; it reads the lists that Read_DependentTable
                // just refreshed through Expand, so the keyword comparison uses current rows.
-               if(this.關鍵字_ID != __基金_關鍵字組合List.Select(r => r.關鍵字_ID).JoinAsString(","))
+               if(關鍵字_IDList != __基金_關鍵字組合List.Select(r => r.關鍵字_ID).JoinAsString(","))
                {
-                    var 關鍵字_IDs = (this.關鍵字_ID + ",").Split(new[] {','},　StringSplitOptions.RemoveEmptyEntries);
+                    var 關鍵字_IDs = (關鍵字_IDList + ",").Split(new[] {','},　StringSplitOptions.RemoveEmptyEntries);
                     var clone = new List<基金_關鍵字組合>(__基金_關鍵字組合List);
                     foreach(var id in 關鍵字_IDs)
                     {
