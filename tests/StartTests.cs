@@ -21,7 +21,8 @@ public class StartTests
     [Fact] // C1
     public async Task Login_accepts_a_known_user_and_refuses_wrong_or_empty_input()
     {
-        await _app.CmsLogin();
+        var logged = await _app.CmsLogin();
+        Assert.DoesNotContain("\"301\"", await logged.GetStringAsync("/基金_ItemAdd"));
         var c = _app.Client();
         var wrong = await c.PostAsync("/Login_LoginDone", AppFixture.Form(("account", "tester"), ("password", "bad")));
         Assert.Contains("\"500\"", await wrong.Content.ReadAsStringAsync());

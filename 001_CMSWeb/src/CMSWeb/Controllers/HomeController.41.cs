@@ -17,8 +17,7 @@ namespace CMSWeb.Controllers
         public virtual async Task<ActionResult> 關鍵字_ItemUpdate()
         {
             var ret = new ItemReturn<DB.CMS.關鍵字>();
-            // An expired session gets a script rather than a view, so the browser alerts and
-            // returns to the start page.
+            // An expired session gets the timeout reply rather than a view.
             if (!SessionObj.GetInstance().IsLogged())
                 return Content(retAjaxTimeout);
             try
