@@ -1,6 +1,6 @@
 // Replacement for AsyncPoco: the attributes that the record classes carry.
 // Only TableName, PrimaryKey, ExplicitColumns and Column change how the Database maps a class;
-// the others are markers that the callers read (or merely declare).
+// the others are markers that the record classes only declare.
 using System;
 
 namespace AsyncPoco
@@ -36,8 +36,7 @@ namespace AsyncPoco
 	[AttributeUsage(AttributeTargets.All)]
 	public class MaxLengthAttribute : Attribute
 	{
-		public MaxLengthAttribute(string length) { Length = length; }
-		public string Length { get; private set; }
+		public MaxLengthAttribute(string length) { }
 	}
 
 	[AttributeUsage(AttributeTargets.All)]
@@ -58,11 +57,8 @@ namespace AsyncPoco
 	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
 	public class ComboOptionAttribute : Attribute
 	{
-		public ComboOptionAttribute(object key, string text) : this(key, text, false) { }
-		public ComboOptionAttribute(object key, string text, bool isDefault) { Key = key; Text = text; IsDefault = isDefault; }
-		public object Key { get; private set; }
-		public string Text { get; private set; }
-		public bool IsDefault { get; private set; }
+		public ComboOptionAttribute(object key, string text) { }
+		public ComboOptionAttribute(object key, string text, bool isDefault) { }
 	}
 
 	[AttributeUsage(AttributeTargets.All)]
@@ -90,25 +86,17 @@ namespace AsyncPoco.Attributes.Special
 	[AttributeUsage(AttributeTargets.All)]
 	public class SearchableGroupAttribute : Attribute
 	{
-		public SearchableGroupAttribute(string group) : this(group, 0, 0, null) { }
-		public SearchableGroupAttribute(string group, int row, int col) : this(group, row, col, null) { }
-		public SearchableGroupAttribute(string group, int row, int col, string label) { Group = group; Row = row; Col = col; Label = label; }
-		public string Group { get; private set; }
-		public int Row { get; private set; }
-		public int Col { get; private set; }
-		public string Label { get; private set; }
+		public SearchableGroupAttribute(string group) { }
+		public SearchableGroupAttribute(string group, int row, int col) { }
+		public SearchableGroupAttribute(string group, int row, int col, string label) { }
 	}
 
 	[AttributeUsage(AttributeTargets.All)]
 	public class QuickSearchableGroupAttribute : Attribute
 	{
-		public QuickSearchableGroupAttribute(string group) : this(group, 0, 0, null) { }
-		public QuickSearchableGroupAttribute(string group, int row, int col) : this(group, row, col, null) { }
-		public QuickSearchableGroupAttribute(string group, int row, int col, string label) { Group = group; Row = row; Col = col; Label = label; }
-		public string Group { get; private set; }
-		public int Row { get; private set; }
-		public int Col { get; private set; }
-		public string Label { get; private set; }
+		public QuickSearchableGroupAttribute(string group) { }
+		public QuickSearchableGroupAttribute(string group, int row, int col) { }
+		public QuickSearchableGroupAttribute(string group, int row, int col, string label) { }
 	}
 
 	[AttributeUsage(AttributeTargets.All, AllowMultiple = true)]
