@@ -503,7 +503,7 @@ namespace CMSWEB.Controllers {
                 }
 
             } catch (Exception ex) {
-                // Mono ends the response of Response.Redirect by aborting the thread: that is no save error.
+                // Response.Redirect ends the response by aborting the thread: that is no save error.
                 if (ex is System.Threading.ThreadAbortException) throw;
                 // Any failure in conversion, lookup, insert or mail lands here and shows the
                 // generic save error, with the form and its input redisplayed.
