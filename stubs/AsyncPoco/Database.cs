@@ -12,19 +12,15 @@ using Mono.Data.Sqlite;
 
 namespace AsyncPoco
 {
-	public class Database : IDisposable
+	public class Database
 	{
 		static readonly Regex SelectStart = new Regex(@"^\s*SELECT\b", RegexOptions.IgnoreCase);
-		static readonly Regex FromStart = new Regex(@"^\s*FROM\b", RegexOptions.IgnoreCase);
-		static readonly Regex WhereStart = new Regex(@"^\s*WHERE\b", RegexOptions.IgnoreCase);
 		static readonly Regex ColumnEqualsParam = new Regex(@"\[?(\w+)\]?\s*=\s*@(\d+)\b");
 
 		readonly string _connectionString;
 		SqliteConnection _connection;
 		int _connectionDepth;
 		SqliteTransaction _transaction;
-		int _transactionDepth;
-		bool _transactionAborted;
 
 		/// <summary>
 		/// Reads the connection string of that name from the configuration. |DataDirectory| in it
@@ -43,43 +39,28 @@ namespace AsyncPoco
 			_connectionString = Regex.Replace(setting.ConnectionString, @"\|DataDirectory\|[\\/]?", m => dir, RegexOptions.IgnoreCase);
 		}
 
-		public void Dispose()
-		{
-			if (_connection != null)
-				_connection.Dispose();
-			_connection = null;
-			_connectionDepth = 0;
-		}
-
 		#region Transactions
 
 		public virtual void OnBeginTransaction() { }
 
 		public virtual void OnEndTransaction() { }
 
-		/// <summary>Nested calls join the outer transaction; the outermost end commits or rolls back.</summary>
 		public void BeginTransaction()
 		{
-			if (_transactionDepth++ > 0)
-				return;
 			_transaction = Open().BeginTransaction();
-			_transactionAborted = false;
 			OnBeginTransaction();
 		}
 
-		public void CompleteTransaction() { EndTransaction(false); }
+		public void CompleteTransaction() { EndTransaction(true); }
 
-		public void AbortTransaction() { EndTransaction(true); }
+		public void AbortTransaction() { EndTransaction(false); }
 
-		void EndTransaction(bool abort)
+		void EndTransaction(bool commit)
 		{
-			_transactionAborted |= abort;
-			if (--_transactionDepth > 0)
-				return;
-			if (_transactionAborted)
-				_transaction.Rollback();
-			else
+			if (commit)
 				_transaction.Commit();
+			else
+				_transaction.Rollback();
 			_transaction.Dispose();
 			_transaction = null;
 			OnEndTransaction();
@@ -115,25 +96,18 @@ namespace AsyncPoco
 			{
 				PocoData pd = PocoData.For(poco.GetType());
 				List<PocoColumn> cols = Pick(pd, columns).Where(c => !(pd.AutoIncrement && IsKey(pd, c))).ToList();
-				string sql = cols.Count == 0
-					? "INSERT INTO [" + pd.TableName + "] DEFAULT VALUES"
-					: "INSERT INTO [" + pd.TableName + "] (" + string.Join(", ", cols.Select(c => "[" + c.Name + "]")) +
-					  ") VALUES (" + string.Join(", ", cols.Select((c, i) => "@" + i)) + ")";
+				string sql = "INSERT INTO [" + pd.TableName + "] (" + string.Join(", ", cols.Select(c => "[" + c.Name + "]")) +
+					") VALUES (" + string.Join(", ", cols.Select((c, i) => "@" + i)) + ")";
 				object[] args = cols.Select(c => c.Property.GetValue(poco, null)).ToArray();
-				PocoColumn key = pd.Key;
+				PocoColumn key = KeyOf(pd);
 				SqliteConnection conn = Open();
 				try
 				{
 					using (SqliteCommand cmd = Command(conn, sql, args))
 						cmd.ExecuteNonQuery();
-					if (!pd.AutoIncrement)
-						return key != null ? key.Property.GetValue(poco, null) : null;
-					object id;
-					using (SqliteCommand cmd = Command(conn, "SELECT last_insert_rowid()", null))
-						id = cmd.ExecuteScalar();
-					if (key == null)
-						return id;
-					key.Property.SetValue(poco, PocoData.ConvertValue(id, key.Property.PropertyType), null);
+					if (pd.AutoIncrement)
+						using (SqliteCommand cmd = Command(conn, "SELECT last_insert_rowid()", null))
+							key.Property.SetValue(poco, PocoData.ConvertValue(cmd.ExecuteScalar(), key.Property.PropertyType), null);
 					return key.Property.GetValue(poco, null);
 				}
 				finally
@@ -185,12 +159,9 @@ namespace AsyncPoco
 			});
 		}
 
-		/// <summary>Takes either a T (deleted by its key) or a key value.</summary>
-		public Task<int> DeleteAsync<T>(object pocoOrPrimaryKey)
+		public Task<int> DeleteAsync<T>(object primaryKey)
 		{
-			if (pocoOrPrimaryKey is T)
-				return DeleteAsync((object)pocoOrPrimaryKey);
-			return Done(() => DeleteByKey(PocoData.For(typeof(T)), pocoOrPrimaryKey));
+			return Done(() => DeleteByKey(PocoData.For(typeof(T)), primaryKey));
 		}
 
 		public Task<int> DeleteAsync<T>(string sql, params object[] args)
@@ -218,14 +189,10 @@ namespace AsyncPoco
 			return ExistsAsync<T>("[" + pd.PrimaryKey + "] = @0", primaryKey);
 		}
 
-		/// <summary>sqlCondition is what follows WHERE (a leading WHERE is accepted too).</summary>
+		/// <summary>sqlCondition is what follows WHERE.</summary>
 		public Task<bool> ExistsAsync<T>(string sqlCondition, params object[] args)
 		{
-			return Done(() =>
-			{
-				string where = WhereStart.IsMatch(sqlCondition) ? sqlCondition : "WHERE " + sqlCondition;
-				return Convert.ToInt64(Scalar("SELECT COUNT(*) FROM [" + PocoData.For(typeof(T)).TableName + "] " + where, args)) > 0;
-			});
+			return Done(() => Convert.ToInt64(Scalar("SELECT COUNT(*) FROM [" + PocoData.For(typeof(T)).TableName + "] WHERE " + sqlCondition, args)) > 0);
 		}
 
 		public Task<T> SingleAsync<T>(object primaryKey) { return Done(() => ByKey<T>(primaryKey).Single()); }
@@ -341,12 +308,7 @@ namespace AsyncPoco
 		/// <summary>Like PetaPoco: SQL not starting with SELECT selects from T's table.</summary>
 		static string AutoSelect<T>(string sql)
 		{
-			sql = sql ?? "";
-			if (SelectStart.IsMatch(sql))
-				return sql;
-			if (FromStart.IsMatch(sql))
-				return "SELECT * " + sql;
-			return "SELECT * FROM [" + PocoData.For(typeof(T)).TableName + "] " + sql;
+			return SelectStart.IsMatch(sql) ? sql : "SELECT * FROM [" + PocoData.For(typeof(T)).TableName + "] " + sql;
 		}
 
 		List<T> ByKey<T>(object primaryKey)

@@ -99,10 +99,6 @@ namespace AsyncPoco
 				string s = ((string)value).Trim();
 				return s == "1" || s.Equals("true", StringComparison.OrdinalIgnoreCase);
 			}
-			if (t == typeof(Guid))
-				return value is byte[] ? new Guid((byte[])value) : Guid.Parse(value.ToString());
-			if (t.IsEnum)
-				return Enum.ToObject(t, Convert.ToInt64(value, CultureInfo.InvariantCulture));
 			return Convert.ChangeType(value, t, CultureInfo.InvariantCulture);
 		}
 	}

@@ -16,10 +16,6 @@ namespace AsyncPoco
 		string _sql;
 		readonly List<object> _args = new List<object>();
 
-		public Sql() { }
-
-		public Sql(string sql, params object[] args) { Append(sql, args); }
-
 		/// <summary>A new, empty Sql on every read.</summary>
 		public static Sql Builder { get { return new Sql(); } }
 
@@ -41,8 +37,6 @@ namespace AsyncPoco
 		{
 			return Append(sql.SQL, sql.Arguments);
 		}
-
-		public override string ToString() { return SQL; }
 	}
 
 	public class Page<T>
