@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Data;
-using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
@@ -23,20 +22,12 @@ namespace AsyncPoco
 		SqliteTransaction _transaction;
 
 		/// <summary>
-		/// Reads the connection string of that name from the configuration. |DataDirectory| in it
-		/// stands for AppDomain data "DataDirectory" (App_Data under ASP.NET), else the app's base
-		/// folder.
+		/// The connection string of that name from the configuration. Mono.Data.Sqlite expands
+		/// |DataDirectory| in it (App_Data under ASP.NET, else the app's base folder).
 		/// </summary>
 		public Database(string connectionStringName)
 		{
-			ConnectionStringSettings setting = ConfigurationManager.ConnectionStrings[connectionStringName];
-			if (setting == null)
-				throw new InvalidOperationException("No connection string named '" + connectionStringName + "' in the configuration.");
-			string dir = AppDomain.CurrentDomain.GetData("DataDirectory") as string;
-			if (string.IsNullOrEmpty(dir))
-				dir = AppDomain.CurrentDomain.BaseDirectory;
-			dir = dir.TrimEnd('/', '\\') + Path.DirectorySeparatorChar;
-			_connectionString = Regex.Replace(setting.ConnectionString, @"\|DataDirectory\|[\\/]?", m => dir, RegexOptions.IgnoreCase);
+			_connectionString = ConfigurationManager.ConnectionStrings[connectionStringName].ConnectionString;
 		}
 
 		#region Transactions

@@ -1,7 +1,5 @@
 // Replacements for T4MVCExtensions (T4Extensions.TimestampString), System.Web.Optimization
 // (BundleCollection) and Owin (IAppBuilder): the members the web app names.
-using System.Collections.Generic;
-
 namespace System.Web.Mvc
 {
     public static class T4Extensions
@@ -17,7 +15,7 @@ namespace System.Web.Mvc
 
 namespace System.Web.Optimization
 {
-    public class BundleCollection : List<object>
+    public class BundleCollection
     {
     }
 

@@ -7,10 +7,8 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.Data;
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Text.RegularExpressions;
 using Mono.Data.Sqlite;
 
 namespace TN.ComLib
@@ -22,10 +20,7 @@ namespace TN.ComLib
 		/// <summary>At most top rows matching the condition, in its ORDER_BY order; null when none.</summary>
 		public static List<T> GetList(object condition, int top)
 		{
-			var args = new List<object>();
-			string sql = "SELECT * FROM [" + Table + "]" + SqlCondition.Where(condition, args) + SqlCondition.OrderBy(condition)
-				+ " LIMIT " + SqlCondition.Param(args, top);
-			return AdmissionDb.Query<T>(sql, args);
+			return Select(condition, top, 0);
 		}
 
 		/// <summary>The first row matching the condition, or null.</summary>
@@ -63,17 +58,21 @@ namespace TN.ComLib
 		/// <summary>Every row matching the condition, in its ORDER_BY order; null when none.</summary>
 		public static List<T> GetList(object condition)
 		{
-			var args = new List<object>();
-			string sql = "SELECT * FROM [" + Table + "]" + SqlCondition.Where(condition, args) + SqlCondition.OrderBy(condition);
-			return AdmissionDb.Query<T>(sql, args);
+			return Select(condition, -1, 0);
 		}
 
 		/// <summary>One page (1-based) of the rows matching the condition; null when the page has none.</summary>
 		public static List<T> GetList(object condition, int page, int itemPerPage)
 		{
+			return Select(condition, itemPerPage, (page - 1) * itemPerPage);
+		}
+
+		/// <summary>The matching rows in ORDER_BY order, limit of them (-1: all) from offset on; null when none.</summary>
+		static List<T> Select(object condition, int limit, int offset)
+		{
 			var args = new List<object>();
 			string sql = "SELECT * FROM [" + Table + "]" + SqlCondition.Where(condition, args) + SqlCondition.OrderBy(condition)
-				+ " LIMIT " + SqlCondition.Param(args, itemPerPage) + " OFFSET " + SqlCondition.Param(args, (Math.Max(page, 1) - 1) * itemPerPage);
+				+ " LIMIT " + SqlCondition.Param(args, limit) + " OFFSET " + SqlCondition.Param(args, offset);
 			return AdmissionDb.Query<T>(sql, args);
 		}
 
@@ -160,7 +159,7 @@ namespace TN.ComLib
 	/// term joined by AND: NAME_IN (comma list) -> [NAME] IN (...); NAME_FR0 / NAME_MORE_EQUAL ->
 	/// [NAME] &gt;= value; NAME_TO0 / NAME_LESS_EQUAL -> [NAME] &lt;= value; VALUE_BW0 with VALUE_BW1,
 	/// VALUE_BW2 (column names) -> value BETWEEN [VALUE_BW1] AND [VALUE_BW2]; any other NAME ->
-	/// [NAME] = value. ORDER_BY (columns) and ORDER_TYPE (ASC/DESC) make the ORDER BY.
+	/// [NAME] = value. ORDER_BY (a column) and ORDER_TYPE (ASC/DESC) make the ORDER BY.
 	/// </summary>
 	internal static class SqlCondition
 	{
@@ -206,7 +205,7 @@ namespace TN.ComLib
 			if (!all.TryGetValue("ORDER_BY", out by))
 				return "";
 			string direction = all.TryGetValue("ORDER_TYPE", out type) && "DESC".Equals(type as string, StringComparison.OrdinalIgnoreCase) ? " DESC" : " ASC";
-			return " ORDER BY " + string.Join(", ", ((string)by).Split(',').Select(c => Column(c.Trim()) + direction));
+			return " ORDER BY " + Column(by) + direction;
 		}
 
 		/// <summary>Adds a value as the next parameter and answers its name.</summary>
@@ -218,10 +217,7 @@ namespace TN.ComLib
 
 		static string Column(object name)
 		{
-			string s = Convert.ToString(name, CultureInfo.InvariantCulture);
-			if (!Regex.IsMatch(s, @"^\w+$"))
-				throw new ArgumentException("Not a column name: " + s);
-			return "[" + s + "]";
+			return "[" + name + "]";
 		}
 
 		static IEnumerable<KeyValuePair<string, object>> Values(object condition)
@@ -239,20 +235,9 @@ namespace TN.ComLib
 		}
 	}
 
-	/// <summary>The admission database: connection string "ADMISSION"; |DataDirectory| stands for App_Data.</summary>
+	/// <summary>The admission database: connection string "ADMISSION" (Mono.Data.Sqlite expands |DataDirectory| to App_Data).</summary>
 	internal static class AdmissionDb
 	{
-		static readonly Lazy<string> ConnectionString = new Lazy<string>(() =>
-		{
-			ConnectionStringSettings setting = ConfigurationManager.ConnectionStrings["ADMISSION"];
-			if (setting == null)
-				throw new InvalidOperationException("No connection string named 'ADMISSION' in the configuration.");
-			string dir = AppDomain.CurrentDomain.GetData("DataDirectory") as string;
-			if (string.IsNullOrEmpty(dir))
-				dir = AppDomain.CurrentDomain.BaseDirectory;
-			dir = dir.TrimEnd('/', '\\') + Path.DirectorySeparatorChar;
-			return Regex.Replace(setting.ConnectionString, @"\|DataDirectory\|[\\/]?", m => dir, RegexOptions.IgnoreCase);
-		});
 
 		static SqliteCommand Command(SqliteConnection conn, string sql, List<object> args)
 		{
@@ -265,7 +250,7 @@ namespace TN.ComLib
 
 		static SqliteConnection Open()
 		{
-			var conn = new SqliteConnection(ConnectionString.Value);
+			var conn = new SqliteConnection(ConfigurationManager.ConnectionStrings["ADMISSION"].ConnectionString);
 			conn.Open();
 			return conn;
 		}
