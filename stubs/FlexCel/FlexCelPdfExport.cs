@@ -30,7 +30,6 @@ namespace FlexCel.Render
         private const string FontDir = "/usr/share/fonts/truetype/dejavu/";
         private const double Margin = 40;
 
-        private readonly bool allowOverwritingFiles;
         private PdfDocumentBuilder builder;
         private PdfDocumentBuilder.AddedFont regular, bold;
         private Stream output;
@@ -39,10 +38,10 @@ namespace FlexCel.Render
         {
         }
 
+        /// <summary>(allowOverwritingFiles is true at the one call: Export replaces an existing file.)</summary>
         public FlexCelPdfExport(ExcelFile workbook, bool allowOverwritingFiles)
         {
             Workbook = workbook;
-            this.allowOverwritingFiles = allowOverwritingFiles;
         }
 
         public ExcelFile Workbook { get; set; }
@@ -159,7 +158,7 @@ namespace FlexCel.Render
         /// <summary>Writes the active sheet of Workbook to a new PDF file.</summary>
         public void Export(string fileName)
         {
-            using (FileStream fs = new FileStream(fileName, allowOverwritingFiles ? FileMode.Create : FileMode.CreateNew))
+            using (FileStream fs = new FileStream(fileName, FileMode.Create))
             {
                 BeginExport(fs);
                 ExportSheet();

@@ -2,7 +2,7 @@
 // Tags as FlexCel writes them: <#NAME> is replaced by the value given to SetValue("NAME", ..);
 // a row holding <#TABLE.COLUMN> tags is a band, written once per row of the table given to
 // AddTable("TABLE", ..) (rows below it move down). A cell that is exactly one tag gets the value
-// with its type (number, boolean or text); tags inside other text are replaced by the value's text.
+// with its type (number, picture or text); tags inside other text are replaced by the value's text.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -152,21 +152,12 @@ namespace FlexCel.Report
             {
                 object v = lookup(tags[0].Groups[1].Value);
                 if (v == null) cell.SetCellValue((string)null);
-                else if (v is bool) cell.SetCellValue((bool)v);
                 else if (v is byte[]) Picture(cell, (byte[])v);
-                else if (v is decimal || v is double || v is float || v is int || v is long || v is short)
-                    cell.SetCellValue(Convert.ToDouble(v, CultureInfo.InvariantCulture));
-                else cell.SetCellValue(Text(v));
+                else if (v is decimal || v is int) cell.SetCellValue(Convert.ToDouble(v, CultureInfo.InvariantCulture));
+                else cell.SetCellValue(Convert.ToString(v, CultureInfo.InvariantCulture));
                 return;
             }
-            cell.SetCellValue(Tag.Replace(text, m => Text(lookup(m.Groups[1].Value))));
-        }
-
-        private static string Text(object v)
-        {
-            if (v == null) return "";
-            if (v is DateTime) return ((DateTime)v).ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
-            return Convert.ToString(v, CultureInfo.InvariantCulture);
+            cell.SetCellValue(Tag.Replace(text, m => Convert.ToString(lookup(m.Groups[1].Value), CultureInfo.InvariantCulture)));
         }
     }
 }

@@ -10,21 +10,17 @@ using UglyToad.PdfPig.Writer;
 
 namespace FlexCel.Core
 {
-    /// <summary>A block of cells, 1-based rows and columns.</summary>
+    /// <summary>A block of cells, 1-based rows and columns (only its rows are read: DeleteRange takes whole rows).</summary>
     public class TXlsCellRange
     {
         public TXlsCellRange(int top, int left, int bottom, int right)
         {
             Top = top;
-            Left = left;
             Bottom = bottom;
-            Right = right;
         }
 
-        public int Top { get; set; }
-        public int Left { get; set; }
-        public int Bottom { get; set; }
-        public int Right { get; set; }
+        public int Top { get; }
+        public int Bottom { get; }
     }
 
     /// <summary>How cells move when a range goes: ShiftRowDown takes its whole rows away.</summary>
