@@ -1,6 +1,6 @@
 // Replacement for AsyncPoco: bridges the two T-SQL forms that the project's queries use and that
 // SQLite lacks. N'...' becomes '...', and a + that has a string literal on either side (as in
-// like N'%' + @0 + N'%') becomes ||. Everything else, [bracketed] identifiers included, is kept.
+// like N'%' + @0 + N'%') becomes ||. Everything else is kept.
 using System.Collections.Generic;
 using System.Text;
 
@@ -47,8 +47,8 @@ namespace AsyncPoco
 			return null;
 		}
 
-		// Tokens: '...' literals, [..] and "..." identifiers, words (letters, digits, _, @, $),
-		// runs of white space, and single other characters.
+		// Tokens: '...' literals, words (letters, digits, _, @), runs of white space, and single
+		// other characters.
 		static List<string> Tokenize(string s)
 		{
 			var tokens = new List<string>();
@@ -57,15 +57,14 @@ namespace AsyncPoco
 			{
 				int start = i;
 				char c = s[i];
-				if (c == '\'' || c == '"' || c == '[')
+				if (c == '\'')
 				{
-					char close = c == '[' ? ']' : c;
 					i++;
 					while (i < s.Length)
 					{
-						if (s[i] == close)
+						if (s[i] == '\'')
 						{
-							if (close != ']' && i + 1 < s.Length && s[i + 1] == close) { i += 2; continue; }
+							if (i + 1 < s.Length && s[i + 1] == '\'') { i += 2; continue; }
 							i++;
 							break;
 						}
@@ -91,7 +90,7 @@ namespace AsyncPoco
 
 		static bool IsWordChar(char c)
 		{
-			return char.IsLetterOrDigit(c) || c == '_' || c == '@' || c == '$';
+			return char.IsLetterOrDigit(c) || c == '_' || c == '@';
 		}
 	}
 }

@@ -31,12 +31,10 @@ namespace SYS.Model
 		public string META_KEY { get; set; }
 	}
 
-	/// <summary>The signed-in user of the admin screens: USER_ID and the user's branches.</summary>
+	/// <summary>The signed-in user of the admin screens.</summary>
 	public class USERISAUTHENTICATED
 	{
 		public string USER_ID { get; set; }
-		public string BRANCH_ID { get; set; }
-		public string BRANCH_MAIN_ID { get; set; }
 	}
 
 	/// <summary>
