@@ -10,8 +10,7 @@ static class Program
 	static void Main()
 	{
 		// A fresh table from the record class's columns.
-		string cs = ConfigurationManager.ConnectionStrings["CMS"].ConnectionString
-			.Replace("|DataDirectory|", AppDomain.CurrentDomain.BaseDirectory);
+		string cs = ConfigurationManager.ConnectionStrings["CMS"].ConnectionString;
 		using (var conn = new SqliteConnection(cs))
 		{
 			conn.Open();
