@@ -361,25 +361,21 @@ namespace AsyncPoco
 
 		int Execute(string sql, object[] args)
 		{
-			SqliteConnection conn = Open();
-			try
-			{
-				using (SqliteCommand cmd = Command(conn, sql, args))
-					return cmd.ExecuteNonQuery();
-			}
-			finally
-			{
-				Close();
-			}
+			return Run(sql, args, cmd => cmd.ExecuteNonQuery());
 		}
 
 		object Scalar(string sql, object[] args)
+		{
+			return Run(sql, args, cmd => cmd.ExecuteScalar());
+		}
+
+		TResult Run<TResult>(string sql, object[] args, Func<SqliteCommand, TResult> run)
 		{
 			SqliteConnection conn = Open();
 			try
 			{
 				using (SqliteCommand cmd = Command(conn, sql, args))
-					return cmd.ExecuteScalar();
+					return run(cmd);
 			}
 			finally
 			{
