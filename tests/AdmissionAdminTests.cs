@@ -63,6 +63,15 @@ public class AdmissionAdminTests
         var periods = await SignIn("periods7", "1004");
         Assert.Equal(HttpStatusCode.OK, (await periods.GetAsync("/AdmissionPeriod/Index")).StatusCode);
         Assert.Equal(HttpStatusCode.Found, (await periods.GetAsync("/AdmissionManage/Index")).StatusCode);
+
+        // Deleting a period takes the period role; printing notices goes through the print screen only.
+        string kept = Period(7701, "20900101", "20900331");
+        Assert.Equal(HttpStatusCode.Found, (await anon.PostAsync("/AdmissionPeriod/Delete/" + kept, null)).StatusCode);
+        Assert.Equal("1", Db("SELECT COUNT(*) FROM ADMISSION_PERIOD WHERE PERIOD_ID = " + kept));
+        string notice = Application("Không Quyền", kept, 30);
+        var direct = await periods.PostAsync("/AdmissionManage/ExportPdf", AppFixture.Form(("slprint", notice)));
+        Assert.NotEqual("application/pdf", direct.Content.Headers.ContentType?.MediaType);
+        Assert.Equal("30", Status(notice));
     }
 
     [Fact] // M1
@@ -189,6 +198,14 @@ public class AdmissionAdminTests
         Assert.Contains(pages, t => t.Contains("In Trung Cấp") && t.Contains("Hệ Trung cấp chuyên nghiệp") && t.Contains("01/09/2099"));
         Assert.Equal("40", Status(a));
         Assert.Equal("40", Status(b));
+
+        // Print-all prints what the list shows: the period and status on the screen narrow it.
+        string d = Application("In Tất Cả", p, 30), e = Application("Chưa Xét", p, 10);
+        Db($"UPDATE ADMISSION SET ADMISSION_DATE = '20990901' WHERE ID IN ({d}, {e})");
+        r = await c.PostAsync("/AdmissionManage/ListPrintAdmission", AppFixture.Form(("btnSubmit", "print"), ("printAll", "on"), ("SEARCH_PERIOD", p), ("SEARCH_STATUS", "30")));
+        Assert.Equal("application/pdf", r.Content.Headers.ContentType.MediaType);
+        Assert.Equal("40", Status(d));
+        Assert.Equal("10", Status(e));
     }
 
     [Fact] // P1
@@ -216,7 +233,8 @@ public class AdmissionAdminTests
         Assert.Equal("Đợt 2093 sửa|20930315|" + id, Db("SELECT PERIOD_NAME, TIME_TO, PERIOD_ID FROM ADMISSION_PERIOD WHERE ID = " + id));
 
         string other = Db("SELECT PERIOD_ID FROM ADMISSION_PERIOD WHERE PERIOD_NAME = 'Đợt 2093/2'");
-        r = await c.GetAsync("/AdmissionPeriod/Delete/" + other);
+        Assert.Contains($"formaction=\"/AdmissionPeriod/Delete/{other}\"", list);
+        r = await c.PostAsync("/AdmissionPeriod/Delete/" + other, null);
         Assert.Equal(HttpStatusCode.Found, r.StatusCode);
         Assert.Contains("Xóa thành công", await Text(await c.GetAsync("/AdmissionPeriod/Index")));
         Assert.Equal("0", Db("SELECT COUNT(*) FROM ADMISSION_PERIOD WHERE PERIOD_NAME = 'Đợt 2093/2'"));
@@ -244,7 +262,7 @@ public class AdmissionAdminTests
         Assert.Equal("20940331", Db("SELECT TIME_TO FROM ADMISSION_PERIOD WHERE ID = " + pid));
 
         Application("Giữ đợt", q, 10);
-        await c.GetAsync("/AdmissionPeriod/Delete/" + q);
+        await c.PostAsync("/AdmissionPeriod/Delete/" + q, null);
         Assert.Contains("Dữ liệu đã tồn tại, vui lòng chọn Đợt xét tuyển khác", await Text(await c.GetAsync("/AdmissionPeriod/Index")));
         Assert.Equal("1", Db("SELECT COUNT(*) FROM ADMISSION_PERIOD WHERE PERIOD_ID = " + q));
     }

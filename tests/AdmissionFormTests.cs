@@ -134,7 +134,8 @@ public class AdmissionFormTests
 
     [Theory] // A1 rules: the method's totals and the priority points.
     [InlineData("PT2", "8", "", "PT2|0|8|0|2|1.5", "01", "KV1")]
-    [InlineData("", "", "7", "PT3|0|0|21|0|0", "07", "KV3")]
+    [InlineData("", "", "7", "PT3|0|0|21|1|0", "07", "KV3")]
+    [InlineData("", "", "7", "PT3|0|0|21|0|0", "", "KV3")]
     public async Task Totals_follow_the_method_and_points_the_policy_and_area(string method, string profile, string exam, string expected, string policy, string area)
     {
         string idNo = "T-" + Guid.NewGuid().ToString("N")[..8];

@@ -1,6 +1,7 @@
 using System.Diagnostics;
 using System.Net;
 using System.Net.Sockets;
+using System.Text.RegularExpressions;
 using Xunit;
 
 // Starts the real web app with start.sh on free loopback ports against fresh databases made
@@ -32,8 +33,8 @@ public sealed class AppFixture : IDisposable
         throw new Exception("the app did not start");
     }
 
-    public HttpClient Client(bool redirects = true) =>
-        new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = redirects })
+    public HttpClient Client(bool redirects = true, CookieContainer cookies = null) =>
+        new HttpClient(new HttpClientHandler { CookieContainer = cookies ?? new CookieContainer(), AllowAutoRedirect = redirects })
         { BaseAddress = new Uri(BaseUrl), Timeout = TimeSpan.FromSeconds(120) };
 
     /// <summary>Runs SQL on App_Data/{db}.db with the sqlite3 CLI and returns its output.</summary>
@@ -48,13 +49,37 @@ public sealed class AppFixture : IDisposable
     }
 
     /// <summary>A client logged in to the CMS with a user added for it.</summary>
-    public async Task<HttpClient> CmsLogin()
+    public async Task<HttpClient> CmsLogin(CookieContainer cookies = null)
     {
         Sql("cms", "INSERT INTO [User](Account,Password,Name) SELECT 'tester','pw','T' WHERE NOT EXISTS (SELECT 1 FROM [User] WHERE Account='tester');");
-        var c = Client();
+        var c = Client(cookies: cookies);
         var r = await c.PostAsync("/Login_LoginDone", Form(("account", "tester"), ("password", "pw")));
         Assert.Contains("\"200\"", await r.Content.ReadAsStringAsync());
         return c;
+    }
+
+    /// <summary>The anti-forgery token of t's list page (which must show a row); its cookie stays in c.</summary>
+    public static async Task<string> Token(HttpClient c, string t) =>
+        Regex.Match(await c.GetStringAsync("/" + t + "_Table?pageNum=-1"), "__RequestVerificationToken\" type=\"hidden\" value=\"([^\"]+)\"").Groups[1].Value;
+
+    /// <summary>Posts t's delete of id with the token of its list page, as the list's Delete button does.</summary>
+    public static async Task<string> Delete(HttpClient c, string t, string id, string token = null)
+    {
+        token ??= await Token(c, t);
+        var r = await c.PostAsync("/" + t + "_ItemDeleteDone", Form(("__RequestVerificationToken", token), (t + "_ID", id)));
+        return await r.Content.ReadAsStringAsync();
+    }
+
+    /// <summary>A client whose CMS session has ended but that keeps the anti-forgery cookie and token
+    /// of t's list page (which must show a row), as a list left open past the timeout.</summary>
+    public async Task<(HttpClient, string)> EndedSession(string t)
+    {
+        var jar = new CookieContainer();
+        string token = await Token(await CmsLogin(jar), t);
+        var left = new CookieContainer();
+        foreach (Cookie k in jar.GetCookies(new Uri(BaseUrl)))
+            if (k.Name.StartsWith("__RequestVerificationToken")) left.Add(k);
+        return (Client(cookies: left), token);
     }
 
     public static FormUrlEncodedContent Form(params (string, string)[] fields) =>

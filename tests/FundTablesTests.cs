@@ -54,8 +54,12 @@ public class FundTablesTests
     public async Task Fund_delete_removes_the_row()
     {
         var c = await _app.CmsLogin();
-        var id = Q("INSERT INTO [基金](FundCode) VALUES('DEL'); SELECT last_insert_rowid();");
-        Assert.Contains("\"200\"", await c.GetStringAsync("/基金_ItemDeleteDone?基金_ID=" + id));
+        var id = Q("INSERT INTO [基金](FundCode,IsReady,DelRmk) VALUES('DEL',1,0); SELECT last_insert_rowid();");
+        // Only a POST that carries the list's anti-forgery token deletes.
+        await c.GetAsync("/基金_ItemDeleteDone?基金_ID=" + id);
+        await c.PostAsync("/基金_ItemDeleteDone", AppFixture.Form(("基金_ID", id)));
+        Assert.Equal("1", Q("SELECT COUNT(*) FROM [基金] WHERE 基金_ID=" + id));
+        Assert.Contains("\"200\"", await AppFixture.Delete(c, "基金", id));
         Assert.Equal("0", Q("SELECT COUNT(*) FROM [基金] WHERE 基金_ID=" + id));
     }
 
@@ -95,7 +99,7 @@ public class FundTablesTests
     {
         var c = await _app.CmsLogin();
         var id = Q("INSERT INTO [基金_基金組合](組別_ID) VALUES(1); SELECT last_insert_rowid();");
-        Assert.Contains("\"200\"", await c.GetStringAsync("/基金_基金組合_ItemDeleteDone?基金_基金組合_ID=" + id));
+        Assert.Contains("\"200\"", await AppFixture.Delete(c, "基金_基金組合", id));
         Assert.Equal("0", Q("SELECT COUNT(*) FROM [基金_基金組合] WHERE 基金_基金組合_ID=" + id));
     }
 
@@ -133,7 +137,7 @@ public class FundTablesTests
     {
         var c = await _app.CmsLogin();
         var id = Q("INSERT INTO [基金_關鍵字組合](關鍵字詞) VALUES('刪'); SELECT last_insert_rowid();");
-        Assert.Contains("\"200\"", await c.GetStringAsync("/基金_關鍵字組合_ItemDeleteDone?基金_關鍵字組合_ID=" + id));
+        Assert.Contains("\"200\"", await AppFixture.Delete(c, "基金_關鍵字組合", id));
         Assert.Equal("0", Q("SELECT COUNT(*) FROM [基金_關鍵字組合] WHERE 基金_關鍵字組合_ID=" + id));
     }
 
@@ -144,8 +148,13 @@ public class FundTablesTests
     {
         var c = _app.Client();
         foreach (var t in new[] { "基金", "基金_基金組合", "基金_關鍵字組合" })
-            foreach (var a in new[] { "Table", "ItemAdd", "ItemAddDone", "ItemUpdate", "ItemUpdateDone", "ItemDeleteDone" })
+            foreach (var a in new[] { "Table", "ItemAdd", "ItemAddDone", "ItemUpdate", "ItemUpdateDone" })
                 Assert.Contains("\"301\"", await c.GetStringAsync($"/{t}_{a}"));
+        // A delete posted from a list left open after the session ended.
+        var id = Q("INSERT INTO [基金_關鍵字組合](關鍵字詞) VALUES('ended'); SELECT last_insert_rowid();");
+        var (ended, token) = await _app.EndedSession("基金_關鍵字組合");
+        Assert.Contains("\"301\"", await AppFixture.Delete(ended, "基金_關鍵字組合", id, token));
+        Assert.Equal("1", Q("SELECT COUNT(*) FROM [基金_關鍵字組合] WHERE 基金_關鍵字組合_ID=" + id));
     }
 
     [Fact]
@@ -203,10 +212,12 @@ public class FundTablesTests
     public async Task Delete_or_update_of_an_unknown_empty_or_non_numeric_id_answers_500()
     {
         var c = await _app.CmsLogin();
+        Q("INSERT INTO [基金_關鍵字組合](關鍵字詞) VALUES('token');");
+        string token = await AppFixture.Token(c, "基金_關鍵字組合");
         foreach (var t in new[] { "基金", "基金_基金組合", "基金_關鍵字組合" })
             foreach (var id in new[] { "999999", "", "x" })
             {
-                Assert.Contains("\"500\"", await c.GetStringAsync($"/{t}_ItemDeleteDone?{t}_ID={id}"));
+                Assert.Contains("\"500\"", await AppFixture.Delete(c, t, id, token));
                 Assert.Contains("\"500\"", await Post(c, $"/{t}_ItemUpdateDone", ($"{t}_ID", id), ("最後修改資料帳戶", "x")));
             }
     }
@@ -224,7 +235,8 @@ public class FundTablesTests
         // The list reads the code from the fund (Read_DependentTable).
         Q($"UPDATE [基金] SET FundCode='DEP3' WHERE 基金_ID={fund}");
         Assert.Contains("<td>DEP3</td>", await c.GetStringAsync("/基金_基金組合_Table?組別_ID=61"));
-        // A link to no fund cannot be kept in step: the add answers 500.
-        Assert.Contains("\"500\"", await Post(c, "/基金_基金組合_ItemAddDone", ("基金_ID", "999999"), ("FUNDCODE", "X")));
+        // A link to no fund has no code to keep in step: the add is stored.
+        Assert.Contains("\"200\"", await Post(c, "/基金_基金組合_ItemAddDone", ("基金_ID", "999999"), ("FUNDCODE", "X")));
+        Assert.Equal("1", Q("SELECT COUNT(*) FROM [基金_基金組合] WHERE 基金_ID=999999 AND FUNDCODE='X'"));
     }
 }

@@ -43,15 +43,16 @@ public class MaterialGroupTopicKeywordTablesTests
         Assert.Contains("\"200\"", await Post(c, t + "_ItemUpdateDone", (t + "_ID", id), edit));
         Assert.Equal(edit.Item2, Cms($"SELECT [{edit.Item1}] FROM [{t}] WHERE {t}_ID={id};"));
 
-        Assert.Contains("\"200\"", await Get(c, t + "_ItemDeleteDone", (t + "_ID", id)));
+        string token = await AppFixture.Token(c, t);
+        Assert.Contains("\"200\"", await AppFixture.Delete(c, t, id, token));
         Assert.Equal("0", Cms($"SELECT COUNT(*) FROM [{t}] WHERE {t}_ID={id};"));
-        Assert.Contains("\"500\"", await Get(c, t + "_ItemDeleteDone", (t + "_ID", id)));
+        Assert.Contains("\"500\"", await AppFixture.Delete(c, t, id, token));
         Assert.Contains("\"500\"", await Post(c, t + "_ItemUpdateDone", (t + "_ID", id), edit));
     }
 
     [Fact]
     public Task 素材_list_add_edit_delete() =>
-        Flow("素材", new[] { ("素材代碼", "MAT-A"), ("素材尺寸_寬", "300") }, new[] { ("素材代碼", "MAT-B") }, ("素材代碼", "MAT-A"), ("素材標題", "Title2"));
+        Flow("素材", new[] { ("素材代碼", "MAT-A"), ("素材尺寸_寬", "300"), ("最後修改資料帳戶", "tester") }, new[] { ("素材代碼", "MAT-B") }, ("素材代碼", "MAT-A"), ("素材標題", "Title2"));
 
     [Fact]
     public Task 組別_list_add_edit_delete() =>
@@ -82,7 +83,7 @@ public class MaterialGroupTopicKeywordTablesTests
     {
         var c = _app.Client();
         foreach (var t in new[] { "素材", "組別", "議題", "議題_基金組合", "議題_關鍵字組合", "關鍵字", "關鍵字群組" })
-            foreach (var job in new[] { "_Table", "_ItemAdd", "_ItemAddDone", "_ItemUpdate?" + t + "_ID=1", "_ItemUpdateDone", "_ItemDeleteDone?" + t + "_ID=1" })
+            foreach (var job in new[] { "_Table", "_ItemAdd", "_ItemAddDone", "_ItemUpdate?" + t + "_ID=1", "_ItemUpdateDone" })
                 Assert.Contains("\"301\"", await c.GetStringAsync("/" + Uri.EscapeDataString(t) + job));
     }
 
@@ -140,5 +141,9 @@ public class MaterialGroupTopicKeywordTablesTests
         Assert.Contains("\"200\"", await Post(c, "素材_ItemUpdateDone", ("素材_ID", id), ("filelookup1.id", await Upload("two")), ("filelookup1.filename", "two.png")));
         Assert.Equal("two", File.ReadAllText(stored));
         Assert.Equal("two.png", Cms($"SELECT 圖片path FROM 素材 WHERE 素材_ID={id};"));
+
+        // An upload token that is no longer in the session fails the add and stores no 素材.
+        Assert.Contains("\"500\"", await Post(c, "素材_ItemAddDone", ("素材代碼", "LOST"), ("filelookup1.id", "gone.png"), ("filelookup1.filename", "gone.png")));
+        Assert.Equal("0", Cms("SELECT COUNT(*) FROM 素材 WHERE 素材代碼='LOST';"));
     }
 }

@@ -52,9 +52,10 @@ public class PlacementReportTablesTests
         Assert.Contains("\"200\"", await Post(c, t + "_ItemUpdateDone", (key, idA), (field, edited)));
         Assert.Equal(idA, Id(t, field, edited));
 
-        Assert.Contains("\"200\"", await Post(c, t + "_ItemDeleteDone", (key, idA)));
+        string token = await AppFixture.Token(c, t);
+        Assert.Contains("\"200\"", await AppFixture.Delete(c, t, idA, token));
         Assert.Equal("", Id(t, field, edited));
-        Assert.Contains("\"500\"", await Post(c, t + "_ItemDeleteDone", (key, idA)));
+        Assert.Contains("\"500\"", await AppFixture.Delete(c, t, idA, token));
     }
 
     [Fact] // 版位_Table: like N'%' + @0 + N'%' finds the text anywhere in the column

@@ -34,6 +34,15 @@ public class PrintProfileTests
         Assert.DoesNotContain("KINHNGHIỆMLÀMVIỆC", text);
     }
 
+    [Fact] // R1: a profile whose avatar file is gone prints with the default picture
+    public async Task A_profile_whose_avatar_file_is_gone_still_prints()
+    {
+        AppFixture.Sql("admission", "INSERT INTO RECRUITMENTDETAIL (RECRUITMENT_ID, JOB_SEEKER_NAME, GENDER, MARITAL_STATUS, YEAR_OF_EXPERIENCE, AVATAR) "
+            + "VALUES ('P2', 'Lê Văn Cường', '1', '1', 1, '/Images/gone.png');");
+        var html = await _app.Client().GetStringAsync("/PrintPreview/PrintProfile.aspx?code=P2");
+        Assert.Matches("href=\"/Content/Files/Pdf/PrintProfile_[0-9]+\\.pdf\"", html);
+    }
+
     [Fact]
     public async Task Without_a_code_or_with_an_unknown_one_the_page_shows_and_writes_nothing()
     {

@@ -33,16 +33,18 @@ public class StartTests
     }
 
     [Fact] // C2
-    public async Task Upload_saves_the_file_and_refuses_server_side_extensions()
+    public async Task Upload_saves_the_picture_and_refuses_other_files_and_anonymous_callers()
     {
+        MultipartFormDataContent File(string name) => new() { { new ByteArrayContent("x"u8.ToArray()), "file", name } };
+        Assert.Contains("\"301\"", await (await _app.Client().PostAsync("/Attachment_UploadDone", File("pic.png"))).Content.ReadAsStringAsync());
         var c = await _app.CmsLogin();
         Assert.Contains("UploadDone", await c.GetStringAsync("/Attachment_Upload"));
-        var form = new MultipartFormDataContent { { new ByteArrayContent("hello"u8.ToArray()), "file", "note.txt" } };
+        var form = new MultipartFormDataContent { { new ByteArrayContent("hello"u8.ToArray()), "file", "pic.png" } };
         var json = await (await c.PostAsync("/Attachment_UploadDone", form)).Content.ReadAsStringAsync();
         var id = System.Text.Json.JsonDocument.Parse(json).RootElement.GetProperty("id").GetString();
-        Assert.Equal("hello", File.ReadAllText(Path.Combine(AppFixture.WebRoot, "App_Data", "storage", "temp", id)));
-        var bad = new MultipartFormDataContent { { new ByteArrayContent("x"u8.ToArray()), "file", "evil.aspx" } };
-        Assert.Contains("\"500\"", await (await c.PostAsync("/Attachment_UploadDone", bad)).Content.ReadAsStringAsync());
+        Assert.Equal("hello", System.IO.File.ReadAllText(Path.Combine(AppFixture.WebRoot, "App_Data", "storage", "temp", id)));
+        foreach (var name in new[] { "evil.aspx", "page.ashx" })
+            Assert.Contains("\"500\"", await (await c.PostAsync("/Attachment_UploadDone", File(name))).Content.ReadAsStringAsync());
     }
 
     [Fact] // L1

@@ -9,7 +9,7 @@ namespace CMSWeb.DB.CMS
 {
 	/// <summary>
 	/// Database for the "CMS" connection. A transaction opened on an instance makes that instance
-	/// the shared one for the current thread, so every record helper used inside the transaction
+	/// the shared one for the current async flow, so every record helper used inside the transaction
 	/// runs on the same connection.
 	/// </summary>
 	public class CMS : AsyncPoco.Database
@@ -26,7 +26,7 @@ namespace CMSWeb.DB.CMS
 		}
 
 		/// <summary>
-		/// Supplies instances when no transaction is active on this thread. When it is null, a new
+		/// Supplies instances when no transaction is active in this async flow. When it is null, a new
 		/// CMS is built on each request.
 		/// </summary>
 		public static IFactory Factory
@@ -36,14 +36,14 @@ namespace CMSWeb.DB.CMS
 		}
 
 		/// <summary>
-		/// Checks in this order: the thread's transaction instance, then Factory, then a new CMS.
+		/// Checks in this order: the async flow's transaction instance, then Factory, then a new CMS.
 		/// Outside a transaction, each call can return a different instance, so work spread over
 		/// several calls does not share a connection.
 		/// </summary>
 		public static CMS GetInstance()
 		{
-			if (_instance != null)
-				return _instance;
+			if (_instance.Value != null)
+				return _instance.Value;
 
 			if (Factory != null)
 				return Factory.GetInstance();
@@ -57,13 +57,13 @@ namespace CMSWeb.DB.CMS
 		}
 
 		/// <summary>
-		/// Only the first instance to begin a transaction on this thread becomes the shared one. An
+		/// Only the first instance to begin a transaction in this async flow becomes the shared one. An
 		/// instance that begins a transaction while another is already shared does not replace it.
 		/// </summary>
 		public override void OnBeginTransaction()
 		{
-			if (_instance == null)
-				_instance = this;
+			if (_instance.Value == null)
+				_instance.Value = this;
 		}
 
 		/// <summary>
@@ -72,16 +72,15 @@ namespace CMSWeb.DB.CMS
 		/// </summary>
 		public override void OnEndTransaction()
 		{
-			if (_instance == this)
-				_instance = null;
+			if (_instance.Value == this)
+				_instance.Value = null;
 		}
 
 		/// <summary>
-		/// ThreadStatic gives each thread its own slot. An async continuation that resumes on a
-		/// different thread does not see the instance set by the thread that began the transaction.
+		/// AsyncLocal gives each async flow its own slot, so an async continuation that resumes on a
+		/// different thread still sees the instance that began the transaction.
 		/// </summary>
-		[ThreadStatic]
-		static CMS _instance;
+		static readonly System.Threading.AsyncLocal<CMS> _instance = new System.Threading.AsyncLocal<CMS>();
 
 		/// <summary>
 		/// Base class for table records. It forwards CRUD and query calls to the current CMS
@@ -105,11 +104,13 @@ namespace CMSWeb.DB.CMS
 
 			public bool IsPKAssigned()
 			{
-				var properties = typeof(T).GetProperties().Where(r => System.Attribute.IsDefined(r, (typeof(AsyncPoco.PrimaryKeyAttribute)))).ToArray();
+				// The key is named by the PrimaryKey attribute on the class.
+				var key = (AsyncPoco.PrimaryKeyAttribute)System.Attribute.GetCustomAttribute(typeof(T), typeof(AsyncPoco.PrimaryKeyAttribute));
+				var properties = typeof(T).GetProperties().Where(r => System.Attribute.IsDefined(r, (typeof(AsyncPoco.PrimaryKeyAttribute))) || (key != null && r.Name == key.Value)).ToArray();
 				foreach (var i in properties)
 				{
-					var value = typeof(T).GetProperty(i.Name).GetValue(i.Name, null);
-					if (value != _GetDefault(value.GetType()))
+					var value = typeof(T).GetProperty(i.Name).GetValue(this, null);
+					if (!Equals(value, _GetDefault(i.PropertyType)))
 					{
 						return true;
 					}
@@ -659,7 +660,7 @@ namespace CMSWeb.DB.CMS
 		private string _關鍵字組合;
 		private System.Nullable<int> _曝光率權重;
 		private System.Nullable<int> _素材有效碼;
-		private System.Nullable<DateTime> _最後修改資料帳戶;
+		private string _最後修改資料帳戶;
 		private System.Nullable<DateTime> _最後修改資料時間;
 
 		
@@ -686,7 +687,7 @@ namespace CMSWeb.DB.CMS
 		[Column] public string 關鍵字組合 { get { return _關鍵字組合; } set { _關鍵字組合 = value; MarkColumnModified("關鍵字組合"); } }
 		[Column] public System.Nullable<int> 曝光率權重 { get { return _曝光率權重; } set { _曝光率權重 = value; MarkColumnModified("曝光率權重"); } }
 		[Column] public System.Nullable<int> 素材有效碼 { get { return _素材有效碼; } set { _素材有效碼 = value; MarkColumnModified("素材有效碼"); } }
-		[Column] public System.Nullable<DateTime> 最後修改資料帳戶 { get { return _最後修改資料帳戶; } set { _最後修改資料帳戶 = value; MarkColumnModified("最後修改資料帳戶"); } }
+		[Column] public string 最後修改資料帳戶 { get { return _最後修改資料帳戶; } set { _最後修改資料帳戶 = value; MarkColumnModified("最後修改資料帳戶"); } }
 		[Column] public System.Nullable<DateTime> 最後修改資料時間 { get { return _最後修改資料時間; } set { _最後修改資料時間 = value; MarkColumnModified("最後修改資料時間"); } }
 	}
 }

@@ -173,7 +173,7 @@ CREATE TABLE [素材] (
   [關鍵字組合] TEXT,
   [曝光率權重] INTEGER,
   [素材有效碼] INTEGER,
-  [最後修改資料帳戶] DATETIME,
+  [最後修改資料帳戶] TEXT,
   [最後修改資料時間] DATETIME
 );
 CREATE TABLE [組別] (

@@ -430,7 +430,7 @@ namespace CMSWEB.Controllers {
                 // Tinh diem uu tien doi tượng
                 if (adm.POLICY_ID == "01" || adm.POLICY_ID == "02" || adm.POLICY_ID == "03") {
                     adm.PRIORITIZE_SCORE = 2;
-                } else if (adm.POLICY_ID == "04" || adm.POLICY_ID == "05" || adm.POLICY_ID == "06" || adm.POLICY_ID == "06") {
+                } else if (adm.POLICY_ID == "04" || adm.POLICY_ID == "05" || adm.POLICY_ID == "06" || adm.POLICY_ID == "07") {
                     adm.PRIORITIZE_SCORE = 1;
                 } else {
                     adm.PRIORITIZE_SCORE = 0;
@@ -483,7 +483,12 @@ namespace CMSWEB.Controllers {
                     }
                     // Gui mail
                     if (!string.IsNullOrEmpty(model.EMAIL)) {
-                        SendMail(model);
+                        // The application is stored: a mail failure is logged, not shown as a save error.
+                        try {
+                            SendMail(model);
+                        } catch (Exception ex) {
+                            Log.Write("SendMail", ex.Source, ex.Message, ex.StackTrace);
+                        }
                     } 
                     // Thong tin nop ho so
                         menu_adminssionSuccessModels.DataAdmissionSuccess dataSuccess = new  menu_adminssionSuccessModels.DataAdmissionSuccess();
@@ -505,7 +510,7 @@ namespace CMSWEB.Controllers {
             } catch (Exception ex) {
                 // Response.Redirect ends the response by aborting the thread: that is no save error.
                 if (ex is System.Threading.ThreadAbortException) throw;
-                // Any failure in conversion, lookup, insert or mail lands here and shows the
+                // Any failure in conversion, lookup or insert lands here and shows the
                 // generic save error, with the form and its input redisplayed.
                 Log.Write("SaveAdmission", ex.Source, ex.Message, ex.StackTrace);
                 TempData["ERROR"] = Resources.Admission.MSG_SAVE_ERROR;
@@ -589,6 +594,7 @@ namespace CMSWEB.Controllers {
             // is picked.
             if (!string.IsNullOrEmpty(model.ADMISSION.TRAINING_LEVEL_ID)) {
                 GENERALVALUESEARCHCONDITION cond = new GENERALVALUESEARCHCONDITION();
+                cond.GROUP = "EDU_BRANCH_OF_LEARNING";
                 cond.VALUE_1 = model.ADMISSION.TRAINING_LEVEL_ID;
                 cond.ORDER_BY = "ORDERING";
                 cond.ORDER_TYPE = "ASC";

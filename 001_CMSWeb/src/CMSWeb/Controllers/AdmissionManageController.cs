@@ -398,7 +398,7 @@ namespace CMSWEB.Controllers
             {
                 condition.BLOCK_ID = model.SEARCH_BLOCK;
             }
-            if (!string.IsNullOrEmpty(model.SEARCH_FROM) && !string.IsNullOrEmpty(model.SEARCH_FROM))
+            if (!string.IsNullOrEmpty(model.SEARCH_FROM) && !string.IsNullOrEmpty(model.SEARCH_TO))
             {
                 condition.CREATE_DATE_FR0 = DateTimeConvert.GetDate(model.SEARCH_FROM, "yyyyMMdd");
                 condition.CREATE_DATE_TO0 = DateTimeConvert.GetDate(model.SEARCH_TO, "yyyyMMdd");
@@ -499,7 +499,7 @@ namespace CMSWEB.Controllers
             {
                 condition.BLOCK_ID = model.SEARCH_BLOCK;
             }
-            if (!string.IsNullOrEmpty(model.SEARCH_FROM) && !string.IsNullOrEmpty(model.SEARCH_FROM))
+            if (!string.IsNullOrEmpty(model.SEARCH_FROM) && !string.IsNullOrEmpty(model.SEARCH_TO))
             {
                 condition.CREATE_DATE_FR0 = DateTimeConvert.GetDate(model.SEARCH_FROM, "yyyyMMdd");
                 condition.CREATE_DATE_TO0 = DateTimeConvert.GetDate(model.SEARCH_TO, "yyyyMMdd");
@@ -631,7 +631,7 @@ namespace CMSWEB.Controllers
             {
                 condition.BLOCK_ID = model.SEARCH_BLOCK;
             }
-            if (!string.IsNullOrEmpty(model.SEARCH_FROM) && !string.IsNullOrEmpty(model.SEARCH_FROM))
+            if (!string.IsNullOrEmpty(model.SEARCH_FROM) && !string.IsNullOrEmpty(model.SEARCH_TO))
             {
                 condition.CREATE_DATE_FR0 = DateTimeConvert.GetDate(model.SEARCH_FROM, "yyyyMMdd");
                 condition.CREATE_DATE_TO0 = DateTimeConvert.GetDate(model.SEARCH_TO, "yyyyMMdd");
@@ -682,8 +682,9 @@ namespace CMSWEB.Controllers
             }
             catch (Exception ex)
             {
-                // On any other save error, the stream is returned as it is after logging.
+                // Any other save error is logged and rethrown, so no broken file is sent.
                 Log.Write("AdmissionController.ExportFile", ex.Source, ex.Message, ex.StackTrace);
+                throw;
             }
 
             // The timestamp in the file name keeps repeated downloads apart.
@@ -700,13 +701,13 @@ namespace CMSWEB.Controllers
         /// <param name="model">The search model.</param>
         /// <param name="slprint">The selected admission ids.</param>
         /// <returns></returns>
-        public ActionResult ExportPdf(CMSWEB.Models.AdmissionManageModels model, List<decimal> slprint)
+        private ActionResult ExportPdf(CMSWEB.Models.AdmissionManageModels model, List<decimal> slprint)
         {
             FlexCel.Render.FlexCelPdfExport flexCelPdfExport = new FlexCel.Render.FlexCelPdfExport();
             List<EDU.Model.ADMISSION> LIST_ADMISSION = null;
-            // "on" is the value a checked printAll checkbox posts. Print-all filters only by
-            // level, branch, block and creation date, so period, status and profile ID on the
-            // screen do not narrow it.
+            // "on" is the value a checked printAll checkbox posts. Print-all filters by level,
+            // branch, block, creation date, status and period, as the list does; the profile ID
+            // on the screen does not narrow it.
             if (Request.Form.Get("printAll") == "on")
             {
                 #region Condition
@@ -723,10 +724,18 @@ namespace CMSWEB.Controllers
                 {
                     condition.BLOCK_ID = model.SEARCH_BLOCK;
                 }
-                if (!string.IsNullOrEmpty(model.SEARCH_FROM) && !string.IsNullOrEmpty(model.SEARCH_FROM))
+                if (!string.IsNullOrEmpty(model.SEARCH_FROM) && !string.IsNullOrEmpty(model.SEARCH_TO))
                 {
                     condition.CREATE_DATE_FR0 = DateTimeConvert.GetDate(model.SEARCH_FROM, "yyyyMMdd");
                     condition.CREATE_DATE_TO0 = DateTimeConvert.GetDate(model.SEARCH_TO, "yyyyMMdd");
+                }
+                if (model.SEARCH_STATUS != 0)
+                {
+                    condition.STATUS = model.SEARCH_STATUS;
+                }
+                if (model.SEARCH_PERIOD != 0)
+                {
+                    condition.PERIOD_ID = model.SEARCH_PERIOD;
                 }
                 #endregion
                 LIST_ADMISSION = CommonHelper<EDU.Model.ADMISSION>.GetList(condition, 99999);
@@ -929,10 +938,18 @@ namespace CMSWEB.Controllers
                 {
                     condition.BLOCK_ID = model.SEARCH_BLOCK;
                 }
-                if (!string.IsNullOrEmpty(model.SEARCH_FROM) && !string.IsNullOrEmpty(model.SEARCH_FROM))
+                if (!string.IsNullOrEmpty(model.SEARCH_FROM) && !string.IsNullOrEmpty(model.SEARCH_TO))
                 {
                     condition.CREATE_DATE_FR0 = DateTimeConvert.GetDate(model.SEARCH_FROM, "yyyyMMdd");
                     condition.CREATE_DATE_TO0 = DateTimeConvert.GetDate(model.SEARCH_TO, "yyyyMMdd");
+                }
+                if (model.SEARCH_STATUS != 0)
+                {
+                    condition.STATUS = model.SEARCH_STATUS;
+                }
+                if (model.SEARCH_PERIOD != 0)
+                {
+                    condition.PERIOD_ID = model.SEARCH_PERIOD;
                 }
                 #endregion
 

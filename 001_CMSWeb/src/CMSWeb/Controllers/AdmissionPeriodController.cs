@@ -40,8 +40,10 @@ namespace CMSWEB.Controllers
             return View(model);
         }
 
-        public ActionResult Delete(string id)
+        [HttpPost]
+        public ActionResult Delete(string id, int? from)
         {
+            CMSUtil.CheckAdRole(Response, User, from, 1004);
             if (!string.IsNullOrEmpty(id))
             {
                 if (CommonHelper<ADMISSION>.Count(new ADMISSIONSEARCHCONDITION { PERIOD_ID = decimal.Parse(id) }) > 0)

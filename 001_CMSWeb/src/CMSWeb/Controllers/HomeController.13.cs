@@ -17,6 +17,7 @@ namespace CMSWeb.Controllers
         /// Deletes one 版位 row chosen by the 版位_ID request value and answers with an AjaxDone JSON
         /// message; an expired session gets retAjaxTimeout instead.
         /// </summary>
+        [HttpPost, ValidateAntiForgeryToken]
         [Route("版位_ItemDeleteDone")]
         public async virtual System.Threading.Tasks.Task<ActionResult> 版位_ItemDelete()
         {

@@ -113,6 +113,7 @@ namespace CMSWeb.Controllers
         #endregion
 
         #region 版位配置_ItemDelete       
+        [HttpPost, ValidateAntiForgeryToken]
         [Route("版位配置_ItemDeleteDone")]
 		public virtual async Task<ActionResult> 版位配置_ItemDelete()
         {

@@ -17,6 +17,7 @@ namespace CMSWeb.Controllers
 {
     public partial class HomeController : Controller
     {
+		[HttpPost, ValidateAntiForgeryToken]
 		[Route("研報_基金組合_ItemDeleteDone")]
 		public virtual async Task<ActionResult> 研報_基金組合_ItemDelete()
 		{			

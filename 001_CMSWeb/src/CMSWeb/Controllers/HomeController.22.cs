@@ -98,6 +98,7 @@ namespace CMSWeb.Controllers
             }
         }
 
+        [HttpPost, ValidateAntiForgeryToken]
         [Route("研報_關鍵字組合_ItemDeleteDone")]
         public virtual async Task<ActionResult> 研報_關鍵字組合_ItemDelete()
         {

@@ -243,6 +243,8 @@ public virtual async Task<ActionResult> 素材_ItemAddDone()
                     }
                     catch (Exception)
                     {
+                        // The add is undone, so the failure reply leaves no record without its file.
+                        await item.DeleteAsync();
                         throw new InvalidOperationException("saving file had error");
                     }
                 }

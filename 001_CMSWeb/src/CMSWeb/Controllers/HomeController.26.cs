@@ -21,6 +21,7 @@ namespace CMSWeb.Controllers
         /// The route appends "Done" to the action name, so this action answers a different URL from
         /// its method name.
         /// </summary>
+        [HttpPost, ValidateAntiForgeryToken]
         [Route(nameof(素材_ItemDelete) + "Done")]
         public virtual async Task<ActionResult> 素材_ItemDelete()
         {

@@ -17,6 +17,7 @@ namespace CMSWeb.Controllers
         /// <summary>
         /// The route name differs from the action name, so links must use this route string.
         /// </summary>
+        [HttpPost, ValidateAntiForgeryToken]
         [Route("基金_ItemDeleteDone")]
         public virtual async System.Threading.Tasks.Task<ActionResult> 基金_ItemDelete()
         {

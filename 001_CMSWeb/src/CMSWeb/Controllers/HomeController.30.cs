@@ -15,6 +15,7 @@ namespace CMSWeb.Controllers
         /// Deletes the group whose id arrives as 組別_ID and answers with an AjaxDone JSON message; a
         /// missing id, an unparsable id or no matching row all end in the 500 reply.
         /// </summary>
+        [HttpPost, ValidateAntiForgeryToken]
         [Route("組別_ItemDeleteDone")]
         public virtual async System.Threading.Tasks.Task<ActionResult> 組別_ItemDelete()
         {

@@ -19,6 +19,7 @@ namespace CMSWeb.Controllers
         /// 議題 刪除
         /// </summary>
         /// 
+        [HttpPost, ValidateAntiForgeryToken]
         [Route("議題_ItemDeleteDone")]
         public virtual async Task<ActionResult> 議題_ItemDelete()
         {

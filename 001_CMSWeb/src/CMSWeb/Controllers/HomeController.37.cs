@@ -18,6 +18,7 @@ namespace CMSWeb.Controllers
         /// <summary>
         /// 議題_基金組合 ItemDelete
         /// </summary>
+        [System.Web.Mvc.HttpPost, System.Web.Mvc.ValidateAntiForgeryToken]
         [System.Web.Mvc.Route("議題_基金組合_ItemDeleteDone")]
         public virtual async Task<ActionResult> 議題_基金組合_ItemDelete()
         {

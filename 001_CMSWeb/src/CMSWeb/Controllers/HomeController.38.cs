@@ -241,6 +241,7 @@ if (orderDirection == "asc" || orderDirection == "desc")
 
 // 議題_關鍵字組合_ItemDelete
 
+        [System.Web.Mvc.HttpPost, System.Web.Mvc.ValidateAntiForgeryToken]
         [System.Web.Mvc.Route("議題_關鍵字組合_ItemDeleteDone")]
         public virtual async System.Threading.Tasks.Task<ActionResult> 議題_關鍵字組合_ItemDelete()
         {

@@ -107,6 +107,7 @@ namespace CMSWeb.Controllers
             }
         }
         
+        [System.Web.Mvc.HttpPost, System.Web.Mvc.ValidateAntiForgeryToken]
         [System.Web.Mvc.RouteAttribute("關鍵字_ItemDeleteDone")]
         public virtual async System.Threading.Tasks.Task<System.Web.Mvc.ActionResult> 關鍵字_ItemDelete()
         {

@@ -226,6 +226,7 @@ namespace CMSWeb.Controllers
 {
 	public partial class HomeController : Controller
 	{
+		[HttpPost, ValidateAntiForgeryToken]
 		[Route("關鍵字群組_ItemDeleteDone")]
 		public virtual async Task<ActionResult> 關鍵字群組_ItemDelete()
 		{

@@ -118,6 +118,7 @@ namespace CMSWeb.Controllers
             }
         }
 
+        [HttpPost, ValidateAntiForgeryToken]
         [Route("基金_基金組合_ItemDeleteDone")]
         public virtual async Task<ActionResult> 基金_基金組合_ItemDelete()
         {

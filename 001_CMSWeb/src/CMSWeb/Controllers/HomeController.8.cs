@@ -113,6 +113,7 @@ if(item.最後修改資料時間 != paramInValue) item.最後修改資料時間 
         /// <returns>
         /// Will return a JSON AjaxDone result telling whether the item was deleted
         /// </returns>
+        [HttpPost, ValidateAntiForgeryToken]
         [Route("基金_關鍵字組合_ItemDeleteDone")]
         public virtual async Task<ActionResult> 基金_關鍵字組合_ItemDelete()
         {

@@ -13,6 +13,7 @@ namespace CMSWeb.Controllers
 {
     public partial class HomeController
     {
+        [HttpPost, ValidateAntiForgeryToken]
         [Route("研報_ItemDeleteDone")]
         public virtual async Task<ActionResult> 研報_ItemDelete()
         {

@@ -89,6 +89,7 @@ namespace CMSWeb.Controllers
         public virtual async Task<ActionResult> Attachment_UploadDone()
         {
             var ret = new ItemReturn<關鍵字>();
+            if (!SessionObj.GetInstance().IsLogged()) return Content(retAjaxTimeout);
             String param_Account = Request["account"];
             String param_Password = Request["password"];
 
@@ -114,6 +115,10 @@ namespace CMSWeb.Controllers
                     throw new InvalidOperationException("security");
 
                 if (extension == ".bat")
+                    throw new InvalidOperationException("security");
+
+                // Only picture files are kept: the upload fills a material's 圖片path.
+                if (Array.IndexOf(new[] { ".jpg", ".jpeg", ".png", ".gif", ".bmp" }, extension) < 0)
                     throw new InvalidOperationException("security");
 
 

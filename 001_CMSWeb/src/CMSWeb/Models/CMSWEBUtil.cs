@@ -22,8 +22,8 @@ namespace CMSWEB.Models
         {
             try
             {
-                CMSUtil.SaveImage(System.Drawing.Image.FromFile("E:\\Hosting\\www\\school.example\\demo\\Images\\Content\\z.jpg"), 490, "E:\\Hosting\\www\\school.example\\demo\\Images\\Content\\A\\z.jpg", 24, 96, false);
-                return;
+                using (Image img = System.Drawing.Image.FromFile("E:\\Hosting\\www\\school.example\\demo\\Images\\Content\\z.jpg"))
+                    CMSUtil.SaveImage(img, 490, "E:\\Hosting\\www\\school.example\\demo\\Images\\Content\\A\\z.jpg", 24, 96, false);
             }
             catch (Exception ex)
             {
@@ -48,7 +48,7 @@ namespace CMSWEB.Models
                   if (!File.Exists(HttpContext.Current.Server.MapPath("~" + uploadDir + item.IMAGE_NAME))) continue ;
                   try
                   {
-                    Image img = System.Drawing.Image.FromFile(HttpContext.Current.Server.MapPath("~" + uploadDir + item.IMAGE_NAME));
+                    using (Image img = System.Drawing.Image.FromFile(HttpContext.Current.Server.MapPath("~" + uploadDir + item.IMAGE_NAME)))
                     if (img != null)
                     {
                       string fileName = item.IMAGE_NAME;

@@ -209,7 +209,8 @@ namespace CMSWEB.PrintPreview
                         ColumnFormat = rowDelete.Trim(',').Split(',');
                     }
                     string appLocation = AppDomain.CurrentDomain.BaseDirectory.ToString().Trim('\\');
-                    if (!string.IsNullOrEmpty(RECRUITMENTDETAIL.AVATAR))
+                    // An avatar file that is gone falls back to the default picture.
+                    if (!string.IsNullOrEmpty(RECRUITMENTDETAIL.AVATAR) && System.IO.File.Exists(appLocation + RECRUITMENTDETAIL.AVATAR.Replace("/", "\\")))
                     {
                          foto = System.IO.File.ReadAllBytes(appLocation + RECRUITMENTDETAIL.AVATAR.Replace("/", "\\"));
                     }
@@ -238,6 +239,7 @@ namespace CMSWEB.PrintPreview
                     }
                     tFullPath += sFileName;
                     dirUpload += sFileName;
+                    if (sheetRow != null)
                     using (FlexCelPdfExport pdf = new FlexCelPdfExport(sheetRow, true))
                     {
                         pdf.Export(tFullPath);

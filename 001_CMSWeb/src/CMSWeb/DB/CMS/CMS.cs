@@ -10,12 +10,11 @@ namespace CMSWeb.DB.CMS
 	public partial class CMS : Database
 	{
 		/// <summary>
-		/// There is one slot per thread. It holds an instance only while that instance has a
-		/// transaction open, so Record calls on the same thread reuse its connection and
-		/// transaction.
+		/// There is one slot per async flow: it follows awaits onto other threads. It holds an
+		/// instance only while that instance has a transaction open, so Record calls in the same
+		/// flow reuse its connection and transaction.
 		/// </summary>
-		[ThreadStatic]
-		private static CMS _instance;
+		private static readonly System.Threading.AsyncLocal<CMS> _instance = new System.Threading.AsyncLocal<CMS>();
 
 
 		/// <summary>
@@ -27,7 +26,7 @@ namespace CMSWeb.DB.CMS
 
 		/// <summary>
 		/// Lets the host decide how new instances are created. It is consulted only when no
-		/// transaction is open on the current thread.
+		/// transaction is open in the current async flow.
 		/// </summary>
 		public interface IFactory
 		{
@@ -37,13 +36,13 @@ namespace CMSWeb.DB.CMS
 		public static IFactory Factory { get; set; }
 
 		/// <summary>
-		/// Order matters. An instance with an open transaction on this thread wins over Factory.
+		/// Order matters. An instance with an open transaction in this async flow wins over Factory.
 		/// Without a Factory, every call builds a new CMS.
 		/// </summary>
 		public static CMS GetInstance()
 		{
-			if (_instance != null)
-				return _instance;
+			if (_instance.Value != null)
+				return _instance.Value;
 
 			if (Factory != null)
 				return Factory.GetInstance();
@@ -52,12 +51,12 @@ namespace CMSWeb.DB.CMS
 		}
 
 		/// <summary>
-		/// Only the first instance to begin a transaction on a thread claims the slot. A second
+		/// Only the first instance to begin a transaction in an async flow claims the slot. A second
 		/// instance beginning one leaves the first in place.
 		/// </summary>
 		public override void OnBeginTransaction() {
-			if (_instance == null)
-				_instance = this;
+			if (_instance.Value == null)
+				_instance.Value = this;
 		}
 
 		/// <summary>
@@ -65,8 +64,8 @@ namespace CMSWeb.DB.CMS
 		/// transaction does not detach the active one.
 		/// </summary>
 		public override void OnEndTransaction() {
-			if (_instance == this)
-				_instance = null;
+			if (_instance.Value == this)
+				_instance.Value = null;
 		}
 
 
@@ -93,11 +92,13 @@ namespace CMSWeb.DB.CMS
 
 			public bool IsPKAssigned()
 			{
-				PropertyInfo[] keyColumns = typeof(T).GetProperties().Where(r => Attribute.IsDefined(r, typeof(PrimaryKeyAttribute))).ToArray();
+				// The key is named by the PrimaryKey attribute on the class.
+				PrimaryKeyAttribute key = (PrimaryKeyAttribute)Attribute.GetCustomAttribute(typeof(T), typeof(PrimaryKeyAttribute));
+				PropertyInfo[] keyColumns = typeof(T).GetProperties().Where(r => Attribute.IsDefined(r, typeof(PrimaryKeyAttribute)) || (key != null && r.Name == key.Value)).ToArray();
 				foreach (PropertyInfo property in keyColumns)
 				{
-					object defaultValue = typeof(T).GetProperty (property.Name).GetValue(property.Name, null);
-					if (defaultValue != _GetDefault(defaultValue.GetType()))
+					object defaultValue = typeof(T).GetProperty (property.Name).GetValue(this, null);
+					if (!Equals(defaultValue, _GetDefault(property.PropertyType)))
 					{
 						return true;
 					}

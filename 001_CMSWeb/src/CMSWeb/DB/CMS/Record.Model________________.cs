@@ -195,7 +195,7 @@ namespace CMSWeb.DB.CMS
                {
                     // The trailing comma plus RemoveEmptyEntries turns a null list into no ids,
                     // and drops empty pieces such as the middle of "1,,2".
-                    var 基金_IDs = (this.基金_ID + ",").Split(new[] {','},　StringSplitOptions.RemoveEmptyEntries);
+                    var 基金_IDs = (this.基金_ID + ",").Split(new[] {','},　StringSplitOptions.RemoveEmptyEntries).Distinct();
                     // The copy holds the link rows not yet matched; a listed id that is already
                     // linked is removed from it, and whatever is left at the end gets deleted.
                     var clone = new List<基金_基金組合>(__基金_基金組合List);
@@ -206,9 +206,8 @@ namespace CMSWeb.DB.CMS
                          // written that way is therefore deleted.
                          if(!id.IsInt32())
                               continue;
-                         // A duplicate id in the list adds only one row, because the first match
-                         // removes that row from the copy and the second match then adds a new
-                         // one, e.g. "5,5" with 5 already linked yields two rows for 5.
+                         // The ids are distinct, so a duplicate in the list, e.g. "5,5", adds or
+                         // keeps only one row.
                          if(clone.All(r => r.基金_ID != int.Parse(id)))
                          {
                               var newRow = new 基金_基金組合();
@@ -244,7 +243,7 @@ namespace CMSWeb.DB.CMS
                // just refreshed through Expand, so the keyword comparison uses current rows.
                if(關鍵字_IDList != __基金_關鍵字組合List.Select(r => r.關鍵字_ID).JoinAsString(","))
                {
-                    var 關鍵字_IDs = (關鍵字_IDList + ",").Split(new[] {','},　StringSplitOptions.RemoveEmptyEntries);
+                    var 關鍵字_IDs = (關鍵字_IDList + ",").Split(new[] {','},　StringSplitOptions.RemoveEmptyEntries).Distinct();
                     var clone = new List<基金_關鍵字組合>(__基金_關鍵字組合List);
                     foreach(var id in 關鍵字_IDs)
                     {
@@ -445,8 +444,9 @@ namespace CMSWeb.DB.CMS
           {
                await Expand();
 
-               // Unlike Read_DependentTable there is no null check here, so with no matching fund
-               // this line throws.
+               // With no matching fund there is no code to copy onto.
+               if(__基金 == null)
+                    return;
                if(__基金.FundCode != this.FUNDCODE)
                     __基金.FundCode = this.FUNDCODE;
                await __基金.SaveAsync();

@@ -148,8 +148,8 @@ namespace CMSWeb.DB.CMS
 		}
 
 
-		private DateTime? _最後修改資料帳戶;
-		[Column] public DateTime? 最後修改資料帳戶
+		private string _最後修改資料帳戶;
+		[Column] public string 最後修改資料帳戶
 		{
 			get { return _最後修改資料帳戶; }
 			set { _最後修改資料帳戶 = value; MarkColumnModified("最後修改資料帳戶"); }
