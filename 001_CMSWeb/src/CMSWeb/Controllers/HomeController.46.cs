@@ -1,8 +1,0 @@
-using System.Web.Mvc;
-
-namespace CMSWeb.Controllers
-{
-    public partial class HomeController : Controller
-    {
-    }
-}
