@@ -29,7 +29,7 @@ namespace CMSWeb.Controllers
                 var query = AsyncPoco.Sql.Builder;
                 query.Append($@"
 SELECT *
-    FROM [{基金.DbObjectName}] 
+    FROM [{基金.TableName}] 
     WHERE 1=1
 ");
                 
@@ -98,7 +98,7 @@ SELECT *
                 var query = AsyncPoco.Sql.Builder;
                 query.Append($@"
 SELECT *
-    FROM [{基金.DbObjectName}] 
+    FROM [{基金.TableName}] 
     WHERE 1=1
 ");
 
@@ -125,7 +125,7 @@ SELECT *
                 ViewBag.Item = new ItemReturn<基金>()
                 {
                     Item = item,
-                    Key = 基金.DbObjectKeyName
+                    Key = 基金.PrimaryKey
                 };
 
                 return View(MVC.Home.Views.基金_ItemUpdate);

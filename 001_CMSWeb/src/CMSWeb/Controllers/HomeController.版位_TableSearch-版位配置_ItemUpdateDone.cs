@@ -134,13 +134,13 @@ SELECT *
                 {
                     // The ID is passed as parameter @0 rather than spliced into the SQL. A
                     // non-numeric value makes int.Parse throw, which ends in the failure JSON.
-                    query.Append($" AND {版位配置.Columns.版位配置_ID}=@0", int.Parse(Request["版位配置_ID"]));
+                    query.Append($" AND {版位配置.PrimaryKey}=@0", int.Parse(Request["版位配置_ID"]));
                 }
                 else
                 {
                     throw new InvalidOperationException("版位配置_ID");
                 }
-                query.Append($"ORDER BY {版位配置.Columns.版位配置_ID} DESC");
+                query.Append($"ORDER BY {版位配置.PrimaryKey} DESC");
 
                 var db = CMS.GetInstance();
                 var items = await db.FetchAsync<版位配置>(query);
@@ -202,13 +202,13 @@ SELECT *
                 // and a missing row throws.
                 if (Request["版位配置_ID"].Nullify() != null)
                 {
-                    query.Append($" AND {版位配置.Columns.版位配置_ID}=@0", int.Parse(Request["版位配置_ID"]));
+                    query.Append($" AND {版位配置.PrimaryKey}=@0", int.Parse(Request["版位配置_ID"]));
                 }
                 else
                 {
                     throw new InvalidOperationException("版位配置_ID");
                 }
-                query.Append($"ORDER BY {版位配置.Columns.版位配置_ID} DESC");
+                query.Append($"ORDER BY {版位配置.PrimaryKey} DESC");
 
                 var db = CMS.GetInstance();
                 var items = await db.FetchAsync<版位配置>(query);
@@ -256,13 +256,13 @@ SELECT *
 ");
                 if (Request["版位配置_ID"].Nullify() != null)
                 {
-                    query.Append($" AND {版位配置.Columns.版位配置_ID}=@0", int.Parse(Request["版位配置_ID"]));
+                    query.Append($" AND {版位配置.PrimaryKey}=@0", int.Parse(Request["版位配置_ID"]));
                 }
                 else
                 {
                     throw new InvalidOperationException("版位配置_ID");
                 }
-                query.Append($"ORDER BY {版位配置.Columns.版位配置_ID} DESC");
+                query.Append($"ORDER BY {版位配置.PrimaryKey} DESC");
 
                 var db = CMS.GetInstance();
                 var items = await db.FetchAsync<版位配置>(query);

@@ -33,18 +33,18 @@ namespace CMSWeb.Controllers
 SELECT *
     FROM [{0}] 
     WHERE 1=1
-", DB.CMS.研報.name_str));
+", DB.CMS.研報.TableName));
 
                 if (Request["研報_ID"].Nullify() != null)
                 {
-                    query.Append(string.Format(" AND {0}=@0", DB.CMS.研報.__研報_ID), int.Parse(Request["研報_ID"]));
+                    query.Append(string.Format(" AND {0}=@0", DB.CMS.研報.PrimaryKey), int.Parse(Request["研報_ID"]));
                 }
                 else
                 {
                     throw new InvalidOperationException("研報_ID");
                 }
 
-                query.Append(string.Format("ORDER BY {0} DESC", 研報.__研報_ID));
+                query.Append(string.Format("ORDER BY {0} DESC", 研報.PrimaryKey));
 
 
                 var db = DB.CMS.CMS.GetInstance();

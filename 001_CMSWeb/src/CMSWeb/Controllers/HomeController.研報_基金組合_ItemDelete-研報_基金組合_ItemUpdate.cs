@@ -32,27 +32,27 @@ namespace CMSWeb.Controllers
 
                 query.Append($@"
 SELECT *
-    FROM [{Cms.研報_基金組合.TableInfo.TableName}] 
+    FROM [{Cms.研報_基金組合.TableName}] 
     WHERE 1=1
 ");
 
 			if (Request["研報_基金組合_ID"].Nullify() != null)
 			{
-				query.Append($" AND {Cms.研報_基金組合.TableInfo.PrimaryKey}=@0"
+				query.Append($" AND {Cms.研報_基金組合.PrimaryKey}=@0"
 								, int.Parse(Request["研報_基金組合_ID"]));
 			}
 			else
 			{
-				throw new InvalidOperationException(Cms.研報_基金組合.TableInfo.PrimaryKey);
+				throw new InvalidOperationException(Cms.研報_基金組合.PrimaryKey);
 			}
 
-                query.Append($"ORDER BY {Cms.研報_基金組合.TableInfo.PrimaryKey} DESC");
+                query.Append($"ORDER BY {Cms.研報_基金組合.PrimaryKey} DESC");
                 
                 var db = CMS.GetInstance();
 
                 List<研報_基金組合> items = await db.FetchAsync<研報_基金組合>(query);
 
-                if (!items.Any()) { throw new InvalidOperationException(Cms.研報_基金組合.TableInfo.PrimaryKey); }
+                if (!items.Any()) { throw new InvalidOperationException(Cms.研報_基金組合.PrimaryKey); }
 
                  研報_基金組合 item = items.First();
 
@@ -91,27 +91,27 @@ SELECT *
 
                 query.Append($@"
 SELECT *
-    FROM [{Cms.研報_基金組合.TableInfo.TableName}] 
+    FROM [{Cms.研報_基金組合.TableName}] 
     WHERE 1=1
 ");
 
 				if (Request["研報_基金組合_ID"].Nullify() != null)
 				{
-					query.Append($" AND {Cms.研報_基金組合.TableInfo.PrimaryKey}=@0"
+					query.Append($" AND {Cms.研報_基金組合.PrimaryKey}=@0"
 									, int.Parse(Request["研報_基金組合_ID"]));
 				}
 				else
 				{
-					throw new InvalidOperationException(Cms.研報_基金組合.TableInfo.PrimaryKey);
+					throw new InvalidOperationException(Cms.研報_基金組合.PrimaryKey);
 				}
 
-                query.Append($"ORDER BY {Cms.研報_基金組合.TableInfo.PrimaryKey} DESC");
+                query.Append($"ORDER BY {Cms.研報_基金組合.PrimaryKey} DESC");
                 
                 var db = CMS.GetInstance();
 
                 List<研報_基金組合> items = await db.FetchAsync<研報_基金組合>(query);
 
-                if (!items.Any()) { throw new InvalidOperationException(Cms.研報_基金組合.TableInfo.PrimaryKey); }
+                if (!items.Any()) { throw new InvalidOperationException(Cms.研報_基金組合.PrimaryKey); }
 
 				研報_基金組合 item = items.First();
 
@@ -191,33 +191,33 @@ if (!string.IsNullOrEmpty(Request["最後修改資料時間"]))
 
                 query.Append($@"
 SELECT *
-    FROM [{Cms.研報_基金組合.TableInfo.TableName}] 
+    FROM [{Cms.研報_基金組合.TableName}] 
     WHERE 1=1
 ");
 
 				if (Request["研報_基金組合_ID"].Nullify() != null)
 				{
-					query.Append($" AND {Cms.研報_基金組合.TableInfo.PrimaryKey}=@0"
+					query.Append($" AND {Cms.研報_基金組合.PrimaryKey}=@0"
 									, int.Parse(Request["研報_基金組合_ID"]));
 				}
 				else
 				{
-					throw new InvalidOperationException(Cms.研報_基金組合.TableInfo.PrimaryKey);
+					throw new InvalidOperationException(Cms.研報_基金組合.PrimaryKey);
 				}
 
-                query.Append($" ORDER BY {Cms.研報_基金組合.TableInfo.PrimaryKey} DESC");
+                query.Append($" ORDER BY {Cms.研報_基金組合.PrimaryKey} DESC");
                 
                 var db = CMS.GetInstance();
 
                 List<研報_基金組合> items = await db.FetchAsync<研報_基金組合>(query);
 
-                if (!items.Any()) { throw new InvalidOperationException(Cms.研報_基金組合.TableInfo.PrimaryKey); }
+                if (!items.Any()) { throw new InvalidOperationException(Cms.研報_基金組合.PrimaryKey); }
 
                  研報_基金組合 item = items.First();
                 ViewBag.Item = new ItemReturn<研報_基金組合>()
                 {
                     Item = item,
-                    Key = Cms.研報_基金組合.TableInfo.PrimaryKey
+                    Key = Cms.研報_基金組合.PrimaryKey
                 };
                 
                 return View(MVC.Home.Views.研報_基金組合_ItemUpdate);

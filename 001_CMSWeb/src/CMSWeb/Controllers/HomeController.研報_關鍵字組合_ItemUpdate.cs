@@ -37,27 +37,27 @@ SELECT *
                 {
                     // int.Parse throws on a non-numeric id; the value goes in as parameter @0, not
                     // as SQL text.
-                    query.Append($" AND {研報_關鍵字組合._ID}=@0", int.Parse(Request["研報_關鍵字組合_ID"]));
+                    query.Append($" AND {研報_關鍵字組合.PrimaryKey}=@0", int.Parse(Request["研報_關鍵字組合_ID"]));
                 }
                 else
                 {
-                    throw new InvalidOperationException(研報_關鍵字組合._ID);
+                    throw new InvalidOperationException(研報_關鍵字組合.PrimaryKey);
                 }
 
-                query.Append($"ORDER BY {研報_關鍵字組合._ID} DESC");
+                query.Append($"ORDER BY {研報_關鍵字組合.PrimaryKey} DESC");
 
                 var db = DB.CMS.CMS.GetInstance();
                 var items = await db.FetchAsync<研報_關鍵字組合>(query);
                 // An id with no matching row also throws, so the view always receives an item.
                 if (!items.Any())
                 {
-                    throw new InvalidOperationException(研報_關鍵字組合._ID);
+                    throw new InvalidOperationException(研報_關鍵字組合.PrimaryKey);
                 }
                 var item = items.First();
                 var _itemReturn = new ItemReturn<研報_關鍵字組合>()
                 {
                     Item = item,
-                    Key = 研報_關鍵字組合._ID
+                    Key = 研報_關鍵字組合.PrimaryKey
                 };
                 ViewBag.Item = _itemReturn;
 

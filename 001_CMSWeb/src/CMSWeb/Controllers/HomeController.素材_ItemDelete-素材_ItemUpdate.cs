@@ -34,7 +34,7 @@ namespace CMSWeb.Controllers
                 Sql query = Sql.Builder
                     .Append(@"
 SELECT *
-    FROM [" + DB.CMS.素材.__table + @"] 
+    FROM [" + DB.CMS.素材.TableName + @"] 
     WHERE 1=1
 ");
                 // A missing or empty 素材_ID is rejected before any query runs; a non-numeric value
@@ -43,7 +43,7 @@ SELECT *
                 {
                     // The id is bound as parameter @0, while table and column names are
                     // concatenated into the SQL text.
-                    query.Append(" AND " + DB.CMS.素材.__素材_ID + "=@0", int.Parse(Request["素材_ID"]));
+                    query.Append(" AND " + DB.CMS.素材.PrimaryKey + "=@0", int.Parse(Request["素材_ID"]));
                 }
                 else
                 {
@@ -53,7 +53,7 @@ SELECT *
 
                 // The filter is on one id, so the sort only matters if several rows ever share it;
                 // then the highest comes first and only that one is deleted.
-                query.Append("ORDER BY " + DB.CMS.素材.__素材_ID + " DESC");
+                query.Append("ORDER BY " + DB.CMS.素材.PrimaryKey + " DESC");
                 DB.CMS.CMS db = DB.CMS.CMS.GetInstance();
                 var items = await db.FetchAsync<DB.CMS.素材>(query);
                 // An unknown id is treated as a failure, so the caller gets "操作失敗" rather than a
@@ -85,12 +85,12 @@ SELECT *
                 Sql query = Sql.Builder
                     .Append(@"
 SELECT *
-    FROM [" + DB.CMS.素材.__table+ @"] 
+    FROM [" + DB.CMS.素材.TableName+ @"] 
     WHERE 1=1
 ");
                 if (Request["素材_ID"].Nullify() != null)
                 {
-                    query.Append(" AND " + DB.CMS.素材.__素材_ID + "=@0", int.Parse(Request["素材_ID"]));
+                    query.Append(" AND " + DB.CMS.素材.PrimaryKey + "=@0", int.Parse(Request["素材_ID"]));
                 }
                 else
                 {
@@ -98,7 +98,7 @@ SELECT *
                 }
                 
 
-                query.Append("ORDER BY " + DB.CMS.素材.__素材_ID + " DESC");
+                query.Append("ORDER BY " + DB.CMS.素材.PrimaryKey + " DESC");
                 var items = await DB.CMS.CMS.GetInstance().FetchAsync<DB.CMS.素材>(query);
                 if (!items.Any())
                 {

@@ -36,22 +36,22 @@ SELECT *
                 {
                     // The id is bound as parameter @0, not spliced into the SQL; a non-numeric
                     // value makes int.Parse throw.
-                    query.Append($" AND {DB.CMS.組別.Key_組別_ID}=@0", int.Parse(Request["組別_ID"]));
+                    query.Append($" AND {DB.CMS.組別.PrimaryKey}=@0", int.Parse(Request["組別_ID"]));
                 }
                 else
                 {
-                    throw new InvalidOperationException(DB.CMS.組別.Key_組別_ID);
+                    throw new InvalidOperationException(DB.CMS.組別.PrimaryKey);
                 }
 
                 // The clause starts without a space, so it relies on the id condition ending the
                 // SQL with a line break or trailing text that keeps the keywords apart.
-                query.Append($"ORDER BY {DB.CMS.組別.Key_組別_ID} DESC");
+                query.Append($"ORDER BY {DB.CMS.組別.PrimaryKey} DESC");
                 var db = DB.CMS.CMS.GetInstance();
                 var items = await db.FetchAsync<DB.CMS.組別>(query);
 
                 if (!items.Any())
                 {
-                    throw new InvalidOperationException(DB.CMS.組別.Key_組別_ID);
+                    throw new InvalidOperationException(DB.CMS.組別.PrimaryKey);
                 }
 
                 // The id filter should match at most one row; the descending order only decides
@@ -103,20 +103,20 @@ SELECT *
 
                 if (Request["組別_ID"].Nullify() != null)
                 {
-                    query.Append($" AND {DB.CMS.組別.Key_組別_ID}=@0", int.Parse(Request["組別_ID"]));
+                    query.Append($" AND {DB.CMS.組別.PrimaryKey}=@0", int.Parse(Request["組別_ID"]));
                 }
                 else
                 {
-                    throw new InvalidOperationException(DB.CMS.組別.Key_組別_ID);
+                    throw new InvalidOperationException(DB.CMS.組別.PrimaryKey);
                 }
 
-                query.Append($"ORDER BY {DB.CMS.組別.Key_組別_ID} DESC");
+                query.Append($"ORDER BY {DB.CMS.組別.PrimaryKey} DESC");
                 var db = DB.CMS.CMS.GetInstance();
                 var items = await db.FetchAsync<DB.CMS.組別>(query);
 
                 if (!items.Any())
                 {
-                    throw new InvalidOperationException(DB.CMS.組別.Key_組別_ID);
+                    throw new InvalidOperationException(DB.CMS.組別.PrimaryKey);
                 }
 
                 var item = items.First();

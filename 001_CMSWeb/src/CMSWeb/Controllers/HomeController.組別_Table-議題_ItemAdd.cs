@@ -35,7 +35,7 @@ namespace CMSWeb.Controllers
                 // WHERE 1=1 lets every optional filter start with AND, whichever ones are present.
                 query.Append($@"
 SELECT *
-    FROM [{組別.Table.Value}] 
+    FROM [{組別.TableName}] 
     WHERE 1=1
 ");
                 // Every filter is skipped when its request value is empty, so an empty form lists
@@ -43,41 +43,41 @@ SELECT *
                 // parameters from zero.
                 if (Request["組別_ID"].Nullify() != null)
                 {
-                    query.Append($@" AND [{組別.Table.Value}].{組別.Column.組別_ID}=@0", Request["組別_ID"]);
+                    query.Append($@" AND [{組別.TableName}].{組別.Columns.組別_ID}=@0", Request["組別_ID"]);
                 }
                 if (Request["組別類別_ID"].Nullify() != null)
                 {
-                    query.Append($@" AND [{組別.Table.Value}].{組別.Column.組別類別_ID}=@0", Request["組別類別_ID"]);
+                    query.Append($@" AND [{組別.TableName}].{組別.Columns.組別類別_ID}=@0", Request["組別類別_ID"]);
                 }
                 if (Request["組別名稱"].Nullify() != null)
                 {
                     // Name filters match anywhere in the text by wrapping the value in % on both
                     // sides; the value itself stays a bound parameter.
-                    query.Append($@" AND [{組別.Table.Value}].{組別.Column.組別名稱} like @0", "%" + Request["組別名稱"] + "%");
+                    query.Append($@" AND [{組別.TableName}].{組別.Columns.組別名稱} like @0", "%" + Request["組別名稱"] + "%");
                 }
                 if (Request["組別內容描述"].Nullify() != null)
                 {
-                    query.Append($@" AND [{組別.Table.Value}].{組別.Column.組別內容描述}=@0", Request["組別內容描述"]);
+                    query.Append($@" AND [{組別.TableName}].{組別.Columns.組別內容描述}=@0", Request["組別內容描述"]);
                 }
                 if (Request["關鍵字_ID"].Nullify() != null)
                 {
-                    query.Append($@" AND [{組別.Table.Value}].{組別.Column.關鍵字_ID}=@0", Request["關鍵字_ID"]);
+                    query.Append($@" AND [{組別.TableName}].{組別.Columns.關鍵字_ID}=@0", Request["關鍵字_ID"]);
                 }
                 if (Request["基金_ID"].Nullify() != null)
                 {
-                    query.Append($@" AND [{組別.Table.Value}].{組別.Column.基金_ID}=@0", Request["基金_ID"]);
+                    query.Append($@" AND [{組別.TableName}].{組別.Columns.基金_ID}=@0", Request["基金_ID"]);
                 }
                 if (Request["組別有效碼"].Nullify() != null)
                 {
-                    query.Append($@" AND [{組別.Table.Value}].{組別.Column.組別有效碼}=@0", Request["組別有效碼"]);
+                    query.Append($@" AND [{組別.TableName}].{組別.Columns.組別有效碼}=@0", Request["組別有效碼"]);
                 }
                 if (Request["最後修改資料帳戶"].Nullify() != null)
                 {
-                    query.Append($@" AND [{組別.Table.Value}].{組別.Column.最後修改資料帳戶} like @0", "%" + Request["最後修改資料帳戶"] + "%");
+                    query.Append($@" AND [{組別.TableName}].{組別.Columns.最後修改資料帳戶} like @0", "%" + Request["最後修改資料帳戶"] + "%");
                 }
                 if (Request["最後修改資料時間"].Nullify() != null)
                 {
-                    query.Append($@" AND [{組別.Table.Value}].{組別.Column.最後修改資料時間}=@0", Request["最後修改資料時間"]);
+                    query.Append($@" AND [{組別.TableName}].{組別.Columns.最後修改資料時間}=@0", Request["最後修改資料時間"]);
                 }
 
                 var orderDirection = Request["orderDirection"] ?? "";
@@ -94,39 +94,39 @@ SELECT *
                     // most one branch fires.
                     if (Request["orderField"] == "組別_ID")
                     {
-                        query.Append($@"ORDER BY {組別.Column.組別_ID} {orderDirection.ToUpper()}");
+                        query.Append($@"ORDER BY {組別.Columns.組別_ID} {orderDirection.ToUpper()}");
                     }
                     if (Request["orderField"] == "組別類別_ID")
                     {
-                        query.Append($@"ORDER BY {組別.Column.組別類別_ID} {orderDirection.ToUpper()}");
+                        query.Append($@"ORDER BY {組別.Columns.組別類別_ID} {orderDirection.ToUpper()}");
                     }
                     if (Request["orderField"] == "組別名稱")
                     {
-                        query.Append($@"ORDER BY {組別.Column.組別名稱} {orderDirection.ToUpper()}");
+                        query.Append($@"ORDER BY {組別.Columns.組別名稱} {orderDirection.ToUpper()}");
                     }
                     if (Request["orderField"] == "組別內容描述")
                     {
-                        query.Append($@"ORDER BY {組別.Column.組別內容描述} {orderDirection.ToUpper()}");
+                        query.Append($@"ORDER BY {組別.Columns.組別內容描述} {orderDirection.ToUpper()}");
                     }
                     if (Request["orderField"] == "關鍵字_ID")
                     {
-                        query.Append($@"ORDER BY {組別.Column.關鍵字_ID} {orderDirection.ToUpper()}");
+                        query.Append($@"ORDER BY {組別.Columns.關鍵字_ID} {orderDirection.ToUpper()}");
                     }
                     if (Request["orderField"] == "基金_ID")
                     {
-                        query.Append($@"ORDER BY {組別.Column.基金_ID} {orderDirection.ToUpper()}");
+                        query.Append($@"ORDER BY {組別.Columns.基金_ID} {orderDirection.ToUpper()}");
                     }
                     if (Request["orderField"] == "組別有效碼")
                     {
-                        query.Append($@"ORDER BY {組別.Column.組別有效碼} {orderDirection.ToUpper()}");
+                        query.Append($@"ORDER BY {組別.Columns.組別有效碼} {orderDirection.ToUpper()}");
                     }
                     if (Request["orderField"] == "最後修改資料帳戶")
                     {
-                        query.Append($@"ORDER BY {組別.Column.最後修改資料帳戶} {orderDirection.ToUpper()}");
+                        query.Append($@"ORDER BY {組別.Columns.最後修改資料帳戶} {orderDirection.ToUpper()}");
                     }
                     if (Request["orderField"] == "最後修改資料時間")
                     {
-                        query.Append($@"ORDER BY {組別.Column.最後修改資料時間} {orderDirection.ToUpper()}");
+                        query.Append($@"ORDER BY {組別.Columns.最後修改資料時間} {orderDirection.ToUpper()}");
                     }
                 }
                 var db = CMSWeb.DB.CMS.CMS.GetInstance();

@@ -39,12 +39,12 @@ SELECT *
                 if (Request["議題_基金組合_ID"].Nullify() != null)
                 {
                     p = Request["議題_基金組合_ID"];
-                    query.Append($@" AND {議題_基金組合._.議題_基金組合_ID}=@0", int.Parse(p));
+                    query.Append($@" AND {議題_基金組合.PrimaryKey}=@0", int.Parse(p));
                 } else {
                     throw new System.InvalidOperationException("議題_基金組合_ID");
                 }
 
-                query.Append($@"ORDER BY {議題_基金組合._.議題_基金組合_ID} DESC");
+                query.Append($@"ORDER BY {議題_基金組合.PrimaryKey} DESC");
 
                 var db = CMS.GetInstance();
                 var items = await db.FetchAsync<議題_基金組合>(query);
@@ -102,11 +102,11 @@ SELECT *
                 if (Request["議題_基金組合_ID"].Nullify() != null)
                 {
                     p = Request["議題_基金組合_ID"];
-                    query.Append($@" AND {議題_基金組合._.議題_基金組合_ID}=@0", int.Parse(p));
+                    query.Append($@" AND {議題_基金組合.PrimaryKey}=@0", int.Parse(p));
                 } else {
                     throw new System.InvalidOperationException("議題_基金組合_ID");
                 }
-                query.Append($@"ORDER BY {議題_基金組合._.議題_基金組合_ID} DESC");
+                query.Append($@"ORDER BY {議題_基金組合.PrimaryKey} DESC");
 
                 var db = CMS.GetInstance();
                 var items = await db.FetchAsync<議題_基金組合>(query);
@@ -148,11 +148,11 @@ SELECT *
                 if (Request["議題_基金組合_ID"].Nullify() != null)
                 {
                     p = Request["議題_基金組合_ID"];
-                    query.Append($@" AND {議題_基金組合._.議題_基金組合_ID}=@0", int.Parse(p));
+                    query.Append($@" AND {議題_基金組合.PrimaryKey}=@0", int.Parse(p));
                 } else {
                     throw new System.InvalidOperationException("議題_基金組合_ID");
                 }
-                query.Append($@"ORDER BY {議題_基金組合._.議題_基金組合_ID} DESC");
+                query.Append($@"ORDER BY {議題_基金組合.PrimaryKey} DESC");
 
                 var db = CMS.GetInstance();
                 var items = await db.FetchAsync<議題_基金組合>(query);

@@ -39,31 +39,31 @@ SELECT *
                     // Each Append call numbers its own parameters, so every filter uses @0 and
                     // AsyncPoco renumbers them when the pieces are joined.
                     query.Append(
-                        string.Format(" AND [{0}].{1}=@0", 議題_關鍵字組合.TableName, 議題_關鍵字組合.Key_ID),
+                        string.Format(" AND [{0}].{1}=@0", 議題_關鍵字組合.TableName, 議題_關鍵字組合.PrimaryKey),
                         Request["議題_關鍵字組合_ID"]);
                 }
                 if (Request["組別_ID"].Nullify() != null)
                 {
                     query.Append(
-                        string.Format(" AND [{0}].{1}=@0", 議題_關鍵字組合.TableName, 議題_關鍵字組合.K組別_ID),
+                        string.Format(" AND [{0}].{1}=@0", 議題_關鍵字組合.TableName, 議題_關鍵字組合.Columns.組別_ID),
                         Request["組別_ID"]);
                 }
                 if (Request["關鍵字_ID"].Nullify() != null)
                 {
                     query.Append(
-                        string.Format(" AND [{0}].{1}=@0", 議題_關鍵字組合.TableName, 議題_關鍵字組合.K關鍵字_ID),
+                        string.Format(" AND [{0}].{1}=@0", 議題_關鍵字組合.TableName, 議題_關鍵字組合.Columns.關鍵字_ID),
                         Request["關鍵字_ID"]);
                 }
                 if (Request["最後修改資料帳戶"].Nullify() != null)
                 {
                     query.Append(
-                        string.Format(" AND [{0}].{1}=@0", 議題_關鍵字組合.TableName, 議題_關鍵字組合.K最後修改資料帳戶),
+                        string.Format(" AND [{0}].{1}=@0", 議題_關鍵字組合.TableName, 議題_關鍵字組合.Columns.最後修改資料帳戶),
                         Request["最後修改資料帳戶"]);
                 }
                 if (Request["最後修改資料時間"].Nullify() != null)
                 {
                     query.Append(
-                        string.Format(" AND [{0}].{1}=@0", 議題_關鍵字組合.TableName, 議題_關鍵字組合.K最後修改資料時間),
+                        string.Format(" AND [{0}].{1}=@0", 議題_關鍵字組合.TableName, 議題_關鍵字組合.Columns.最後修改資料時間),
                         Request["最後修改資料時間"]);
                 }
 
@@ -84,23 +84,23 @@ SELECT *
                 {
                     if (Request["orderField"] == "議題_關鍵字組合_ID")
                     {
-                        query.Append(string.Format("ORDER BY {0} {1}",議題_關鍵字組合.Key_ID, orderDirection.ToUpper()));
+                        query.Append(string.Format("ORDER BY {0} {1}",議題_關鍵字組合.PrimaryKey, orderDirection.ToUpper()));
                     }
                     if (Request["orderField"] == "組別_ID")
                     {
-                        query.Append(string.Format("ORDER BY {0} {1}",議題_關鍵字組合.K組別_ID, orderDirection.ToUpper()));
+                        query.Append(string.Format("ORDER BY {0} {1}",議題_關鍵字組合.Columns.組別_ID, orderDirection.ToUpper()));
                     }
                     if (Request["orderField"] == "關鍵字_ID")
                     {
-                        query.Append(string.Format("ORDER BY {0} {1}",議題_關鍵字組合.K關鍵字_ID, orderDirection.ToUpper()));
+                        query.Append(string.Format("ORDER BY {0} {1}",議題_關鍵字組合.Columns.關鍵字_ID, orderDirection.ToUpper()));
                     }
                     if (Request["orderField"] == "最後修改資料帳戶")
                     {
-                        query.Append(string.Format("ORDER BY {0} {1}",議題_關鍵字組合.K最後修改資料帳戶, orderDirection.ToUpper()));
+                        query.Append(string.Format("ORDER BY {0} {1}",議題_關鍵字組合.Columns.最後修改資料帳戶, orderDirection.ToUpper()));
                     }
                     if (Request["orderField"] == "最後修改資料時間")
                     {
-                        query.Append(string.Format("ORDER BY {0} {1}",議題_關鍵字組合.K最後修改資料時間, orderDirection.ToUpper()));
+                        query.Append(string.Format("ORDER BY {0} {1}",議題_關鍵字組合.Columns.最後修改資料時間, orderDirection.ToUpper()));
                     }
                 }
 
@@ -134,7 +134,7 @@ SELECT *
                     ret.Items = audits;
                 }
                 // This tells the view which column identifies each row.
-                ret.Key = 議題_關鍵字組合.Key_ID;
+                ret.Key = 議題_關鍵字組合.PrimaryKey;
 
                 ViewBag.Table = ret;
             }

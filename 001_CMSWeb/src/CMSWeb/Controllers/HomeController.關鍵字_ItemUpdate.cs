@@ -35,7 +35,7 @@ SELECT *
                     // The ID is passed as parameter @0, not spliced into the SQL; int.Parse throws
                     // on a non-numeric value, so such an ID fails the request instead of matching
                     // nothing.
-                    query.Append(string.Format(" AND {0}=@0", DB.CMS.關鍵字.TableColumnName.關鍵字_ID), int.Parse(Request["關鍵字_ID"]));
+                    query.Append(string.Format(" AND {0}=@0", DB.CMS.關鍵字.Columns.關鍵字_ID), int.Parse(Request["關鍵字_ID"]));
                 }
                 else
                 {
@@ -43,7 +43,7 @@ SELECT *
                 }
 
 
-                query.Append(String.Format("ORDER BY {0} DESC",DB.CMS.關鍵字.TableColumnName.關鍵字_ID));  
+                query.Append(String.Format("ORDER BY {0} DESC",DB.CMS.關鍵字.Columns.關鍵字_ID));  
 
                 var db = DB.CMS.CMS.GetInstance();
                 var items = await db.FetchAsync<DB.CMS.關鍵字>(query);

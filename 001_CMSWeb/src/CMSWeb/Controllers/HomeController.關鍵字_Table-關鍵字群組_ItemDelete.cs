@@ -36,28 +36,28 @@ SELECT *
     WHERE 1=1
 ");
 				if (Request["關鍵字_ID"].Nullify() != null) {
-					query.Append($" AND [{DB.CMS.關鍵字.TableName}].{DB.CMS.關鍵字.TableColumnName.關鍵字_ID}=@0", Request["關鍵字_ID"]);
+					query.Append($" AND [{DB.CMS.關鍵字.TableName}].{DB.CMS.關鍵字.Columns.關鍵字_ID}=@0", Request["關鍵字_ID"]);
 				}
 				if (Request["關鍵字群組_ID"].Nullify() != null) {
-					query.Append($" AND [{DB.CMS.關鍵字.TableName}].{DB.CMS.關鍵字.TableColumnName.關鍵字群組_ID}=@0", Request["關鍵字群組_ID"]);
+					query.Append($" AND [{DB.CMS.關鍵字.TableName}].{DB.CMS.關鍵字.Columns.關鍵字群組_ID}=@0", Request["關鍵字群組_ID"]);
 				}
 				if (Request["關鍵字詞"].Nullify() != null) {
 					// The search text is passed as a parameter and wrapped in % on the SQL side,
 					// so it matches anywhere in the column without the value being spliced into
 					// the SQL text.
-					query.Append($" AND [{DB.CMS.關鍵字.TableName}].{DB.CMS.關鍵字.TableColumnName.關鍵字詞} like N'%' + @0 + N'%'", Request["關鍵字詞"].ToString());
+					query.Append($" AND [{DB.CMS.關鍵字.TableName}].{DB.CMS.關鍵字.Columns.關鍵字詞} like N'%' + @0 + N'%'", Request["關鍵字詞"].ToString());
 				}
 				if (Request["內容描述"].Nullify() != null) {
-					query.Append($" AND [{DB.CMS.關鍵字.TableName}].{DB.CMS.關鍵字.TableColumnName.內容描述}=@0", Request["內容描述"]);
+					query.Append($" AND [{DB.CMS.關鍵字.TableName}].{DB.CMS.關鍵字.Columns.內容描述}=@0", Request["內容描述"]);
 				}
 				if (Request["有效碼"].Nullify() != null) {
-					query.Append($" AND [{DB.CMS.關鍵字.TableName}].{DB.CMS.關鍵字.TableColumnName.有效碼}=@0", Request["有效碼"]);
+					query.Append($" AND [{DB.CMS.關鍵字.TableName}].{DB.CMS.關鍵字.Columns.有效碼}=@0", Request["有效碼"]);
 				}
 				if (Request["最後修改資料帳戶"].Nullify() != null) {
-					query.Append($" AND [{DB.CMS.關鍵字.TableName}].{DB.CMS.關鍵字.TableColumnName.最後修改資料帳戶} like N'%' + @0 + N'%'", Request["最後修改資料帳戶"].ToString());
+					query.Append($" AND [{DB.CMS.關鍵字.TableName}].{DB.CMS.關鍵字.Columns.最後修改資料帳戶} like N'%' + @0 + N'%'", Request["最後修改資料帳戶"].ToString());
 				}
 				if (Request["最後修改資料時間"].Nullify() != null) {
-					query.Append($" AND [{DB.CMS.關鍵字.TableName}].{DB.CMS.關鍵字.TableColumnName.最後修改資料時間}=@0", Request["最後修改資料時間"]);
+					query.Append($" AND [{DB.CMS.關鍵字.TableName}].{DB.CMS.關鍵字.Columns.最後修改資料時間}=@0", Request["最後修改資料時間"]);
 				}
 
 				var orderDirection = Request["orderDirection"] ?? "";
@@ -74,25 +74,25 @@ SELECT *
 					// query ending in a newline; a filter appended before it ends with "@0", so
 					// this ordering of appends must keep a separator in mind.
 					if (Request["orderField"] == "關鍵字_ID") {
-						query.Append( $"ORDER BY {DB.CMS.關鍵字.TableColumnName.關鍵字_ID} {orderDirection.ToUpper()}" );
+						query.Append( $"ORDER BY {DB.CMS.關鍵字.Columns.關鍵字_ID} {orderDirection.ToUpper()}" );
 					}
 					if (Request["orderField"] == "關鍵字群組_ID") {
-						query.Append( $"ORDER BY {DB.CMS.關鍵字.TableColumnName.關鍵字群組_ID} {orderDirection.ToUpper()}" );
+						query.Append( $"ORDER BY {DB.CMS.關鍵字.Columns.關鍵字群組_ID} {orderDirection.ToUpper()}" );
 					}
 					if (Request["orderField"] == "關鍵字詞") {
-						query.Append( $"ORDER BY {DB.CMS.關鍵字.TableColumnName.關鍵字詞} {orderDirection.ToUpper()}" );
+						query.Append( $"ORDER BY {DB.CMS.關鍵字.Columns.關鍵字詞} {orderDirection.ToUpper()}" );
 					}
 					if (Request["orderField"] == "內容描述") {
-						query.Append( $"ORDER BY {DB.CMS.關鍵字.TableColumnName.內容描述} {orderDirection.ToUpper()}" );
+						query.Append( $"ORDER BY {DB.CMS.關鍵字.Columns.內容描述} {orderDirection.ToUpper()}" );
 					}
 					if (Request["orderField"] == "有效碼") {
-						query.Append( $"ORDER BY {DB.CMS.關鍵字.TableColumnName.有效碼} {orderDirection.ToUpper()}" );
+						query.Append( $"ORDER BY {DB.CMS.關鍵字.Columns.有效碼} {orderDirection.ToUpper()}" );
 					}
 					if (Request["orderField"] == "最後修改資料帳戶") {
-						query.Append( $"ORDER BY {DB.CMS.關鍵字.TableColumnName.最後修改資料帳戶} {orderDirection.ToUpper()}" );
+						query.Append( $"ORDER BY {DB.CMS.關鍵字.Columns.最後修改資料帳戶} {orderDirection.ToUpper()}" );
 					}
 					if (Request["orderField"] == "最後修改資料時間") {
-						query.Append( $"ORDER BY {DB.CMS.關鍵字.TableColumnName.最後修改資料時間} {orderDirection.ToUpper()}" );
+						query.Append( $"ORDER BY {DB.CMS.關鍵字.Columns.最後修改資料時間} {orderDirection.ToUpper()}" );
 					}
 				}
 
@@ -246,11 +246,11 @@ SELECT *
 				if (Request["關鍵字群組_ID"].Nullify() != null) {
 					// int.Parse throws on a non-numeric ID, which is reported as the generic
 					// failure response.
-					query.Append($" AND {DB.CMS.關鍵字群組.TableColumnName.關鍵字群組_ID}=@0", int.Parse(Request["關鍵字群組_ID"]));
+					query.Append($" AND {DB.CMS.關鍵字群組.PrimaryKey}=@0", int.Parse(Request["關鍵字群組_ID"]));
 				} else {
-					throw new InvalidOperationException(DB.CMS.關鍵字群組.TableColumnName.關鍵字群組_ID);
+					throw new InvalidOperationException(DB.CMS.關鍵字群組.PrimaryKey);
 				}
-				query.Append( $"ORDER BY {DB.CMS.關鍵字群組.TableColumnName.關鍵字群組_ID} DESC" );
+				query.Append( $"ORDER BY {DB.CMS.關鍵字群組.PrimaryKey} DESC" );
 
 				DB.CMS.CMS db = DB.CMS.CMS.GetInstance();
 
@@ -259,7 +259,7 @@ SELECT *
 				// No matching row is treated as an error, so deleting an already-deleted group
 				// answers 500 instead of success.
 				if (!items.Any()) {
-					throw new InvalidOperationException(DB.CMS.關鍵字群組.TableColumnName.關鍵字群組_ID);
+					throw new InvalidOperationException(DB.CMS.關鍵字群組.PrimaryKey);
 				}
 				DB.CMS.關鍵字群組 item = items.First();
 

@@ -11,7 +11,6 @@ namespace CMSWeb.DB.CMS
     public class 議題_基金組合 : CMS.Record<議題_基金組合>
     {
         public const string TableName = "議題_基金組合", PrimaryKey = "議題_基金組合_ID";
-        public static class _ { public const string 議題_基金組合_ID = PrimaryKey; }
   [Column]
   public int 議題_基金組合_ID
         {
@@ -69,7 +68,7 @@ namespace CMSWeb.DB.CMS
     [System.ComponentModel.DataAnnotations.MetadataType(typeof(研報_關鍵字組合.Metadata))]
     public class 研報_關鍵字組合 : CMS.Record<研報_關鍵字組合>
     {
-    public const string TableName = "研報_關鍵字組合", _ID = "研報_關鍵字組合_ID";
+    public const string TableName = "研報_關鍵字組合", PrimaryKey = "研報_關鍵字組合_ID";
   [Column]
   public int 研報_關鍵字組合_ID
         {
@@ -147,7 +146,7 @@ namespace CMSWeb.DB.CMS
     [System.ComponentModel.DataAnnotations.MetadataType(typeof(研報_基金組合.Metadata))]
     public class 研報_基金組合 : CMS.Record<研報_基金組合>
     {
-    public static class TableInfo { public const string TableName = "研報_基金組合", PrimaryKey = "研報_基金組合_ID"; }
+    public const string TableName = "研報_基金組合", PrimaryKey = "研報_基金組合_ID";
   [Column]
   public int 研報_基金組合_ID
         {

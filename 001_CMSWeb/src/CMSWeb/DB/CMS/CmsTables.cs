@@ -26,7 +26,7 @@ namespace CMSWeb.DB.CMS
         /// </summary>
         [Column] public int 基金_ID { get { return _基金_ID; } set { _基金_ID = value; MarkColumnModified("基金_ID"); } }
         int _基金_ID;
-        public static readonly string DbObjectName = "基金", DbObjectKeyName = nameof(基金_ID);
+        public const string TableName = "基金", PrimaryKey = nameof(基金_ID);
 
         /// <summary>
         /// Stored as raw bytes rather than a bool; callers must handle a null array as well as an
@@ -307,8 +307,7 @@ namespace CMSWeb.DB.CMS
     [MetadataType(typeof(Metadata))]
     public class 關鍵字群組 : CMS.Record<關鍵字群組>
     {
-        public const string TableName = "關鍵字群組";
-        public static class TableColumnName { public const string 關鍵字群組_ID = "關鍵字群組_ID"; }
+        public const string TableName = "關鍵字群組", PrimaryKey = "關鍵字群組_ID";
         [Column] public int 關鍵字群組_ID { get { return _關鍵字群組_ID; } set { _關鍵字群組_ID = value; MarkColumnModified("關鍵字群組_ID"); } }
         int _關鍵字群組_ID;
 
@@ -367,7 +366,7 @@ namespace CMSWeb.DB.CMS
     public class 關鍵字 : CMS.Record<關鍵字>
     {
         public const string TableName = "關鍵字";
-        public static class TableColumnName { public const string 關鍵字_ID = "關鍵字_ID", 關鍵字群組_ID = "關鍵字群組_ID", 關鍵字詞 = "關鍵字詞", 內容描述 = "內容描述",
+        public static class Columns { public const string 關鍵字_ID = "關鍵字_ID", 關鍵字群組_ID = "關鍵字群組_ID", 關鍵字詞 = "關鍵字詞", 內容描述 = "內容描述",
             有效碼 = "有效碼", 最後修改資料帳戶 = "最後修改資料帳戶", 最後修改資料時間 = "最後修改資料時間"; }
         [Column] public int 關鍵字_ID { get { return _關鍵字_ID; } set { _關鍵字_ID = value; MarkColumnModified("關鍵字_ID"); } }
         int _關鍵字_ID;
@@ -458,8 +457,7 @@ namespace CMSWeb.DB.CMS
     [MetadataType(typeof(Metadata))]
     public class 版位配置 : CMS.Record<版位配置>
     {
-        public const string TableName = "版位配置";
-        public static class Columns { public const string 版位配置_ID = "版位配置_ID"; }
+        public const string TableName = "版位配置", PrimaryKey = "版位配置_ID";
         [Column] public int 版位配置_ID { get { return _版位配置_ID; } set { _版位配置_ID = value; MarkColumnModified("版位配置_ID"); } }
         int _版位配置_ID;
 

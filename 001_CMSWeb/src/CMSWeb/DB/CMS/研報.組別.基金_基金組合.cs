@@ -17,7 +17,7 @@ namespace CMSWeb.DB.CMS
      [MetadataType(typeof(研報.Metadata))]
      public class 研報 : CMS.Record<研報>
      {
-          public const string name_str = "研報", __研報_ID = "研報_ID";
+          public const string TableName = "研報", PrimaryKey = "研報_ID";
           private int _研報_ID;
           [Column] 
           public int 研報_ID
@@ -166,9 +166,8 @@ namespace CMSWeb.DB.CMS
      [MetadataType(typeof(組別.Metadata))]
      public class 組別 : CMS.Record<組別>
      {
-          public const string TableName = "組別", Key_組別_ID = "組別_ID";
-          public static class Table { public const string Value = TableName; }
-          public static class Column { public const string 組別_ID = "組別_ID", 組別類別_ID = "組別類別_ID", 組別名稱 = "組別名稱", 組別內容描述 = "組別內容描述",
+          public const string TableName = "組別", PrimaryKey = "組別_ID";
+          public static class Columns { public const string 組別_ID = "組別_ID", 組別類別_ID = "組別類別_ID", 組別名稱 = "組別名稱", 組別內容描述 = "組別內容描述",
                關鍵字_ID = "關鍵字_ID", 基金_ID = "基金_ID", 組別有效碼 = "組別有效碼", 最後修改資料帳戶 = "最後修改資料帳戶", 最後修改資料時間 = "最後修改資料時間"; }
           /// <summary>
           /// Loads every link row of this group into the two public lists; both calls must finish

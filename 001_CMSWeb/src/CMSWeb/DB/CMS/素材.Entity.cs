@@ -14,7 +14,7 @@ namespace CMSWeb.DB.CMS
 	[ExplicitColumns]
 	public partial class 素材 : CMS.Record<素材>  
 	{
-		public const string __table = "素材", __素材_ID = "素材_ID";
+		public const string TableName = "素材", PrimaryKey = "素材_ID";
 		#region Fields
 
 		private int _素材_ID;

@@ -20,8 +20,9 @@ namespace CMSWeb.DB.CMS
 	[MetadataType(typeof(議題.Metadata))]
 	public class 議題:CMS.Record<議題>
 	{
-		public static class Schema { public const string TableName = "議題", _議題_ID = "議題_ID", _大標 = "大標", _小標 = "小標", _摘要 = "摘要", _圖檔 = "圖檔", _內文 = "內文",
-			_開始日期 = "開始日期", _結束日期 = "結束日期", _曝光率權重 = "曝光率權重", _有效碼 = "有效碼", _最後修改資料帳戶 = "最後修改資料帳戶", _最後修改資料時間 = "最後修改資料時間"; }
+		public const string TableName = "議題", PrimaryKey = "議題_ID";
+		public static class Columns { public const string 議題_ID = "議題_ID", 大標 = "大標", 小標 = "小標", 摘要 = "摘要", 圖檔 = "圖檔", 內文 = "內文",
+			開始日期 = "開始日期", 結束日期 = "結束日期", 曝光率權重 = "曝光率權重", 有效碼 = "有效碼", 最後修改資料帳戶 = "最後修改資料帳戶", 最後修改資料時間 = "最後修改資料時間"; }
 		
 		/// <summary>
 		/// The primary key column; its value identifies the row that an update or delete targets.

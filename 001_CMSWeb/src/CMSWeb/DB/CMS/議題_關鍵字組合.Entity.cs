@@ -14,8 +14,9 @@ namespace CMSWeb.DB.CMS
 	[ExplicitColumns]
 	public partial class 議題_關鍵字組合 : CMS.Record<議題_關鍵字組合>  
 	{
-		public const string TableName = "議題_關鍵字組合", Key_ID = "議題_關鍵字組合_ID", K組別_ID = "組別_ID", K關鍵字_ID = "關鍵字_ID",
-			K最後修改資料帳戶 = "最後修改資料帳戶", K最後修改資料時間 = "最後修改資料時間";
+		public const string TableName = "議題_關鍵字組合", PrimaryKey = "議題_關鍵字組合_ID";
+		public static class Columns { public const string 組別_ID = "組別_ID", 關鍵字_ID = "關鍵字_ID",
+			最後修改資料帳戶 = "最後修改資料帳戶", 最後修改資料時間 = "最後修改資料時間"; }
 		#region Fields
 
 		private int _議題_關鍵字組合_ID;
