@@ -97,8 +97,8 @@ namespace CMSWeb.DB.CMS
 				PropertyInfo[] keyColumns = typeof(T).GetProperties().Where(r => Attribute.IsDefined(r, typeof(PrimaryKeyAttribute)) || (key != null && r.Name == key.Value)).ToArray();
 				foreach (PropertyInfo property in keyColumns)
 				{
-					object defaultValue = typeof(T).GetProperty (property.Name).GetValue(this, null);
-					if (!Equals(defaultValue, _GetDefault(property.PropertyType)))
+					object value = typeof(T).GetProperty (property.Name).GetValue(this, null);
+					if (!Equals(value, _GetDefault(property.PropertyType)))
 					{
 						return true;
 					}
@@ -181,9 +181,9 @@ namespace CMSWeb.DB.CMS
 
 				if (ModifiedColumns.Any())
 				{
-					var retv = await repo.UpdateAsync(this, ModifiedColumns.Keys);
+					var updatedRows = await repo.UpdateAsync(this, ModifiedColumns.Keys);
 					ModifiedColumns.Clear();
-					return retv;
+					return updatedRows;
 				}
 				else
 				{
