@@ -351,21 +351,19 @@ namespace CMSWeb.DB.CMS
 	[GeneratedCodeAttribute("TextTemplatingFileGenerator", "10")]
     public static class StoredProcedures
     {
-	public static AsyncPoco.Sql WrapReturnParameter<T>(this AsyncPoco.Sql s)
+	public static Sql WrapReturnParameter<T>(this Sql s)
 		{
 			if (typeof(T) == typeof(int))
 			{
-                AsyncPoco.Sql wrappedSql = new AsyncPoco.Sql().Append("declare @@returnParameter int;")
+                return new Sql().Append("declare @@returnParameter int;")
                 .Append(s)
                 .Append(";select @@returnParameter");
-                return wrappedSql;
 			}
 			else if (typeof(T) == typeof(string))
 			{
-                AsyncPoco.Sql wrappedSql = new AsyncPoco.Sql().Append("declare @@returnParameter NVARCHAR(MAX);")
+                return new Sql().Append("declare @@returnParameter NVARCHAR(MAX);")
                 .Append(s)
                 .Append(";select @@returnParameter");
-                return wrappedSql;
 			}
             else throw new Exception("Not supportted");
         }
