@@ -29,8 +29,7 @@ namespace CMSWeb._Code
 
             if (items.Any())
             {
-                var first = items.First();
-                SessionObj.GetInstance().SetLoggedUser(first);
+                SessionObj.GetInstance().SetLoggedUser(items.First());
                 return LoginRes.Success;
             }
             else

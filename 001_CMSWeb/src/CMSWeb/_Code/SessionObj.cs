@@ -43,14 +43,12 @@ namespace CMSWeb._Code
 
         public static SessionObj GetInstance()
         {
-            var session = new SessionObj();
-            return session;
+            return new SessionObj();
         }
 
         public static HttpSessionStateBase _GetSession()
         {
-            HttpSessionStateBase theSession = new HttpSessionStateWrapper(HttpContext.Current.Session);
-            return theSession;
+            return new HttpSessionStateWrapper(HttpContext.Current.Session);
         }
 
         public SessionObj()
@@ -95,9 +93,9 @@ namespace CMSWeb._Code
             return IsLogged() && userID == GetLoggedUser().User_ID;
         }
 
-        public Boolean IsLogged(int[] someUsers)
+        public Boolean IsLogged(int[] userIDs)
         {
-            foreach (var uid in someUsers)
+            foreach (var uid in userIDs)
             {
                 if (!IsLogged())
                     break;
