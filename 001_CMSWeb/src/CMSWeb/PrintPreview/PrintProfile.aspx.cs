@@ -20,7 +20,7 @@ using FlexCel.Core;
 
 namespace CMSWEB.PrintPreview
 {
-    public partial class PrintProfile : System.Web.UI.Page
+    public partial class PrintProfile : Page
     {
         public string ConvertString(string data)
         {
@@ -53,7 +53,7 @@ namespace CMSWEB.PrintPreview
                  
                     string[] ColumnValues = null;
                     string[] ColumnSource = null;
-                    string[] ColumnFormat = null;
+                    string[] RowsToDelete = null;
                     string rowDelete = "";
                  
 
@@ -73,13 +73,13 @@ namespace CMSWEB.PrintPreview
                         ExpRange = Resources.Recruitment.LBL_NO_EXPERENCE;
                     }
 
-                    string MARRIGE = "";
+                    string MARRIAGE = "";
                     if (RECRUITMENTDETAIL.MARITAL_STATUS == "1")
                     {
-                        MARRIGE = Resources.Recruitment.LBL_SINGLE;
+                        MARRIAGE = Resources.Recruitment.LBL_SINGLE;
                     }else if (RECRUITMENTDETAIL.MARITAL_STATUS == "2")
                     {
-                        MARRIGE = Resources.Recruitment.LBL_MARRIED;
+                        MARRIAGE = Resources.Recruitment.LBL_MARRIED;
                     }
 
                         string GENDER = "";
@@ -145,7 +145,7 @@ namespace CMSWEB.PrintPreview
                         RECRUITMENTDETAIL.EMAIL??"",
                         RECRUITMENTDETAIL.PHONENUMBER??"",
                         DateTimeConvert.GetDate(RECRUITMENTDETAIL.BIRTHDAY??"", "dd/MM/yyyy"),
-                        MARRIGE,
+                        MARRIAGE,
                         GENDER,
                         ADDRESSALL.Trim(' ').Trim(','),
                         ConvertString(RECRUITMENTDETAIL.SKILLS??""),
@@ -206,24 +206,24 @@ namespace CMSWEB.PrintPreview
                     }
                     if (!string.IsNullOrEmpty(rowDelete))
                     {
-                        ColumnFormat = rowDelete.Trim(',').Split(',');
+                        RowsToDelete = rowDelete.Trim(',').Split(',');
                     }
-                    string appLocation = AppDomain.CurrentDomain.BaseDirectory.ToString().Trim('\\');
+                    string appLocation = AppDomain.CurrentDomain.BaseDirectory.Trim('\\');
                     // An avatar file that is gone falls back to the default picture.
-                    if (!string.IsNullOrEmpty(RECRUITMENTDETAIL.AVATAR) && System.IO.File.Exists(appLocation + RECRUITMENTDETAIL.AVATAR.Replace("/", "\\")))
+                    if (!string.IsNullOrEmpty(RECRUITMENTDETAIL.AVATAR) && File.Exists(appLocation + RECRUITMENTDETAIL.AVATAR.Replace("/", "\\")))
                     {
-                         foto = System.IO.File.ReadAllBytes(appLocation + RECRUITMENTDETAIL.AVATAR.Replace("/", "\\"));
+                         foto = File.ReadAllBytes(appLocation + RECRUITMENTDETAIL.AVATAR.Replace("/", "\\"));
                     }
                     if (foto == null)
                     {
-                        foto = System.IO.File.ReadAllBytes(appLocation + "\\Images\\" + "default-avatar.PNG");
+                        foto = File.ReadAllBytes(appLocation + "\\Images\\" + "default-avatar.PNG");
                     }
                    
                     dsExcel.Tables.Add(dtTable);
-                    ExcelFile sheetRow = CMSUtil.CreateReportEx(dsExcel, filePath, new string[] { }, ColumnFormat, "data", ColumnSource, ColumnValues, 2,foto, "image", "");
-                    if (sheetRow != null)
+                    ExcelFile workbook = CMSUtil.CreateReportEx(dsExcel, filePath, new string[] { }, RowsToDelete, "data", ColumnSource, ColumnValues, 2,foto, "image", "");
+                    if (workbook != null)
                     {
-                        sheetExcel.Add(sheetRow);
+                        sheetExcel.Add(workbook);
                     }
 
 
@@ -239,15 +239,15 @@ namespace CMSWEB.PrintPreview
                     }
                     tFullPath += sFileName;
                     dirUpload += sFileName;
-                    if (sheetRow != null)
-                    using (FlexCelPdfExport pdf = new FlexCelPdfExport(sheetRow, true))
+                    if (workbook != null)
+                    using (FlexCelPdfExport pdf = new FlexCelPdfExport(workbook, true))
                     {
                         pdf.Export(tFullPath);
                     }
                 }
                 catch (Exception ex)
                 {
-                    TN.ComLib.File.Log.Write("PrintProfile", ex.Source, ex.Message, ex.StackTrace);
+                    Log.Write("PrintProfile", ex.Source, ex.Message, ex.StackTrace);
                 }
             }
         }
