@@ -79,7 +79,7 @@ namespace CMSWeb._Code
         public Boolean IsLogged()
         {
             var user = (User)_session["logged_user"];
-            return user != null ? true : false;
+            return user != null;
         }
 
         public Boolean IsLogged(int userID)
