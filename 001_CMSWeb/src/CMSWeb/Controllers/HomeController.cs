@@ -122,7 +122,7 @@ namespace CMSWeb.Controllers
                     throw new InvalidOperationException("security");
 
 
-                var filenameToSave = System.Guid.NewGuid().ToString("N") + extension;
+                var filenameToSave = Guid.NewGuid().ToString("N") + extension;
                 var tempFilePath = System.IO.Path.Combine(Config.StorageTempRoot, filenameToSave);
 
                 AttachmentUploadDone uploadDone = new AttachmentUploadDone
@@ -170,7 +170,7 @@ namespace CMSWeb.Controllers
         public virtual async Task<ActionResult> 基金_ItemAdd()
         {
             if (!SessionObj.GetInstance().IsLogged())
-                return Content(HomeController.retAjaxTimeout);
+                return Content(retAjaxTimeout);
 
             return View(MVC.Home.Views.基金_ItemAdd);
         }

@@ -22,7 +22,7 @@ namespace CMSWeb.Controllers
         public virtual async System.Threading.Tasks.Task<ActionResult> 基金_ItemDelete()
         {
             var ret = new ItemReturn<基金>();
-            if (!SessionObj.GetInstance().IsLogged()) return Content(HomeController.retAjaxTimeout);
+            if (!SessionObj.GetInstance().IsLogged()) return Content(retAjaxTimeout);
 
             try
             {
@@ -91,7 +91,7 @@ SELECT *
         public virtual async System.Threading.Tasks.Task<ActionResult> 基金_ItemUpdate()
         {
             var ret = new ItemReturn<基金>();
-            if (!SessionObj.GetInstance().IsLogged()) return Content(HomeController.retAjaxTimeout);
+            if (!SessionObj.GetInstance().IsLogged()) return Content(retAjaxTimeout);
 
             try
             {

@@ -25,7 +25,7 @@ namespace CMSWeb.Controllers
         /// shared timeout payload, and every other outcome returns a success or failure AjaxDone
         /// object.
         /// </summary>
-        [System.Web.Mvc.Route("基金_ItemUpdateDone")]
+        [Route("基金_ItemUpdateDone")]
         public virtual async Task<ActionResult> 基金_ItemUpdateDone()
         {
             var ret = new ItemReturn<基金>();

@@ -322,7 +322,7 @@ WHERE     (IsReady = 1) AND (DelRmk = 0)
                         query.Append(string.Format("ORDER BY {0} {1}", "RiskLevel", orderDirection.ToUpper()));
                     }
                 }
-                CMSWeb.DB.CMS.CMS db = CMSWeb.DB.CMS.CMS.GetInstance();
+                CMS db = CMS.GetInstance();
                 // Any value other than -1 takes the paged path, including 0 and negative numbers.
                 // Those are passed straight to PageAsync.
                 if (param_CurrentPage != -1)
@@ -342,7 +342,7 @@ WHERE     (IsReady = 1) AND (DelRmk = 0)
                         TotalPages = page.TotalPages
                     };
                     // TableInfo is filled only on the paged path.
-                    ret.TableInfo = new HomeController.TableInfo();
+                    ret.TableInfo = new TableInfo();
                     ret.TableInfo.PageNumber = page.CurrentPage;
                     ret.TableInfo.NumberPerPage = page.ItemsPerPage;
                 }

@@ -17,7 +17,7 @@ namespace CMSWeb.Controllers
         [Route("基金_基金組合_ItemAddDone")]
         public virtual async Task<ActionResult> 基金_基金組合_ItemAddDone()
         {
-            var ret = new ItemReturn<CMSWeb.DB.CMS.基金_基金組合>();
+            var ret = new ItemReturn<基金_基金組合>();
 
             SessionObj _SessionObj = _Code.SessionObj.GetInstance();
             if (!_SessionObj.IsLogged())
@@ -27,7 +27,7 @@ namespace CMSWeb.Controllers
 
             try
             {
-                CMSWeb.DB.CMS.基金_基金組合 item = new CMSWeb.DB.CMS.基金_基金組合();
+                基金_基金組合 item = new 基金_基金組合();
                 item.OnLoaded();
 
                 #region Auto Fill parameter start
@@ -122,7 +122,7 @@ namespace CMSWeb.Controllers
         [Route("基金_基金組合_ItemDeleteDone")]
         public virtual async Task<ActionResult> 基金_基金組合_ItemDelete()
         {
-            var ret = new ItemReturn<CMSWeb.DB.CMS.基金_基金組合>();
+            var ret = new ItemReturn<基金_基金組合>();
 
             SessionObj _SessionObj = _Code.SessionObj.GetInstance();
             if (!_SessionObj.IsLogged())
@@ -148,14 +148,14 @@ SELECT *
 
                 query.Append("ORDER BY 基金_基金組合_ID DESC");
 
-                CMSWeb.DB.CMS.CMS db = CMSWeb.DB.CMS.CMS.GetInstance();
-                var items = await db.FetchAsync<CMSWeb.DB.CMS.基金_基金組合>(query);
+                CMS db = CMS.GetInstance();
+                var items = await db.FetchAsync<基金_基金組合>(query);
                 if (!items.Any())
                 {
                     throw new InvalidOperationException("基金_基金組合_ID");
                 }
 
-                CMSWeb.DB.CMS.基金_基金組合 item = items.First();
+                基金_基金組合 item = items.First();
 
                 await item.DeleteAsync();
 

@@ -15,7 +15,7 @@ namespace CMSWeb.Controllers
         [Route("基金_基金組合_ItemUpdateDone")]
         public virtual async Task<ActionResult> 基金_基金組合_ItemUpdateDone()
         {
-            var ret = new ItemReturn<DB.CMS.基金_基金組合>();
+            var ret = new ItemReturn<基金_基金組合>();
 
             // 登入逾時檢查
             var sessionObj = SessionObj.GetInstance();
@@ -44,8 +44,8 @@ SELECT *
                 query.Append(String.Format("ORDER BY {0} DESC", "基金_基金組合_ID"));
 
                 // sql --> db
-                var db = DB.CMS.CMS.GetInstance();
-                var items = await db.FetchAsync<DB.CMS.基金_基金組合>(query);
+                var db = CMS.GetInstance();
+                var items = await db.FetchAsync<基金_基金組合>(query);
                 if (!items.Any())
                 {
                     throw new InvalidOperationException("基金_基金組合_ID");

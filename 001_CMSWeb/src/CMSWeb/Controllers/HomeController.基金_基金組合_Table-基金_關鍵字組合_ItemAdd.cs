@@ -16,7 +16,7 @@ namespace CMSWeb.Controllers
      /// Lists rows of 基金_基金組合 for logged-in users, filtered by whichever request fields are
      /// non-empty, optionally sorted, and either paged or fetched in full.
      /// </summary>
-     [Route("基金_基金組合_Table")]public virtual async System.Threading.Tasks.Task<ActionResult> 基金_基金組合_Table()
+     [Route("基金_基金組合_Table")]public virtual async Task<ActionResult> 基金_基金組合_Table()
     {
         var ret = new TableReturn<基金_基金組合>();
         // A lapsed session gets the retAjaxTimeout content instead of the table view.
@@ -143,12 +143,12 @@ SELECT *
         return View(MVC.Home.Views.基金_基金組合_Table);
     }
 
-     [Route("基金_基金組合_TableSearch")]public virtual async System.Threading.Tasks.Task<ActionResult> 基金_基金組合_TableSearch()
+     [Route("基金_基金組合_TableSearch")]public virtual async Task<ActionResult> 基金_基金組合_TableSearch()
     {
         return View(MVC.Home.Views.基金_基金組合_TableSearch);
     }
 
-     [Route("基金_關鍵字組合_ItemAdd")]public virtual async System.Threading.Tasks.Task<ActionResult> 基金_關鍵字組合_ItemAdd()
+     [Route("基金_關鍵字組合_ItemAdd")]public virtual async Task<ActionResult> 基金_關鍵字組合_ItemAdd()
     {
         // The add form also requires a logged-in session.
         if (!SessionObj.GetInstance().IsLogged()) return Content(retAjaxTimeout);

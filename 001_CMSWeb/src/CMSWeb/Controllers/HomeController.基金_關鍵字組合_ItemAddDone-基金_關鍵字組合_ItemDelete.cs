@@ -25,14 +25,14 @@ namespace CMSWeb.Controllers
         [Route("基金_關鍵字組合_ItemAddDone")]
         public virtual async Task<ActionResult> 基金_關鍵字組合_ItemAddDone()
         {
-            var ret = new HomeController.ItemReturn<DB.CMS.基金_關鍵字組合>();
+            var ret = new ItemReturn<基金_關鍵字組合>();
 
             // Make sure the user is logged in before allowing AJAX calls
             if(!SessionObj.GetInstance().IsLogged()){ return Content(retAjaxTimeout); }
 
             try
             {
-                var item = new CMSWeb.DB.CMS.基金_關鍵字組合();
+                var item = new 基金_關鍵字組合();
                 item.OnLoaded();
 
                 // Only fields sent non-empty are applied, so a blank or absent field keeps
@@ -117,7 +117,7 @@ if(item.最後修改資料時間 != paramInValue) item.最後修改資料時間 
         [Route("基金_關鍵字組合_ItemDeleteDone")]
         public virtual async Task<ActionResult> 基金_關鍵字組合_ItemDelete()
         {
-            var ret = new HomeController.ItemReturn<DB.CMS.基金_關鍵字組合>();
+            var ret = new ItemReturn<基金_關鍵字組合>();
 
             // Make sure the user is logged in before allowing AJAX calls
             if(!SessionObj.GetInstance().IsLogged()){ return Content(retAjaxTimeout); }
@@ -148,8 +148,8 @@ SELECT *
                 // one taken is the highest id.
                 query.Append($"ORDER BY {"基金_關鍵字組合_ID"} DESC");
 
-                var db = DB.CMS.CMS.GetInstance();
-var items = await db.FetchAsync<DB.CMS.基金_關鍵字組合>(query);
+                var db = CMS.GetInstance();
+var items = await db.FetchAsync<基金_關鍵字組合>(query);
 
                 // An id with no matching row is reported as a failure instead of a silent success.
                 if (!items.Any())

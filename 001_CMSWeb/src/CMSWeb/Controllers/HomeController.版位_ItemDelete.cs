@@ -21,7 +21,7 @@ namespace CMSWeb.Controllers
         [Route("版位_ItemDeleteDone")]
         public async virtual System.Threading.Tasks.Task<ActionResult> 版位_ItemDelete()
         {
-            var ret = new ItemReturn<DB.CMS.版位>();
+            var ret = new ItemReturn<版位>();
             if (!SessionObj.GetInstance().IsLogged()) return Content(retAjaxTimeout);
             try
             {
@@ -31,22 +31,22 @@ namespace CMSWeb.Controllers
 SELECT *
     FROM [{0}] 
     WHERE 1=1
-", nameof(DB.CMS.版位)));
+", nameof(版位)));
 
                 if (Request["版位_ID"].Nullify() != null)
                 {
                     // The id is passed as parameter @0, not spliced into the SQL; a non-numeric
                     // value makes int.Parse throw and ends in the failure JSON.
-                    query.Append(string.Format(@" AND {0}=@0", nameof(DB.CMS.版位.版位_ID)), int.Parse(Request["版位_ID"]));
+                    query.Append(string.Format(@" AND {0}=@0", nameof(版位.版位_ID)), int.Parse(Request["版位_ID"]));
                 }
                 else
                 {
                     throw new InvalidOperationException("版位_ID");
                 }
 
-                query.Append(string.Format(@"ORDER BY {0} DESC", nameof(DB.CMS.版位.版位_ID)));
+                query.Append(string.Format(@"ORDER BY {0} DESC", nameof(版位.版位_ID)));
 
-                var items = await DB.CMS.CMS.GetInstance().FetchAsync<DB.CMS.版位>(query);
+                var items = await CMS.GetInstance().FetchAsync<版位>(query);
                 // An id with no matching row is treated as a failure, so deleting twice returns
                 // the 500 message.
                 if (!items.Any())

@@ -45,7 +45,7 @@ SELECT *
                 query = query.Append(string.Format("ORDER BY {0} DESC", "版位_ID"));
                 #endregion//SQL TEXT
 
-                CMSWeb.DB.CMS.CMS db = CMSWeb.DB.CMS.CMS.GetInstance();
+                CMS db = CMS.GetInstance();
                 var items = await db.FetchAsync<版位>(query);
                 if (!items.Any())
                 {
