@@ -19,8 +19,7 @@ namespace CMSWeb.Controllers
         {
             var ret = new ItemReturn<基金_基金組合>();
 
-            SessionObj _SessionObj = _Code.SessionObj.GetInstance();
-            if (!_SessionObj.IsLogged())
+            if (!SessionObj.GetInstance().IsLogged())
             {
                 return Content(retAjaxTimeout);
             }
@@ -124,8 +123,7 @@ namespace CMSWeb.Controllers
         {
             var ret = new ItemReturn<基金_基金組合>();
 
-            SessionObj _SessionObj = _Code.SessionObj.GetInstance();
-            if (!_SessionObj.IsLogged())
+            if (!SessionObj.GetInstance().IsLogged())
             {
                 return Content(retAjaxTimeout);
             }

@@ -18,8 +18,7 @@ namespace CMSWeb.Controllers
             var ret = new ItemReturn<基金_基金組合>();
 
             // 登入逾時檢查
-            var sessionObj = SessionObj.GetInstance();
-            if (!sessionObj.IsLogged())
+            if (!SessionObj.GetInstance().IsLogged())
                 return Content(retAjaxTimeout);
 
             try
@@ -32,8 +31,7 @@ SELECT *
     WHERE 1=1
 ", "基金_基金組合"));
 
-                string 基金_基金組合_ID = Request["基金_基金組合_ID"];
-                if (基金_基金組合_ID.Nullify() != null) {
+                if (Request["基金_基金組合_ID"].Nullify() != null) {
                     query.Append(String.Format(@" AND {0}=@0", "基金_基金組合_ID"), int.Parse(Request["基金_基金組合_ID"]));
                 }
                 else
