@@ -700,10 +700,10 @@ namespace CMSWeb.Controllers
                 // Any exception from the try block ends up here, whether from conversion, a cast,
                 // a missing property or the save. The client only receives status "500" with a
                 // generic message, and the exception itself is discarded without being logged.
-                var AjaxDone = new AjaxDone() { message = "操作失敗", statusCode = "500" };
+                var ajaxDone = new AjaxDone() { message = "操作失敗", statusCode = "500" };
                 // The failure reply has no callbackType, so the dialog stays open and the entered
                 // data is kept for another attempt.
-                return Content(JSON.ToJSON(AjaxDone), "application/json");
+                return Content(JSON.ToJSON(ajaxDone), "application/json");
             }
         }
     }

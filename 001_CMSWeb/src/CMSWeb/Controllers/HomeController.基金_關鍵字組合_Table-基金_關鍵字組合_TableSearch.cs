@@ -116,8 +116,8 @@ SELECT *
         // ALL for export
         else if (param_CurrentPage == -1)
         {
-          var audits = await db.FetchAsync<基金_關鍵字組合>(query);
-          ret.Items = audits;
+          var items = await db.FetchAsync<基金_關鍵字組合>(query);
+          ret.Items = items;
         }
         // Key
         ret.Key = "基金_關鍵字組合_ID";

@@ -117,8 +117,8 @@ SELECT *
                 }
                 else if (param_CurrentPage == -1)
                 {
-                    var audits = await db.FetchAsync<版位配置>(query);
-                    ret.Items = audits;
+                    var items = await db.FetchAsync<版位配置>(query);
+                    ret.Items = items;
                 }
 
                 // Tells the view which column identifies a row.
