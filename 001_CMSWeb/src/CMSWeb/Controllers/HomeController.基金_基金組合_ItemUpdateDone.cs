@@ -15,11 +15,10 @@ namespace CMSWeb.Controllers
         [Route("基金_基金組合_ItemUpdateDone")]
         public virtual async Task<ActionResult> 基金_基金組合_ItemUpdateDone()
         {
-            var ret = new ItemReturn<DB.CMS.基金_基金組合>();
+            var ret = new ItemReturn<基金_基金組合>();
 
             // 登入逾時檢查
-            var sessionObj = SessionObj.GetInstance();
-            if (!sessionObj.IsLogged())
+            if (!SessionObj.GetInstance().IsLogged())
                 return Content(retAjaxTimeout);
 
             try
@@ -32,8 +31,7 @@ SELECT *
     WHERE 1=1
 ", "基金_基金組合"));
 
-                string 基金_基金組合_ID = Request["基金_基金組合_ID"];
-                if (基金_基金組合_ID.Nullify() != null) {
+                if (Request["基金_基金組合_ID"].Nullify() != null) {
                     query.Append(String.Format(@" AND {0}=@0", "基金_基金組合_ID"), int.Parse(Request["基金_基金組合_ID"]));
                 }
                 else
@@ -44,8 +42,8 @@ SELECT *
                 query.Append(String.Format("ORDER BY {0} DESC", "基金_基金組合_ID"));
 
                 // sql --> db
-                var db = DB.CMS.CMS.GetInstance();
-                var items = await db.FetchAsync<DB.CMS.基金_基金組合>(query);
+                var db = CMS.GetInstance();
+                var items = await db.FetchAsync<基金_基金組合>(query);
                 if (!items.Any())
                 {
                     throw new InvalidOperationException("基金_基金組合_ID");
