@@ -26,31 +26,31 @@ namespace CMSWeb.Controllers
 				Sql query = Sql.Builder;
 				query.Append($@"
 SELECT *
-    FROM [{基金_關鍵字組合.基金_關鍵字組合Table}] 
+    FROM [{基金_關鍵字組合.TableName}] 
     WHERE 1=1
 ");
 				if (Request["基金_關鍵字組合_ID"].Nullify() != null)
 				{
 					// int.Parse throws FormatException for a non-numeric ID, which is rethrown
 					// below rather than turned into a reply.
-					query.Append($" AND {基金_關鍵字組合.基金_關鍵字組合_IDColumn}=@0", int.Parse(Request["基金_關鍵字組合_ID"]));
+					query.Append($" AND {基金_關鍵字組合.PrimaryKey}=@0", int.Parse(Request["基金_關鍵字組合_ID"]));
 				}
 				else
 				{
 					// Without an ID the query would match every row, so a missing ID is refused
 					// instead of editing an arbitrary record.
-					throw new InvalidOperationException(基金_關鍵字組合.基金_關鍵字組合_IDColumn);
+					throw new InvalidOperationException(基金_關鍵字組合.PrimaryKey);
 				}
-				query.Append($"ORDER BY {基金_關鍵字組合.基金_關鍵字組合_IDColumn} DESC");
+				query.Append($"ORDER BY {基金_關鍵字組合.PrimaryKey} DESC");
 				CMS db = CMS.GetInstance();
 				var items = await db.FetchAsync<基金_關鍵字組合>(query);
 				// An unknown ID also throws, so the view never receives an empty item.
 				if(!items.Any())
 				{
-					throw new InvalidOperationException(基金_關鍵字組合.基金_關鍵字組合_IDColumn);
+					throw new InvalidOperationException(基金_關鍵字組合.PrimaryKey);
 				}
 				var item = items.First();
-				 ret = new ItemReturn<基金_關鍵字組合>{ Item = item, Key = 基金_關鍵字組合.基金_關鍵字組合_IDColumn };
+				 ret = new ItemReturn<基金_關鍵字組合>{ Item = item, Key = 基金_關鍵字組合.PrimaryKey };
 				ViewBag.Item = ret;
 				return View(MVC.Home.Views.基金_關鍵字組合_ItemUpdate);
 		    }

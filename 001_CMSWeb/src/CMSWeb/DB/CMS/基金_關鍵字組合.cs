@@ -10,7 +10,7 @@ namespace CMSWeb.DB.CMS
 	[MetadataType(typeof(Metadata))]
 	public partial class 基金_關鍵字組合 : CMS.Record<基金_關鍵字組合>  
 	{
-		public static readonly string 基金_關鍵字組合Table = "基金_關鍵字組合", 基金_關鍵字組合_IDColumn = nameof(基金_關鍵字組合_ID);
+		public const string TableName = "基金_關鍵字組合", PrimaryKey = nameof(基金_關鍵字組合_ID);
 		/// <summary>
 		/// Empty. Display attributes can be added here by property name.
 		/// </summary>
