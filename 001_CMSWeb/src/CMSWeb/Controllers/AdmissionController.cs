@@ -25,16 +25,16 @@ namespace CMSWEB.Controllers {
             /// Subject codes in the order they appear in a block's semicolon-separated VALUE_1; the
             /// comparer ranks items by their position here.
             /// </summary>
-            private List<string> strIds;
-            public CompareBlock(List<string> strIds)
+            private List<string> subjectCodes;
+            public CompareBlock(List<string> subjectCodes)
             {
-                this.strIds = strIds;
+                this.subjectCodes = subjectCodes;
             }
             public int Compare(GENERALVALUE x, GENERALVALUE y)
             {
                 // Orders by position in the configured id list. A VALUE missing from the list has
                 // IndexOf -1 and so sorts before every listed one.
-                return strIds.IndexOf(x.VALUE).CompareTo(strIds.IndexOf(y.VALUE));
+                return subjectCodes.IndexOf(x.VALUE).CompareTo(subjectCodes.IndexOf(y.VALUE));
             }
         }
 
@@ -368,11 +368,11 @@ namespace CMSWEB.Controllers {
                 if (block != null) {
                     // Split on ';' keeps the configured order; the Replace below turns the same
                     // list into the comma form that VALUE_IN expects.
-                    var dicSub = block.VALUE_1.Split(';').ToList();
-                    GENERALVALUESEARCHCONDITION subObj = new GENERALVALUESEARCHCONDITION();
-                    subObj.GROUP = "EDU_SUBJECT";
-                    subObj.VALUE_IN = block.VALUE_1.Replace(';', ',');
-                    var list = CommonHelper<GENERALVALUE>.GetList(subObj, 99999);
+                    var blockSubjectCodes = block.VALUE_1.Split(';').ToList();
+                    GENERALVALUESEARCHCONDITION subjectCondition = new GENERALVALUESEARCHCONDITION();
+                    subjectCondition.GROUP = "EDU_SUBJECT";
+                    subjectCondition.VALUE_IN = block.VALUE_1.Replace(';', ',');
+                    var list = CommonHelper<GENERALVALUE>.GetList(subjectCondition, 99999);
                     if (list != null)
                     {
                         // Sorts the subjects fetched for the block into the order they are listed
@@ -380,7 +380,7 @@ namespace CMSWEB.Controllers {
                         // definition rather than database order. Example: VALUE_1 "TO;LI;HO" gives
                         // list[0]=TO, list[1]=LI, list[2]=HO whatever order GetList returned them
                         // in.
-                        list.Sort(new CompareBlock(dicSub));
+                        list.Sort(new CompareBlock(blockSubjectCodes));
                         // Indexes 0 to 2 assume the block lists at least three subjects that all
                         // exist in EDU_SUBJECT; with fewer, this throws and the outer catch
                         // reports a save error.
