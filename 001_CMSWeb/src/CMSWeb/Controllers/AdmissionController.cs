@@ -583,13 +583,13 @@ namespace CMSWEB.Controllers {
         private void PrepareInput(menu_adminssionModels model) {
 
             // Tạo hình thức đào tạo
-            var listTranningForm = CMSUtil.GetListGeneralValue("EDU_TRAINING_FORM", "", 10, "ORDERING");
-            if (listTranningForm == null) {
-                listTranningForm = new List<GENERALVALUE>();
+            var listTrainingForm = CMSUtil.GetListGeneralValue("EDU_TRAINING_FORM", "", 10, "ORDERING");
+            if (listTrainingForm == null) {
+                listTrainingForm = new List<GENERALVALUE>();
             }
-            ViewBag.LIST_TRANNINGFORM = new SelectList(listTranningForm, "VALUE", "NAME");
+            ViewBag.LIST_TRANNINGFORM = new SelectList(listTrainingForm, "VALUE", "NAME");
             // Tạo bậc đào tạo
-            List<GENERALVALUE> listBeginTrainningForm = null;
+            List<GENERALVALUE> listBranchOfLearning = null;
             // The branch list depends on the chosen training level and stays empty until a level
             // is picked.
             if (!string.IsNullOrEmpty(model.ADMISSION.TRAINING_LEVEL_ID)) {
@@ -598,12 +598,12 @@ namespace CMSWEB.Controllers {
                 cond.VALUE_1 = model.ADMISSION.TRAINING_LEVEL_ID;
                 cond.ORDER_BY = "ORDERING";
                 cond.ORDER_TYPE = "ASC";
-                listBeginTrainningForm = CommonHelper<GENERALVALUE>.GetList(cond, 99999);
+                listBranchOfLearning = CommonHelper<GENERALVALUE>.GetList(cond, 99999);
             }
-            if (listBeginTrainningForm == null) {
-                listBeginTrainningForm = new List<GENERALVALUE>();
+            if (listBranchOfLearning == null) {
+                listBranchOfLearning = new List<GENERALVALUE>();
             }
-            ViewBag.LIST_BRANCHOFLEARNING = new SelectList(listBeginTrainningForm, "VALUE", "NAME");
+            ViewBag.LIST_BRANCHOFLEARNING = new SelectList(listBranchOfLearning, "VALUE", "NAME");
 
             List<GENERALVALUE> listBlocks = null;
             // Blocks come from the branch's VALUE_2 list of block codes, separated by semicolons.
@@ -633,12 +633,12 @@ namespace CMSWEB.Controllers {
                 listBlocks = new List<GENERALVALUE>();
             }
             ViewBag.LIST_BLOCKS = new SelectList(listBlocks, "VALUE", "NAME");
-            var listPolicys = CMSUtil.GetListGeneralValue("EDU_POLICY", "", 10, "ORDERING");
-            if (listPolicys == null)
+            var listPolicies = CMSUtil.GetListGeneralValue("EDU_POLICY", "", 10, "ORDERING");
+            if (listPolicies == null)
             {
-                listPolicys = new List<GENERALVALUE>();
+                listPolicies = new List<GENERALVALUE>();
             }
-            ViewBag.LIST_POLICY = new SelectList(listPolicys, "VALUE", "NAME");
+            ViewBag.LIST_POLICY = new SelectList(listPolicies, "VALUE", "NAME");
             var listAreas = CMSUtil.GetListGeneralValue("EDU_AREA", "", 10, "ORDERING");
             if (listAreas == null)
             {
@@ -646,24 +646,24 @@ namespace CMSWEB.Controllers {
             }
             ViewBag.LIST_AREA = new SelectList(listAreas, "VALUE", "NAME");
 
-            var listAds = CMSUtil.GetListGeneralValue("EDU_ADMISSION_FORM", "", 10, "ORDERING");
-            if (listAds == null)
+            var listAdmissionForms = CMSUtil.GetListGeneralValue("EDU_ADMISSION_FORM", "", 10, "ORDERING");
+            if (listAdmissionForms == null)
             {
-                listAds = new List<GENERALVALUE>();
+                listAdmissionForms = new List<GENERALVALUE>();
             }
-            ViewBag.LIST_ADMISSION = new SelectList(listAds, "VALUE", "NAME");
+            ViewBag.LIST_ADMISSION = new SelectList(listAdmissionForms, "VALUE", "NAME");
 
             // Exposes the chosen block's VALUE_2 to the view as its subject text.
             if (!string.IsNullOrEmpty(model.ADMISSION.BLOCK_ID))
             {
-                var gv = CommonHelper<GENERALVALUE>.GetOne(new GENERALVALUESEARCHCONDITION()
+                var block = CommonHelper<GENERALVALUE>.GetOne(new GENERALVALUESEARCHCONDITION()
                 {
                     VALUE = model.ADMISSION.BLOCK_ID,
                     GROUP = "EDU_BLOCK",
                 });
-                if (gv != null)
+                if (block != null)
                 {
-                    ViewBag.TXTLISTSUBJECT = gv.VALUE_2;
+                    ViewBag.TXTLISTSUBJECT = block.VALUE_2;
                 }
             }
 
