@@ -762,7 +762,6 @@ namespace CMSWEB.Controllers {
         /// <returns></returns>
         public bool CheckFromProfile(menu_adminssionModels model)
         {
-            bool re = false;
             if (model.ADMISSION.ADMISSION_FORM_ID == "PT1")
             {
                 // Ngành 1 đủ
@@ -794,7 +793,7 @@ namespace CMSWEB.Controllers {
                 {
                     return true;
                 }
-                return re;
+                return false;
             }
             else
             {
@@ -839,7 +838,7 @@ namespace CMSWEB.Controllers {
                 {
                     return true;
                 }
-                return re;
+                return false;
             }
         }
 
@@ -849,7 +848,6 @@ namespace CMSWEB.Controllers {
         /// <returns></returns>
         public bool checkFromExam(menu_adminssionModels model)
         {
-            bool re = false;
             if (!string.IsNullOrEmpty(model.ADMISSION.SUBJECT_EXAM1_SCORE_STRVAL))
             {
                 return true;
@@ -862,7 +860,7 @@ namespace CMSWEB.Controllers {
             {
                 return true;
             }
-            return re;
+            return false;
         }
         #endregion
 
