@@ -466,7 +466,7 @@ namespace CMSWEB.Controllers {
                 }
 
                 adm.CREATE_DATE = DateTimeConvert.GetDate(DateTime.Now, "yyyyMMddHHmmss");
-                adm.STATUS = 10;
+                adm.STATUS = Constants.EDU_NOT_ADMISSION_YET;
                 
                 // Lay ID
                 adm.ADMISSION_ID = CommonHelper<ADMISSION>.CurrentIdentity(1);
