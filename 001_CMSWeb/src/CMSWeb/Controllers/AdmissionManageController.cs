@@ -114,7 +114,7 @@ namespace CMSWEB.Controllers
                 if (hs != null)
                 {
                     //Lấy hồ sơ ở trạng thái đã xét tuyển
-                    List<decimal> hsXetTuyen = hs.Where(x => x.STATUS == 10).Select(a => a.ID).ToList();
+                    List<decimal> hsXetTuyen = hs.Where(x => x.STATUS == CMSWEB.Models.Constants.EDU_NOT_ADMISSION_YET).Select(a => a.ID).ToList();
                     if (hsXetTuyen.Count > 0)
                     {
                         EDU.Model.ADMISSIONSEARCHCONDITION condition1 = new EDU.Model.ADMISSIONSEARCHCONDITION();
@@ -122,13 +122,13 @@ namespace CMSWEB.Controllers
 
                         // The update is limited to the status 10 IDs, so other selected records
                         // are never touched.
-                        int count = CommonHelper<EDU.Model.ADMISSION>.Update(new EDU.Model.ADMISSION { STATUS = 20 }, new string[] { "STATUS" }, false, condition1);
+                        int count = CommonHelper<EDU.Model.ADMISSION>.Update(new EDU.Model.ADMISSION { STATUS = CMSWEB.Models.Constants.EDU_PASSED }, new string[] { "STATUS" }, false, condition1);
 
                         TempData["SUCCESS"] = string.Format(Resources.Admission.MSG_ADMISSION_SUCCESS, count);
                     }
 
                     //Thông báo cho các hồ sơ không ở trạng thái đã xét tuyển
-                    List<EDU.Model.ADMISSION> hsKhongXetTuyen = hs.Where(x => x.STATUS != 10).ToList();
+                    List<EDU.Model.ADMISSION> hsKhongXetTuyen = hs.Where(x => x.STATUS != CMSWEB.Models.Constants.EDU_NOT_ADMISSION_YET).ToList();
                     if (hsKhongXetTuyen.Count > 0)
                     {
                         string error = string.Empty;
@@ -156,7 +156,7 @@ namespace CMSWEB.Controllers
                 if (hs != null)
                 {
                     //Lấy hồ sơ ở trạng thái đã xét tuyển
-                    List<decimal> hsXetTuyen = hs.Where(x => x.STATUS == 10).Select(a => a.ID).ToList();
+                    List<decimal> hsXetTuyen = hs.Where(x => x.STATUS == CMSWEB.Models.Constants.EDU_NOT_ADMISSION_YET).Select(a => a.ID).ToList();
 
                     if (hsXetTuyen.Count > 0)
                     {
@@ -168,7 +168,7 @@ namespace CMSWEB.Controllers
                     }
 
                     //Thông báo cho các hồ sơ không ở trạng thái đã xét tuyển
-                    List<EDU.Model.ADMISSION> hsKhongXetTuyen = hs.Where(x => x.STATUS != 10).ToList();
+                    List<EDU.Model.ADMISSION> hsKhongXetTuyen = hs.Where(x => x.STATUS != CMSWEB.Models.Constants.EDU_NOT_ADMISSION_YET).ToList();
 
                     if (hsKhongXetTuyen.Count > 0)
                     {
@@ -280,7 +280,7 @@ namespace CMSWEB.Controllers
                         TUITION_IT = NumberUtil.ToNumber(model.TUITION_IT, "vi"),
                         TUITION_NURSING = NumberUtil.ToNumber(model.TUITION_NURSING, "vi"),
                         TUITION_TECHNOLOGY = NumberUtil.ToNumber(model.TUITION_TECHNOLOGY, "vi"),
-                        STATUS = 30,
+                        STATUS = CMSWEB.Models.Constants.EDU_NOT_PRINT_YET,
                     }, new string[] { "ADMISSION_DATE", "TUITION_ECONOMIC", "TUITION_IT", "TUITION_NURSING", "TUITION_TECHNOLOGY", "STATUS" }, false, conditionSave);
 
                     // If no row was updated, the page falls through and redisplays with the same
@@ -323,7 +323,7 @@ namespace CMSWEB.Controllers
 
             CMSWEB.Models.AdmissionManageModels model = new CMSWEB.Models.AdmissionManageModels();
             // The print screen opens showing records at status 30.
-            model.SEARCH_STATUS = 30;
+            model.SEARCH_STATUS = CMSWEB.Models.Constants.EDU_NOT_PRINT_YET;
 
             List<EDU.Model.ADMISSION_PERIOD> LIST_PERIOD = CommonHelper<EDU.Model.ADMISSION_PERIOD>.GetList(new EDU.Model.ADMISSION_PERIODCONDITION { ORDER_BY = "ID", ORDER_TYPE = "DESC" });
             if (LIST_PERIOD != null)
@@ -445,7 +445,7 @@ namespace CMSWEB.Controllers
 
             EDU.Model.ADMISSIONSEARCHCONDITION condition = new EDU.Model.ADMISSIONSEARCHCONDITION();
             // Only status 20 records, as set by the check action, can get a date and fees.
-            condition.STATUS = 20; //Lấy hồ sơ đã xét tuyển
+            condition.STATUS = CMSWEB.Models.Constants.EDU_PASSED; //Lấy hồ sơ đã xét tuyển
             if (!string.IsNullOrEmpty(model.SEARCH_TRAINING_LEVEL))
             {
                 condition.TRAINING_LEVEL_ID = model.SEARCH_TRAINING_LEVEL;
@@ -878,7 +878,7 @@ namespace CMSWEB.Controllers
 
                 // Every record in the list is marked printed, including records that were already
                 // at status 40.
-                CommonHelper<EDU.Model.ADMISSION>.Update(new EDU.Model.ADMISSION { STATUS = 40 }, new string[] { "STATUS" }, false, condition);
+                CommonHelper<EDU.Model.ADMISSION>.Update(new EDU.Model.ADMISSION { STATUS = CMSWEB.Models.Constants.EDU_PRINTED }, new string[] { "STATUS" }, false, condition);
             }
 
             string downloadFileName = "ho-so-xet-tuyen_" + DateTimeConvert.GetDate(DateTime.Now, "yyyyMMddHHmmss") + ".pdf";
