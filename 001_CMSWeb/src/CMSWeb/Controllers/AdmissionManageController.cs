@@ -558,7 +558,7 @@ namespace CMSWEB.Controllers
             if (!string.IsNullOrEmpty(model.SEARCH_TRAINING_LEVEL))
             {
                 SYS.Model.GENERALVALUESEARCHCONDITION searchBranchOfLearning = new SYS.Model.GENERALVALUESEARCHCONDITION();
-                ((SYS.Model.GENERALVALUE)searchBranchOfLearning).VALUE_1 = model.SEARCH_TRAINING_LEVEL;
+                searchBranchOfLearning.VALUE_1 = model.SEARCH_TRAINING_LEVEL;
                 sttBranchOfLearning = CommonHelper<SYS.Model.GENERALVALUE>.GetList(searchBranchOfLearning);
             }
             if (sttBranchOfLearning == null)
@@ -572,8 +572,8 @@ namespace CMSWEB.Controllers
             if (!string.IsNullOrEmpty(model.SEARCH_BRANCH_OF_LEARNING))
             {
                 SYS.Model.GENERALVALUESEARCHCONDITION searchBlock1 = new SYS.Model.GENERALVALUESEARCHCONDITION();
-                ((SYS.Model.GENERALVALUE)searchBlock1).VALUE = model.SEARCH_BRANCH_OF_LEARNING;
-                ((SYS.Model.GENERALVALUE)searchBlock1).GROUP = "EDU_BRANCH_OF_LEARNING";
+                searchBlock1.VALUE = model.SEARCH_BRANCH_OF_LEARNING;
+                searchBlock1.GROUP = "EDU_BRANCH_OF_LEARNING";
                 SYS.Model.GENERALVALUE branchOfLearning = CommonHelper<SYS.Model.GENERALVALUE>.GetOne(searchBlock1);
                 // With no matching branch, the block list is left empty.
                 if (branchOfLearning != null)
@@ -581,7 +581,7 @@ namespace CMSWEB.Controllers
                     // VALUE_2 of the branch holds its block codes separated by ";". These become a
                     // comma list for VALUE_IN, so "A;B" becomes "A,B".
                     SYS.Model.GENERALVALUESEARCHCONDITION searchBlock2 = new SYS.Model.GENERALVALUESEARCHCONDITION { VALUE_IN = branchOfLearning.VALUE_2.Replace(';', ',') };
-                    ((SYS.Model.GENERALVALUE)searchBlock2).GROUP = "EDU_BLOCK";
+                    searchBlock2.GROUP = "EDU_BLOCK";
                     searchBlock2.ORDER_BY = "ORDERING";
                     searchBlock2.ORDER_TYPE = "ASC";
                     sttBlock = CommonHelper<SYS.Model.GENERALVALUE>.GetList(searchBlock2);
