@@ -571,20 +571,20 @@ namespace CMSWEB.Controllers
             List<SYS.Model.GENERALVALUE> sttBlock = null;
             if (!string.IsNullOrEmpty(model.SEARCH_BRANCH_OF_LEARNING))
             {
-                SYS.Model.GENERALVALUESEARCHCONDITION searchBlock1 = new SYS.Model.GENERALVALUESEARCHCONDITION();
-                searchBlock1.VALUE = model.SEARCH_BRANCH_OF_LEARNING;
-                searchBlock1.GROUP = "EDU_BRANCH_OF_LEARNING";
-                SYS.Model.GENERALVALUE branchOfLearning = CommonHelper<SYS.Model.GENERALVALUE>.GetOne(searchBlock1);
+                SYS.Model.GENERALVALUESEARCHCONDITION searchBranch = new SYS.Model.GENERALVALUESEARCHCONDITION();
+                searchBranch.VALUE = model.SEARCH_BRANCH_OF_LEARNING;
+                searchBranch.GROUP = "EDU_BRANCH_OF_LEARNING";
+                SYS.Model.GENERALVALUE branchOfLearning = CommonHelper<SYS.Model.GENERALVALUE>.GetOne(searchBranch);
                 // With no matching branch, the block list is left empty.
                 if (branchOfLearning != null)
                 {
                     // VALUE_2 of the branch holds its block codes separated by ";". These become a
                     // comma list for VALUE_IN, so "A;B" becomes "A,B".
-                    SYS.Model.GENERALVALUESEARCHCONDITION searchBlock2 = new SYS.Model.GENERALVALUESEARCHCONDITION { VALUE_IN = branchOfLearning.VALUE_2.Replace(';', ',') };
-                    searchBlock2.GROUP = "EDU_BLOCK";
-                    searchBlock2.ORDER_BY = "ORDERING";
-                    searchBlock2.ORDER_TYPE = "ASC";
-                    sttBlock = CommonHelper<SYS.Model.GENERALVALUE>.GetList(searchBlock2);
+                    SYS.Model.GENERALVALUESEARCHCONDITION searchBlock = new SYS.Model.GENERALVALUESEARCHCONDITION { VALUE_IN = branchOfLearning.VALUE_2.Replace(';', ',') };
+                    searchBlock.GROUP = "EDU_BLOCK";
+                    searchBlock.ORDER_BY = "ORDERING";
+                    searchBlock.ORDER_TYPE = "ASC";
+                    sttBlock = CommonHelper<SYS.Model.GENERALVALUE>.GetList(searchBlock);
                 }
             }
             if (sttBlock == null)
