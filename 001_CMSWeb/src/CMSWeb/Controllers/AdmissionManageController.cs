@@ -117,12 +117,12 @@ namespace CMSWEB.Controllers
                     List<decimal> hsXetTuyen = hs.Where(x => x.STATUS == CMSWEB.Models.Constants.EDU_NOT_ADMISSION_YET).Select(a => a.ID).ToList();
                     if (hsXetTuyen.Count > 0)
                     {
-                        EDU.Model.ADMISSIONSEARCHCONDITION condition1 = new EDU.Model.ADMISSIONSEARCHCONDITION();
-                        condition1.ID_IN = string.Join<decimal>(",", hsXetTuyen);
+                        EDU.Model.ADMISSIONSEARCHCONDITION updateCondition = new EDU.Model.ADMISSIONSEARCHCONDITION();
+                        updateCondition.ID_IN = string.Join<decimal>(",", hsXetTuyen);
 
                         // The update is limited to the status 10 IDs, so other selected records
                         // are never touched.
-                        int count = CommonHelper<EDU.Model.ADMISSION>.Update(new EDU.Model.ADMISSION { STATUS = CMSWEB.Models.Constants.EDU_PASSED }, new string[] { "STATUS" }, false, condition1);
+                        int count = CommonHelper<EDU.Model.ADMISSION>.Update(new EDU.Model.ADMISSION { STATUS = CMSWEB.Models.Constants.EDU_PASSED }, new string[] { "STATUS" }, false, updateCondition);
 
                         TempData["SUCCESS"] = string.Format(Resources.Admission.MSG_ADMISSION_SUCCESS, count);
                     }
@@ -298,13 +298,13 @@ namespace CMSWEB.Controllers
                 }
             }
 
-            List<SYS.Model.GENERALVALUE> trainingForm1 = CMSUtil.GetListGeneralValue("EDU_TRAINING_FORM", "", 10, "ORDERING");
-            if (trainingForm1 == null)
+            List<SYS.Model.GENERALVALUE> trainingForm = CMSUtil.GetListGeneralValue("EDU_TRAINING_FORM", "", 10, "ORDERING");
+            if (trainingForm == null)
             {
-                trainingForm1 = new List<SYS.Model.GENERALVALUE>();
+                trainingForm = new List<SYS.Model.GENERALVALUE>();
             }
 
-            ViewBag.LIST_TRANNINGFORM = new SelectList(trainingForm1, "VALUE", "NAME");
+            ViewBag.LIST_TRANNINGFORM = new SelectList(trainingForm, "VALUE", "NAME");
 
             // This runs after the current list has been rebuilt and changed, so its filtering sees
             // the final selection.
@@ -763,9 +763,9 @@ namespace CMSWEB.Controllers
             string link = string.Format("~/PrintTemp/admission_{0}_{1}.pdf", DateTime.Now.Ticks, Guid.NewGuid().ToString());
             string outfile = Server.MapPath(link);
 
-            using (FileStream fss = new FileStream(outfile, FileMode.Create))
+            using (FileStream pdfStream = new FileStream(outfile, FileMode.Create))
             {
-                flexCelPdfExport.BeginExport(fss);
+                flexCelPdfExport.BeginExport(pdfStream);
                 foreach (var item in LIST_ADMISSION)
                 {
                     // Any training level other than the three below is printed with the CĐCQ
