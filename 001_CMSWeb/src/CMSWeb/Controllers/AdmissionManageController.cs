@@ -360,7 +360,7 @@ namespace CMSWEB.Controllers
                 }
                 catch (Exception ex)
                 {
-                    TN.ComLib.File.Log.Write("", ex.Source, ex.Message, ex.StackTrace);
+                    Log.Write("", ex.Source, ex.Message, ex.StackTrace);
 
                     ModelState.AddModelError("", Resources.Admission.MSG_PRINT_ERROR);
                 }
@@ -753,9 +753,9 @@ namespace CMSWEB.Controllers
             }
 
             string path = Server.MapPath("~/PrintTemp/");
-            if (!System.IO.Directory.Exists(path))
+            if (!Directory.Exists(path))
             {
-                System.IO.Directory.CreateDirectory(path);
+                Directory.CreateDirectory(path);
             }
 
             // Ticks plus a GUID give each print its own file, so two staff printing at once never
