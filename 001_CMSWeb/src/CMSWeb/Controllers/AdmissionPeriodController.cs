@@ -165,7 +165,7 @@ namespace CMSWEB.Controllers
         }
 
         //ham validate que~
-        private void ValidateInput(CMSWEB.Models.AdmissionPeriodModels model, bool isInsert)
+        private void ValidateInput(AdmissionPeriodModels model, bool isInsert)
         {
             if (string.IsNullOrEmpty(model.ADMISSION_PERIOD.PERIOD_NAME))
             {
@@ -228,8 +228,8 @@ namespace CMSWEB.Controllers
         //ham phân trang.
         private void GetList(AdmissionPeriodModels model)
         {
-            int pageSize = TN.ComLib.Config.ConfigReader.ReadInt("ad_items_per_page", 25);
-            TN.ComLib.Paging pg = QualeRix.Models.CMSUtil.GetPaging(this.TempData, model.CURRENT_PAGE, pageSize);
+            int pageSize = ConfigReader.ReadInt("ad_items_per_page", 25);
+            Paging pg = CMSUtil.GetPaging(this.TempData, model.CURRENT_PAGE, pageSize);
             model.CURRENT_PAGE = 1;
 
             ADMISSION_PERIODCONDITION condition = new ADMISSION_PERIODCONDITION();
