@@ -8,8 +8,8 @@ namespace CMSWEB.Models
     {
         public EshopImportItemsModel()
         {
-            LIST_ESHOP_ITEMS = new List<SHO.Model.ESHOP_ITEMS>();
+            LIST_ESHOP_ITEMS = new List<ESHOP_ITEMS>();
         }
-        public List<SHO.Model.ESHOP_ITEMS> LIST_ESHOP_ITEMS { get; set; }
+        public List<ESHOP_ITEMS> LIST_ESHOP_ITEMS { get; set; }
 }
 }
