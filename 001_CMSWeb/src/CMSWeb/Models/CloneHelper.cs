@@ -29,19 +29,19 @@ namespace CMSWEB.Models
             }
         }
 
-       public static T GetCopy<T>(this T S)
+       public static T GetCopy<T>(this T source)
         {
             // T needs a public parameterless constructor, or CreateInstance throws.
             T inst = (T)Activator.CreateInstance(typeof(T));
-            foreach (PropertyInfo fi in inst.GetType().GetProperties())
+            foreach (PropertyInfo property in inst.GetType().GetProperties())
             {
                 // Properties whose type name contains "EntitySet" are skipped.
-                if (fi.CanWrite && !fi.PropertyType.Name.Contains("EntitySet"))
+                if (property.CanWrite && !property.PropertyType.Name.Contains("EntitySet"))
                 {
                     // The lookup is exact-case and public-only, so a source lacking the name
                     // throws.
-                    var aValue = S.GetType().GetProperty(fi.Name).GetValue(S, null);
-                    fi.SetValue(inst, aValue, null);
+                    var aValue = source.GetType().GetProperty(property.Name).GetValue(source, null);
+                    property.SetValue(inst, aValue, null);
                 }
             }
             return inst;
