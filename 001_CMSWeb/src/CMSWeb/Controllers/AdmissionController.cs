@@ -25,16 +25,16 @@ namespace CMSWEB.Controllers {
             /// Subject codes in the order they appear in a block's semicolon-separated VALUE_1; the
             /// comparer ranks items by their position here.
             /// </summary>
-            private List<string> strIds;
-            public CompareBlock(List<string> strIds)
+            private List<string> subjectCodes;
+            public CompareBlock(List<string> subjectCodes)
             {
-                this.strIds = strIds;
+                this.subjectCodes = subjectCodes;
             }
             public int Compare(GENERALVALUE x, GENERALVALUE y)
             {
                 // Orders by position in the configured id list. A VALUE missing from the list has
                 // IndexOf -1 and so sorts before every listed one.
-                return strIds.IndexOf(x.VALUE).CompareTo(strIds.IndexOf(y.VALUE));
+                return subjectCodes.IndexOf(x.VALUE).CompareTo(subjectCodes.IndexOf(y.VALUE));
             }
         }
 
@@ -368,11 +368,11 @@ namespace CMSWEB.Controllers {
                 if (block != null) {
                     // Split on ';' keeps the configured order; the Replace below turns the same
                     // list into the comma form that VALUE_IN expects.
-                    var dicSub = block.VALUE_1.Split(';').ToList();
-                    GENERALVALUESEARCHCONDITION subObj = new GENERALVALUESEARCHCONDITION();
-                    subObj.GROUP = "EDU_SUBJECT";
-                    subObj.VALUE_IN = block.VALUE_1.Replace(';', ',');
-                    var list = CommonHelper<GENERALVALUE>.GetList(subObj, 99999);
+                    var blockSubjectCodes = block.VALUE_1.Split(';').ToList();
+                    GENERALVALUESEARCHCONDITION subjectCondition = new GENERALVALUESEARCHCONDITION();
+                    subjectCondition.GROUP = "EDU_SUBJECT";
+                    subjectCondition.VALUE_IN = block.VALUE_1.Replace(';', ',');
+                    var list = CommonHelper<GENERALVALUE>.GetList(subjectCondition, 99999);
                     if (list != null)
                     {
                         // Sorts the subjects fetched for the block into the order they are listed
@@ -380,7 +380,7 @@ namespace CMSWEB.Controllers {
                         // definition rather than database order. Example: VALUE_1 "TO;LI;HO" gives
                         // list[0]=TO, list[1]=LI, list[2]=HO whatever order GetList returned them
                         // in.
-                        list.Sort(new CompareBlock(dicSub));
+                        list.Sort(new CompareBlock(blockSubjectCodes));
                         // Indexes 0 to 2 assume the block lists at least three subjects that all
                         // exist in EDU_SUBJECT; with fewer, this throws and the outer catch
                         // reports a save error.
@@ -466,7 +466,7 @@ namespace CMSWEB.Controllers {
                 }
 
                 adm.CREATE_DATE = DateTimeConvert.GetDate(DateTime.Now, "yyyyMMddHHmmss");
-                adm.STATUS = 10;
+                adm.STATUS = Constants.EDU_NOT_ADMISSION_YET;
                 
                 // Lay ID
                 adm.ADMISSION_ID = CommonHelper<ADMISSION>.CurrentIdentity(1);
@@ -583,13 +583,13 @@ namespace CMSWEB.Controllers {
         private void PrepareInput(menu_adminssionModels model) {
 
             // Tạo hình thức đào tạo
-            var listTranningForm = CMSUtil.GetListGeneralValue("EDU_TRAINING_FORM", "", 10, "ORDERING");
-            if (listTranningForm == null) {
-                listTranningForm = new List<GENERALVALUE>();
+            var listTrainingForm = CMSUtil.GetListGeneralValue("EDU_TRAINING_FORM", "", 10, "ORDERING");
+            if (listTrainingForm == null) {
+                listTrainingForm = new List<GENERALVALUE>();
             }
-            ViewBag.LIST_TRANNINGFORM = new SelectList(listTranningForm, "VALUE", "NAME");
+            ViewBag.LIST_TRANNINGFORM = new SelectList(listTrainingForm, "VALUE", "NAME");
             // Tạo bậc đào tạo
-            List<GENERALVALUE> listBeginTrainningForm = null;
+            List<GENERALVALUE> listBranchOfLearning = null;
             // The branch list depends on the chosen training level and stays empty until a level
             // is picked.
             if (!string.IsNullOrEmpty(model.ADMISSION.TRAINING_LEVEL_ID)) {
@@ -598,12 +598,12 @@ namespace CMSWEB.Controllers {
                 cond.VALUE_1 = model.ADMISSION.TRAINING_LEVEL_ID;
                 cond.ORDER_BY = "ORDERING";
                 cond.ORDER_TYPE = "ASC";
-                listBeginTrainningForm = CommonHelper<GENERALVALUE>.GetList(cond, 99999);
+                listBranchOfLearning = CommonHelper<GENERALVALUE>.GetList(cond, 99999);
             }
-            if (listBeginTrainningForm == null) {
-                listBeginTrainningForm = new List<GENERALVALUE>();
+            if (listBranchOfLearning == null) {
+                listBranchOfLearning = new List<GENERALVALUE>();
             }
-            ViewBag.LIST_BRANCHOFLEARNING = new SelectList(listBeginTrainningForm, "VALUE", "NAME");
+            ViewBag.LIST_BRANCHOFLEARNING = new SelectList(listBranchOfLearning, "VALUE", "NAME");
 
             List<GENERALVALUE> listBlocks = null;
             // Blocks come from the branch's VALUE_2 list of block codes, separated by semicolons.
@@ -633,12 +633,12 @@ namespace CMSWEB.Controllers {
                 listBlocks = new List<GENERALVALUE>();
             }
             ViewBag.LIST_BLOCKS = new SelectList(listBlocks, "VALUE", "NAME");
-            var listPolicys = CMSUtil.GetListGeneralValue("EDU_POLICY", "", 10, "ORDERING");
-            if (listPolicys == null)
+            var listPolicies = CMSUtil.GetListGeneralValue("EDU_POLICY", "", 10, "ORDERING");
+            if (listPolicies == null)
             {
-                listPolicys = new List<GENERALVALUE>();
+                listPolicies = new List<GENERALVALUE>();
             }
-            ViewBag.LIST_POLICY = new SelectList(listPolicys, "VALUE", "NAME");
+            ViewBag.LIST_POLICY = new SelectList(listPolicies, "VALUE", "NAME");
             var listAreas = CMSUtil.GetListGeneralValue("EDU_AREA", "", 10, "ORDERING");
             if (listAreas == null)
             {
@@ -646,24 +646,24 @@ namespace CMSWEB.Controllers {
             }
             ViewBag.LIST_AREA = new SelectList(listAreas, "VALUE", "NAME");
 
-            var listAds = CMSUtil.GetListGeneralValue("EDU_ADMISSION_FORM", "", 10, "ORDERING");
-            if (listAds == null)
+            var listAdmissionForms = CMSUtil.GetListGeneralValue("EDU_ADMISSION_FORM", "", 10, "ORDERING");
+            if (listAdmissionForms == null)
             {
-                listAds = new List<GENERALVALUE>();
+                listAdmissionForms = new List<GENERALVALUE>();
             }
-            ViewBag.LIST_ADMISSION = new SelectList(listAds, "VALUE", "NAME");
+            ViewBag.LIST_ADMISSION = new SelectList(listAdmissionForms, "VALUE", "NAME");
 
             // Exposes the chosen block's VALUE_2 to the view as its subject text.
             if (!string.IsNullOrEmpty(model.ADMISSION.BLOCK_ID))
             {
-                var gv = CommonHelper<GENERALVALUE>.GetOne(new GENERALVALUESEARCHCONDITION()
+                var block = CommonHelper<GENERALVALUE>.GetOne(new GENERALVALUESEARCHCONDITION()
                 {
                     VALUE = model.ADMISSION.BLOCK_ID,
                     GROUP = "EDU_BLOCK",
                 });
-                if (gv != null)
+                if (block != null)
                 {
-                    ViewBag.TXTLISTSUBJECT = gv.VALUE_2;
+                    ViewBag.TXTLISTSUBJECT = block.VALUE_2;
                 }
             }
 
@@ -762,7 +762,6 @@ namespace CMSWEB.Controllers {
         /// <returns></returns>
         public bool CheckFromProfile(menu_adminssionModels model)
         {
-            bool re = false;
             if (model.ADMISSION.ADMISSION_FORM_ID == "PT1")
             {
                 // Ngành 1 đủ
@@ -794,7 +793,7 @@ namespace CMSWEB.Controllers {
                 {
                     return true;
                 }
-                return re;
+                return false;
             }
             else
             {
@@ -839,7 +838,7 @@ namespace CMSWEB.Controllers {
                 {
                     return true;
                 }
-                return re;
+                return false;
             }
         }
 
@@ -849,7 +848,6 @@ namespace CMSWEB.Controllers {
         /// <returns></returns>
         public bool checkFromExam(menu_adminssionModels model)
         {
-            bool re = false;
             if (!string.IsNullOrEmpty(model.ADMISSION.SUBJECT_EXAM1_SCORE_STRVAL))
             {
                 return true;
@@ -862,7 +860,7 @@ namespace CMSWEB.Controllers {
             {
                 return true;
             }
-            return re;
+            return false;
         }
         #endregion
 

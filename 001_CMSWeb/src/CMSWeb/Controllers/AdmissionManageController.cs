@@ -114,21 +114,21 @@ namespace CMSWEB.Controllers
                 if (hs != null)
                 {
                     //Lấy hồ sơ ở trạng thái đã xét tuyển
-                    List<decimal> hsXetTuyen = hs.Where(x => x.STATUS == 10).Select(a => a.ID).ToList();
+                    List<decimal> hsXetTuyen = hs.Where(x => x.STATUS == CMSWEB.Models.Constants.EDU_NOT_ADMISSION_YET).Select(a => a.ID).ToList();
                     if (hsXetTuyen.Count > 0)
                     {
-                        EDU.Model.ADMISSIONSEARCHCONDITION condition1 = new EDU.Model.ADMISSIONSEARCHCONDITION();
-                        condition1.ID_IN = string.Join<decimal>(",", hsXetTuyen);
+                        EDU.Model.ADMISSIONSEARCHCONDITION updateCondition = new EDU.Model.ADMISSIONSEARCHCONDITION();
+                        updateCondition.ID_IN = string.Join<decimal>(",", hsXetTuyen);
 
                         // The update is limited to the status 10 IDs, so other selected records
                         // are never touched.
-                        int count = CommonHelper<EDU.Model.ADMISSION>.Update(new EDU.Model.ADMISSION { STATUS = 20 }, new string[] { "STATUS" }, false, condition1);
+                        int count = CommonHelper<EDU.Model.ADMISSION>.Update(new EDU.Model.ADMISSION { STATUS = CMSWEB.Models.Constants.EDU_PASSED }, new string[] { "STATUS" }, false, updateCondition);
 
                         TempData["SUCCESS"] = string.Format(Resources.Admission.MSG_ADMISSION_SUCCESS, count);
                     }
 
                     //Thông báo cho các hồ sơ không ở trạng thái đã xét tuyển
-                    List<EDU.Model.ADMISSION> hsKhongXetTuyen = hs.Where(x => x.STATUS != 10).ToList();
+                    List<EDU.Model.ADMISSION> hsKhongXetTuyen = hs.Where(x => x.STATUS != CMSWEB.Models.Constants.EDU_NOT_ADMISSION_YET).ToList();
                     if (hsKhongXetTuyen.Count > 0)
                     {
                         string error = string.Empty;
@@ -156,7 +156,7 @@ namespace CMSWEB.Controllers
                 if (hs != null)
                 {
                     //Lấy hồ sơ ở trạng thái đã xét tuyển
-                    List<decimal> hsXetTuyen = hs.Where(x => x.STATUS == 10).Select(a => a.ID).ToList();
+                    List<decimal> hsXetTuyen = hs.Where(x => x.STATUS == CMSWEB.Models.Constants.EDU_NOT_ADMISSION_YET).Select(a => a.ID).ToList();
 
                     if (hsXetTuyen.Count > 0)
                     {
@@ -168,7 +168,7 @@ namespace CMSWEB.Controllers
                     }
 
                     //Thông báo cho các hồ sơ không ở trạng thái đã xét tuyển
-                    List<EDU.Model.ADMISSION> hsKhongXetTuyen = hs.Where(x => x.STATUS != 10).ToList();
+                    List<EDU.Model.ADMISSION> hsKhongXetTuyen = hs.Where(x => x.STATUS != CMSWEB.Models.Constants.EDU_NOT_ADMISSION_YET).ToList();
 
                     if (hsKhongXetTuyen.Count > 0)
                     {
@@ -280,7 +280,7 @@ namespace CMSWEB.Controllers
                         TUITION_IT = NumberUtil.ToNumber(model.TUITION_IT, "vi"),
                         TUITION_NURSING = NumberUtil.ToNumber(model.TUITION_NURSING, "vi"),
                         TUITION_TECHNOLOGY = NumberUtil.ToNumber(model.TUITION_TECHNOLOGY, "vi"),
-                        STATUS = 30,
+                        STATUS = CMSWEB.Models.Constants.EDU_NOT_PRINT_YET,
                     }, new string[] { "ADMISSION_DATE", "TUITION_ECONOMIC", "TUITION_IT", "TUITION_NURSING", "TUITION_TECHNOLOGY", "STATUS" }, false, conditionSave);
 
                     // If no row was updated, the page falls through and redisplays with the same
@@ -298,13 +298,13 @@ namespace CMSWEB.Controllers
                 }
             }
 
-            List<SYS.Model.GENERALVALUE> trainingForm1 = CMSUtil.GetListGeneralValue("EDU_TRAINING_FORM", "", 10, "ORDERING");
-            if (trainingForm1 == null)
+            List<SYS.Model.GENERALVALUE> trainingForm = CMSUtil.GetListGeneralValue("EDU_TRAINING_FORM", "", 10, "ORDERING");
+            if (trainingForm == null)
             {
-                trainingForm1 = new List<SYS.Model.GENERALVALUE>();
+                trainingForm = new List<SYS.Model.GENERALVALUE>();
             }
 
-            ViewBag.LIST_TRANNINGFORM = new SelectList(trainingForm1, "VALUE", "NAME");
+            ViewBag.LIST_TRANNINGFORM = new SelectList(trainingForm, "VALUE", "NAME");
 
             // This runs after the current list has been rebuilt and changed, so its filtering sees
             // the final selection.
@@ -323,7 +323,7 @@ namespace CMSWEB.Controllers
 
             CMSWEB.Models.AdmissionManageModels model = new CMSWEB.Models.AdmissionManageModels();
             // The print screen opens showing records at status 30.
-            model.SEARCH_STATUS = 30;
+            model.SEARCH_STATUS = CMSWEB.Models.Constants.EDU_NOT_PRINT_YET;
 
             List<EDU.Model.ADMISSION_PERIOD> LIST_PERIOD = CommonHelper<EDU.Model.ADMISSION_PERIOD>.GetList(new EDU.Model.ADMISSION_PERIODCONDITION { ORDER_BY = "ID", ORDER_TYPE = "DESC" });
             if (LIST_PERIOD != null)
@@ -360,7 +360,7 @@ namespace CMSWEB.Controllers
                 }
                 catch (Exception ex)
                 {
-                    TN.ComLib.File.Log.Write("", ex.Source, ex.Message, ex.StackTrace);
+                    Log.Write("", ex.Source, ex.Message, ex.StackTrace);
 
                     ModelState.AddModelError("", Resources.Admission.MSG_PRINT_ERROR);
                 }
@@ -445,7 +445,7 @@ namespace CMSWEB.Controllers
 
             EDU.Model.ADMISSIONSEARCHCONDITION condition = new EDU.Model.ADMISSIONSEARCHCONDITION();
             // Only status 20 records, as set by the check action, can get a date and fees.
-            condition.STATUS = 20; //Lấy hồ sơ đã xét tuyển
+            condition.STATUS = CMSWEB.Models.Constants.EDU_PASSED; //Lấy hồ sơ đã xét tuyển
             if (!string.IsNullOrEmpty(model.SEARCH_TRAINING_LEVEL))
             {
                 condition.TRAINING_LEVEL_ID = model.SEARCH_TRAINING_LEVEL;
@@ -558,7 +558,7 @@ namespace CMSWEB.Controllers
             if (!string.IsNullOrEmpty(model.SEARCH_TRAINING_LEVEL))
             {
                 SYS.Model.GENERALVALUESEARCHCONDITION searchBranchOfLearning = new SYS.Model.GENERALVALUESEARCHCONDITION();
-                ((SYS.Model.GENERALVALUE)searchBranchOfLearning).VALUE_1 = model.SEARCH_TRAINING_LEVEL;
+                searchBranchOfLearning.VALUE_1 = model.SEARCH_TRAINING_LEVEL;
                 sttBranchOfLearning = CommonHelper<SYS.Model.GENERALVALUE>.GetList(searchBranchOfLearning);
             }
             if (sttBranchOfLearning == null)
@@ -571,20 +571,20 @@ namespace CMSWEB.Controllers
             List<SYS.Model.GENERALVALUE> sttBlock = null;
             if (!string.IsNullOrEmpty(model.SEARCH_BRANCH_OF_LEARNING))
             {
-                SYS.Model.GENERALVALUESEARCHCONDITION searchBlock1 = new SYS.Model.GENERALVALUESEARCHCONDITION();
-                ((SYS.Model.GENERALVALUE)searchBlock1).VALUE = model.SEARCH_BRANCH_OF_LEARNING;
-                ((SYS.Model.GENERALVALUE)searchBlock1).GROUP = "EDU_BRANCH_OF_LEARNING";
-                SYS.Model.GENERALVALUE branchOfLearning = CommonHelper<SYS.Model.GENERALVALUE>.GetOne(searchBlock1);
+                SYS.Model.GENERALVALUESEARCHCONDITION searchBranch = new SYS.Model.GENERALVALUESEARCHCONDITION();
+                searchBranch.VALUE = model.SEARCH_BRANCH_OF_LEARNING;
+                searchBranch.GROUP = "EDU_BRANCH_OF_LEARNING";
+                SYS.Model.GENERALVALUE branchOfLearning = CommonHelper<SYS.Model.GENERALVALUE>.GetOne(searchBranch);
                 // With no matching branch, the block list is left empty.
                 if (branchOfLearning != null)
                 {
                     // VALUE_2 of the branch holds its block codes separated by ";". These become a
                     // comma list for VALUE_IN, so "A;B" becomes "A,B".
-                    SYS.Model.GENERALVALUESEARCHCONDITION searchBlock2 = new SYS.Model.GENERALVALUESEARCHCONDITION { VALUE_IN = branchOfLearning.VALUE_2.Replace(';', ',') };
-                    ((SYS.Model.GENERALVALUE)searchBlock2).GROUP = "EDU_BLOCK";
-                    searchBlock2.ORDER_BY = "ORDERING";
-                    searchBlock2.ORDER_TYPE = "ASC";
-                    sttBlock = CommonHelper<SYS.Model.GENERALVALUE>.GetList(searchBlock2);
+                    SYS.Model.GENERALVALUESEARCHCONDITION searchBlock = new SYS.Model.GENERALVALUESEARCHCONDITION { VALUE_IN = branchOfLearning.VALUE_2.Replace(';', ',') };
+                    searchBlock.GROUP = "EDU_BLOCK";
+                    searchBlock.ORDER_BY = "ORDERING";
+                    searchBlock.ORDER_TYPE = "ASC";
+                    sttBlock = CommonHelper<SYS.Model.GENERALVALUE>.GetList(searchBlock);
                 }
             }
             if (sttBlock == null)
@@ -753,9 +753,9 @@ namespace CMSWEB.Controllers
             }
 
             string path = Server.MapPath("~/PrintTemp/");
-            if (!System.IO.Directory.Exists(path))
+            if (!Directory.Exists(path))
             {
-                System.IO.Directory.CreateDirectory(path);
+                Directory.CreateDirectory(path);
             }
 
             // Ticks plus a GUID give each print its own file, so two staff printing at once never
@@ -763,9 +763,9 @@ namespace CMSWEB.Controllers
             string link = string.Format("~/PrintTemp/admission_{0}_{1}.pdf", DateTime.Now.Ticks, Guid.NewGuid().ToString());
             string outfile = Server.MapPath(link);
 
-            using (FileStream fss = new FileStream(outfile, FileMode.Create))
+            using (FileStream pdfStream = new FileStream(outfile, FileMode.Create))
             {
-                flexCelPdfExport.BeginExport(fss);
+                flexCelPdfExport.BeginExport(pdfStream);
                 foreach (var item in LIST_ADMISSION)
                 {
                     // Any training level other than the three below is printed with the CĐCQ
@@ -878,7 +878,7 @@ namespace CMSWEB.Controllers
 
                 // Every record in the list is marked printed, including records that were already
                 // at status 40.
-                CommonHelper<EDU.Model.ADMISSION>.Update(new EDU.Model.ADMISSION { STATUS = 40 }, new string[] { "STATUS" }, false, condition);
+                CommonHelper<EDU.Model.ADMISSION>.Update(new EDU.Model.ADMISSION { STATUS = CMSWEB.Models.Constants.EDU_PRINTED }, new string[] { "STATUS" }, false, condition);
             }
 
             string downloadFileName = "ho-so-xet-tuyen_" + DateTimeConvert.GetDate(DateTime.Now, "yyyyMMddHHmmss") + ".pdf";
