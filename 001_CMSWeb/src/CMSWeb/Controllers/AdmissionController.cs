@@ -562,7 +562,7 @@ namespace CMSWEB.Controllers {
         /// <param name="model"></param>
         private void SendMail(menu_adminssionModels model) {
             // Lay file cau hinh
-            string xmlPath = AppDomain.CurrentDomain.BaseDirectory.ToString().Trim(new Char[] { '\\' }) + "\\Content\\" + CMSUtil.GetModulePath("CMS").Replace("/", "\\").Trim(new Char[] { '\\' }) + "\\" + CMSUtil.GetTemplateName(TempData).Replace("/", "\\").Trim(new Char[] { '\\' }) + "\\admission-xml\\admission.xml";
+            string xmlPath = AppDomain.CurrentDomain.BaseDirectory.Trim(new Char[] { '\\' }) + "\\Content\\" + CMSUtil.GetModulePath("CMS").Replace("/", "\\").Trim(new Char[] { '\\' }) + "\\" + CMSUtil.GetTemplateName(TempData).Replace("/", "\\").Trim(new Char[] { '\\' }) + "\\admission-xml\\admission.xml";
             // Link into the admin list for this application, built from the id given before
             // insert.
             string link = string.Format("{0}administrator/admission/list.aspx?divid=999&id={1}", CMSUtil.DomainName(), model.ADMISSION.ADMISSION_ID);
