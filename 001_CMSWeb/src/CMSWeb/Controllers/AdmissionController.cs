@@ -499,7 +499,7 @@ namespace CMSWEB.Controllers {
                         dataSuccess.PHONENUMBER = model.ADMISSION.PHONENUMBER;
 
                     // Chuyen trang thanh cong
-                    Session["SUCCESS_ADMISSION_KEY"] = dataSuccess;
+                    Session[menu_adminssionSuccessModels.SUCCESS_ADMISSION_KEY] = dataSuccess;
                     // Response.Redirect ends the response here, so the PrepareInput and
                     // TemplateView calls in the POST action do not render after a successful save.
                     Response.Redirect(link);
@@ -896,7 +896,7 @@ namespace CMSWEB.Controllers {
         {
             // Lay du lieu ra
             var model = this.GetModel<menu_adminssionSuccessModels>(parameters, "menu_admission_success");
-            model.Data = Session["SUCCESS_ADMISSION_KEY"] as menu_adminssionSuccessModels.DataAdmissionSuccess;
+            model.Data = Session[menu_adminssionSuccessModels.SUCCESS_ADMISSION_KEY] as menu_adminssionSuccessModels.DataAdmissionSuccess;
             // With no success data in session, such as a direct visit or an expired session, the
             // user is sent back to the application page.
             if (model.Data == null) {
