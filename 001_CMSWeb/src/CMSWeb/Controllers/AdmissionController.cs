@@ -363,14 +363,14 @@ namespace CMSWEB.Controllers {
                 // Lay danh sach Code mon theo khoi thi
                 GENERALVALUESEARCHCONDITION blockCondition = new GENERALVALUESEARCHCONDITION();
                 blockCondition.VALUE = model.ADMISSION.BLOCK_ID;
-                blockCondition.GROUP = "EDU_BLOCK";
+                blockCondition.GROUP = Constants.EDU_BLOCK;
                 GENERALVALUE block = CommonHelper<GENERALVALUE>.GetOne(blockCondition);
                 if (block != null) {
                     // Split on ';' keeps the configured order; the Replace below turns the same
                     // list into the comma form that VALUE_IN expects.
                     var blockSubjectCodes = block.VALUE_1.Split(';').ToList();
                     GENERALVALUESEARCHCONDITION subjectCondition = new GENERALVALUESEARCHCONDITION();
-                    subjectCondition.GROUP = "EDU_SUBJECT";
+                    subjectCondition.GROUP = Constants.EDU_SUBJECT;
                     subjectCondition.VALUE_IN = block.VALUE_1.Replace(';', ',');
                     var list = CommonHelper<GENERALVALUE>.GetList(subjectCondition, 99999);
                     if (list != null)
@@ -583,7 +583,7 @@ namespace CMSWEB.Controllers {
         private void PrepareInput(menu_adminssionModels model) {
 
             // Tạo hình thức đào tạo
-            var listTrainingForm = CMSUtil.GetListGeneralValue("EDU_TRAINING_FORM", "", 10, "ORDERING");
+            var listTrainingForm = CMSUtil.GetListGeneralValue(Constants.EDU_TRAINING_FORM, "", 10, "ORDERING");
             if (listTrainingForm == null) {
                 listTrainingForm = new List<GENERALVALUE>();
             }
@@ -594,7 +594,7 @@ namespace CMSWEB.Controllers {
             // is picked.
             if (!string.IsNullOrEmpty(model.ADMISSION.TRAINING_LEVEL_ID)) {
                 GENERALVALUESEARCHCONDITION cond = new GENERALVALUESEARCHCONDITION();
-                cond.GROUP = "EDU_BRANCH_OF_LEARNING";
+                cond.GROUP = Constants.EDU_BRANCH_OF_LEARNING;
                 cond.VALUE_1 = model.ADMISSION.TRAINING_LEVEL_ID;
                 cond.ORDER_BY = "ORDERING";
                 cond.ORDER_TYPE = "ASC";
@@ -612,7 +612,7 @@ namespace CMSWEB.Controllers {
                 var branch = CommonHelper<GENERALVALUE>.GetOne(new GENERALVALUESEARCHCONDITION()
                 {
                     VALUE = model.ADMISSION.BRANCH_OF_LEARNING_ID,
-                    GROUP = "EDU_BRANCH_OF_LEARNING",
+                    GROUP = Constants.EDU_BRANCH_OF_LEARNING,
                     ORDER_BY = "ORDERING",
                     ORDER_TYPE = "ASC",
                 });
@@ -622,7 +622,7 @@ namespace CMSWEB.Controllers {
                     listBlocks = CommonHelper<GENERALVALUE>.GetList(new GENERALVALUESEARCHCONDITION()
                     {
                         VALUE_IN = branch.VALUE_2.Replace(';', ','),
-                        GROUP = "EDU_BLOCK",
+                        GROUP = Constants.EDU_BLOCK,
                         ORDER_BY = "ORDERING",
                         ORDER_TYPE = "ASC",
                     }, 99999);
@@ -633,20 +633,20 @@ namespace CMSWEB.Controllers {
                 listBlocks = new List<GENERALVALUE>();
             }
             ViewBag.LIST_BLOCKS = new SelectList(listBlocks, "VALUE", "NAME");
-            var listPolicies = CMSUtil.GetListGeneralValue("EDU_POLICY", "", 10, "ORDERING");
+            var listPolicies = CMSUtil.GetListGeneralValue(Constants.EDU_POLICY, "", 10, "ORDERING");
             if (listPolicies == null)
             {
                 listPolicies = new List<GENERALVALUE>();
             }
             ViewBag.LIST_POLICY = new SelectList(listPolicies, "VALUE", "NAME");
-            var listAreas = CMSUtil.GetListGeneralValue("EDU_AREA", "", 10, "ORDERING");
+            var listAreas = CMSUtil.GetListGeneralValue(Constants.EDU_AREA, "", 10, "ORDERING");
             if (listAreas == null)
             {
                 listAreas = new List<GENERALVALUE>();
             }
             ViewBag.LIST_AREA = new SelectList(listAreas, "VALUE", "NAME");
 
-            var listAdmissionForms = CMSUtil.GetListGeneralValue("EDU_ADMISSION_FORM", "", 10, "ORDERING");
+            var listAdmissionForms = CMSUtil.GetListGeneralValue(Constants.EDU_ADMISSION_FORM, "", 10, "ORDERING");
             if (listAdmissionForms == null)
             {
                 listAdmissionForms = new List<GENERALVALUE>();
@@ -659,7 +659,7 @@ namespace CMSWEB.Controllers {
                 var block = CommonHelper<GENERALVALUE>.GetOne(new GENERALVALUESEARCHCONDITION()
                 {
                     VALUE = model.ADMISSION.BLOCK_ID,
-                    GROUP = "EDU_BLOCK",
+                    GROUP = Constants.EDU_BLOCK,
                 });
                 if (block != null)
                 {
@@ -679,7 +679,7 @@ namespace CMSWEB.Controllers {
         public JsonResult GetListBrandOfLearning(string id) {
             if (!string.IsNullOrEmpty(id)) {
                 GENERALVALUESEARCHCONDITION cond = new GENERALVALUESEARCHCONDITION();
-                cond.GROUP = "EDU_BRANCH_OF_LEARNING";
+                cond.GROUP = Constants.EDU_BRANCH_OF_LEARNING;
                 cond.VALUE_1 = id;
                 cond.ORDER_BY = "ORDERING";
                 cond.ORDER_TYPE = "ASC";
@@ -702,7 +702,7 @@ namespace CMSWEB.Controllers {
                 var branch = CommonHelper<GENERALVALUE>.GetOne(new GENERALVALUESEARCHCONDITION()
                 {
                     VALUE = id,
-                    GROUP = "EDU_BRANCH_OF_LEARNING",
+                    GROUP = Constants.EDU_BRANCH_OF_LEARNING,
                 });
 
                 if (branch != null)
@@ -710,7 +710,7 @@ namespace CMSWEB.Controllers {
                     var list = CommonHelper<GENERALVALUE>.GetList(new GENERALVALUESEARCHCONDITION()
                     {
                         VALUE_IN = branch.VALUE_2.Replace(';', ','),
-                        GROUP = "EDU_BLOCK",
+                        GROUP = Constants.EDU_BLOCK,
                         ORDER_BY = "ORDERING",
                         ORDER_TYPE = "ASC",
                     }, 99999);
@@ -733,7 +733,7 @@ namespace CMSWEB.Controllers {
                 var block = CommonHelper<GENERALVALUE>.GetOne(new GENERALVALUESEARCHCONDITION()
                 {
                     VALUE = id,
-                    GROUP = "EDU_BLOCK",
+                    GROUP = Constants.EDU_BLOCK,
                 });
                 return Json(block);
             }

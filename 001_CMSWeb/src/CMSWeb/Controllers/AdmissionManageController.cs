@@ -194,7 +194,7 @@ namespace CMSWEB.Controllers
 
             CMSWEB.Models.AdmissionManageModels model = new CMSWEB.Models.AdmissionManageModels();
 
-            List<SYS.Model.GENERALVALUE> trainingForm = CMSUtil.GetListGeneralValue("EDU_TRAINING_FORM", "", 10, "ORDERING");
+            List<SYS.Model.GENERALVALUE> trainingForm = CMSUtil.GetListGeneralValue(CMSWEB.Models.Constants.EDU_TRAINING_FORM, "", 10, "ORDERING");
             if (trainingForm == null)
             {
                 trainingForm = new List<SYS.Model.GENERALVALUE>();
@@ -298,7 +298,7 @@ namespace CMSWEB.Controllers
                 }
             }
 
-            List<SYS.Model.GENERALVALUE> trainingForm = CMSUtil.GetListGeneralValue("EDU_TRAINING_FORM", "", 10, "ORDERING");
+            List<SYS.Model.GENERALVALUE> trainingForm = CMSUtil.GetListGeneralValue(CMSWEB.Models.Constants.EDU_TRAINING_FORM, "", 10, "ORDERING");
             if (trainingForm == null)
             {
                 trainingForm = new List<SYS.Model.GENERALVALUE>();
@@ -546,7 +546,7 @@ namespace CMSWEB.Controllers
         {
             #region Load list for select box
             // Load Combo Training Form
-            List<SYS.Model.GENERALVALUE> sttTrainingForm = CMSUtil.GetListGeneralValue("EDU_TRAINING_FORM", "", 10, "ORDERING");
+            List<SYS.Model.GENERALVALUE> sttTrainingForm = CMSUtil.GetListGeneralValue(CMSWEB.Models.Constants.EDU_TRAINING_FORM, "", 10, "ORDERING");
             if (sttTrainingForm == null)
             {
                 sttTrainingForm = new List<SYS.Model.GENERALVALUE>();
@@ -573,7 +573,7 @@ namespace CMSWEB.Controllers
             {
                 SYS.Model.GENERALVALUESEARCHCONDITION searchBranch = new SYS.Model.GENERALVALUESEARCHCONDITION();
                 searchBranch.VALUE = model.SEARCH_BRANCH_OF_LEARNING;
-                searchBranch.GROUP = "EDU_BRANCH_OF_LEARNING";
+                searchBranch.GROUP = CMSWEB.Models.Constants.EDU_BRANCH_OF_LEARNING;
                 SYS.Model.GENERALVALUE branchOfLearning = CommonHelper<SYS.Model.GENERALVALUE>.GetOne(searchBranch);
                 // With no matching branch, the block list is left empty.
                 if (branchOfLearning != null)
@@ -581,7 +581,7 @@ namespace CMSWEB.Controllers
                     // VALUE_2 of the branch holds its block codes separated by ";". These become a
                     // comma list for VALUE_IN, so "A;B" becomes "A,B".
                     SYS.Model.GENERALVALUESEARCHCONDITION searchBlock = new SYS.Model.GENERALVALUESEARCHCONDITION { VALUE_IN = branchOfLearning.VALUE_2.Replace(';', ',') };
-                    searchBlock.GROUP = "EDU_BLOCK";
+                    searchBlock.GROUP = CMSWEB.Models.Constants.EDU_BLOCK;
                     searchBlock.ORDER_BY = "ORDERING";
                     searchBlock.ORDER_TYPE = "ASC";
                     sttBlock = CommonHelper<SYS.Model.GENERALVALUE>.GetList(searchBlock);
