@@ -209,9 +209,7 @@ SELECT *
                 {
                     // Fetches every row that matches the filters with no limit, so the result
                     // grows with the table.
-                    var audits = await db.FetchAsync<DB.CMS.研報>(query);
-
-                    ret.Items = audits;
+                    ret.Items = await db.FetchAsync<DB.CMS.研報>(query);
                 }
 
 

@@ -125,8 +125,7 @@ SELECT *
                 {
                     // The whole filtered result is loaded at once, so PagingThumb and TableInfo
                     // stay unset for the view in this branch.
-                    System.Collections.Generic.List<研報_基金組合> audits = await db.FetchAsync<研報_基金組合>(query);
-                    ret.Items = audits;
+                    ret.Items = await db.FetchAsync<研報_基金組合>(query);
                 }
 
                 // Tells the view which column identifies each row.

@@ -144,8 +144,7 @@ SELECT *
                else if (param_CurrentPage == -1)
                {
 		    // Fetch-all sets only Items, so PagingThumb and TableInfo stay unset in this branch.
-		    List<CMSWeb.DB.CMS.研報_關鍵字組合> audits = await db.FetchAsync<CMSWeb.DB.CMS.研報_關鍵字組合>(query);
-		    ret.Items = audits;
+		    ret.Items = await db.FetchAsync<CMSWeb.DB.CMS.研報_關鍵字組合>(query);
 
                }
 		

@@ -306,8 +306,7 @@ Request["最後修改資料時間"]);
                 }
                 else if (param_CurrentPage == -1)
                 {
-                    var audits = await db.FetchAsync<素材>(query);
-                    ret.Items = audits;
+                    ret.Items = await db.FetchAsync<素材>(query);
                 }
                 // Names the key column of the rows so the view can identify each row.
                 ret.Key = "素材_ID";

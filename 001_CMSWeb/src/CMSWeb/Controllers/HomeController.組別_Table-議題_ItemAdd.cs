@@ -161,11 +161,10 @@ SELECT *
                     // The fetch-all branch leaves PagingThumb and TableInfo unset and does not run
                     // Read_DependentTable on the rows, so the view must cope with both being
                     // absent.
-                    var audits = await db
+                    ret.Items = await db
                     .FetchAsync<組別>(
                         query
                     );
-                    ret.Items = audits;
                 }
                 // The view uses this column name as the row key.
                 ret.Key = "組別_ID";

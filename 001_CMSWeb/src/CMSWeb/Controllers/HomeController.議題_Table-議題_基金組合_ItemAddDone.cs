@@ -208,8 +208,7 @@ SELECT *
                 }
                 else if (param_CurrentPage == -1)
                 {
-                    List<DB.CMS.議題> audits =await db.FetchAsync<DB.CMS.議題>(query);
-                    ret.Items = audits;
+                    ret.Items = await db.FetchAsync<DB.CMS.議題>(query);
                 }
 
                 // Tells the view which column identifies each row.

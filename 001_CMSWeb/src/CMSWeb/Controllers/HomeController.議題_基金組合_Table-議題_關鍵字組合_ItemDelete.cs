@@ -113,8 +113,7 @@ if (orderDirection == "asc" || orderDirection == "desc")
                 }
                 else if (param_CurrentPage == -1)
                 {
-                    List<議題_基金組合> audits = await db.FetchAsync<議題_基金組合>(query);
-                    ret.Items = audits;
+                    ret.Items = await db.FetchAsync<議題_基金組合>(query);
                 }
                 // Key names the id column, so the view can identify each row.
                 ret.Key = $"議題_基金組合_ID";

@@ -130,8 +130,7 @@ SELECT *
                 }
                 else if (param_CurrentPage == -1)
                 {
-                    List<議題_關鍵字組合> audits = await db.FetchAsync<議題_關鍵字組合>(query);
-                    ret.Items = audits;
+                    ret.Items = await db.FetchAsync<議題_關鍵字組合>(query);
                 }
                 // This tells the view which column identifies each row.
                 ret.Key = 議題_關鍵字組合.PrimaryKey;

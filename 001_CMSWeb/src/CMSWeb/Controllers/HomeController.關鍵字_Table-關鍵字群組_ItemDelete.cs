@@ -115,8 +115,7 @@ SELECT *
 					ret.TableInfo.NumberPerPage = page.ItemsPerPage;
 				}
 				else if (param_CurrentPage == -1) {
-					var audits = await db.FetchAsync<DB.CMS.關鍵字>(query);
-					ret.Items = audits;
+					ret.Items = await db.FetchAsync<DB.CMS.關鍵字>(query);
 				}
 
 				// Tells the table view which column identifies a row.

@@ -250,8 +250,7 @@ SELECT *
                 }
                 else if (param_CurrentPage == -1)
                 {
-                    var audits = (await db.FetchAsync<關鍵字群組>(query));
-                    ret.Items = audits;
+                    ret.Items = await db.FetchAsync<關鍵字群組>(query);
 
                 }
                 ret.Key = "關鍵字群組_ID";
