@@ -9,7 +9,6 @@ using CMSWeb.DB.CMS;
 using AsyncPoco;
 using System.Threading.Tasks;
 using System.Web.Routing;
-using S = CMSWeb._Code.SessionObj;
 
 namespace CMSWeb.Controllers
 {
@@ -21,7 +20,7 @@ namespace CMSWeb.Controllers
         {
             var ret = new ItemReturn<研報_關鍵字組合>();
 
-            if (!S.GetInstance().IsLogged()) return Content(retAjaxTimeout);
+            if (!SessionObj.GetInstance().IsLogged()) return Content(retAjaxTimeout);
 
             try
             {
@@ -54,12 +53,11 @@ SELECT *
                     throw new InvalidOperationException(研報_關鍵字組合.PrimaryKey);
                 }
                 var item = items.First();
-                var _itemReturn = new ItemReturn<研報_關鍵字組合>()
+                ViewBag.Item = new ItemReturn<研報_關鍵字組合>()
                 {
                     Item = item,
                     Key = 研報_關鍵字組合.PrimaryKey
                 };
-                ViewBag.Item = _itemReturn;
 
                 return View(MVC.Home.Views.研報_關鍵字組合_ItemUpdate);
             }

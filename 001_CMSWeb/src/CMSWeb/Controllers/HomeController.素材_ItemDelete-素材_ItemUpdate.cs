@@ -105,8 +105,7 @@ SELECT *
                     throw new InvalidOperationException("素材_ID");
                 }
                 DB.CMS.素材 item = items.First();
-                ItemReturn < DB.CMS.素材 > itemReturn = new ItemReturn<DB.CMS.素材>{Item = item,Key="素材_ID" };
-                ViewBag.Item = itemReturn;
+                ViewBag.Item = new ItemReturn<DB.CMS.素材>{Item = item,Key="素材_ID" };
                 return View(MVC.Home.Views.素材_ItemUpdate);
             }
             catch (Exception)

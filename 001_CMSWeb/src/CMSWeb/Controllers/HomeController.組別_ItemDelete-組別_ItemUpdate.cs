@@ -68,8 +68,7 @@ SELECT *
                 };
 
 
-                var json = JSON.ToJSON(ViewBag.AjaxDone);
-                return Content(json, "application/json");
+                return Content(JSON.ToJSON(ViewBag.AjaxDone), "application/json");
             }
             catch (Exception)
             {
@@ -78,8 +77,7 @@ SELECT *
                     message = "操作失敗",
                     statusCode = "500"
                 };
-                var json = JSON.ToJSON(ajaxDone);
-                return Content(json, "application/json");
+                return Content(JSON.ToJSON(ajaxDone), "application/json");
             }
         }
 

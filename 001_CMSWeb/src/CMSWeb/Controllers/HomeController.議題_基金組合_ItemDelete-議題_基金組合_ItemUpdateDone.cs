@@ -35,11 +35,9 @@ SELECT *
     WHERE 1=1
 ");
                 #endregion  // select
-                String p;
                 if (Request["議題_基金組合_ID"].Nullify() != null)
                 {
-                    p = Request["議題_基金組合_ID"];
-                    query.Append($@" AND {議題_基金組合.PrimaryKey}=@0", int.Parse(p));
+                    query.Append($@" AND {議題_基金組合.PrimaryKey}=@0", int.Parse(Request["議題_基金組合_ID"]));
                 } else {
                     throw new System.InvalidOperationException("議題_基金組合_ID");
                 }
@@ -98,11 +96,9 @@ SELECT *
     WHERE 1=1
 ");
                 #endregion  // select
-                String p;
                 if (Request["議題_基金組合_ID"].Nullify() != null)
                 {
-                    p = Request["議題_基金組合_ID"];
-                    query.Append($@" AND {議題_基金組合.PrimaryKey}=@0", int.Parse(p));
+                    query.Append($@" AND {議題_基金組合.PrimaryKey}=@0", int.Parse(Request["議題_基金組合_ID"]));
                 } else {
                     throw new System.InvalidOperationException("議題_基金組合_ID");
                 }
@@ -144,11 +140,9 @@ SELECT *
     WHERE 1=1
 ");
                 #endregion  // select
-                String p;
                 if (Request["議題_基金組合_ID"].Nullify() != null)
                 {
-                    p = Request["議題_基金組合_ID"];
-                    query.Append($@" AND {議題_基金組合.PrimaryKey}=@0", int.Parse(p));
+                    query.Append($@" AND {議題_基金組合.PrimaryKey}=@0", int.Parse(Request["議題_基金組合_ID"]));
                 } else {
                     throw new System.InvalidOperationException("議題_基金組合_ID");
                 }

@@ -37,11 +37,10 @@ SELECT *
                 }
                 var item = items.First();
 
-                var ret2 = new ItemReturn<CMSWeb.DB.CMS.議題_關鍵字組合>{
+                ViewBag.Item = new ItemReturn<CMSWeb.DB.CMS.議題_關鍵字組合>{
                     Item = item,
                     Key = "議題_關鍵字組合_ID",
                 };
-                ViewBag.Item = ret2;
 
 
                 return View(MVC.Home.Views.議題_關鍵字組合_ItemUpdate);

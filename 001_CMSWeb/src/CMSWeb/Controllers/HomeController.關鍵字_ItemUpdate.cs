@@ -58,8 +58,7 @@ SELECT *
 
 
                 // Key names the ID field the edit view uses to identify this record.
-                ItemReturn<DB.CMS.關鍵字> itemReturn = new ItemReturn<DB.CMS.關鍵字> { Item = item, Key = "關鍵字_ID" };
-                ViewBag.Item = itemReturn;
+                ViewBag.Item = new ItemReturn<DB.CMS.關鍵字> { Item = item, Key = "關鍵字_ID" };
 
                 return View(MVC.Home.Views.關鍵字_ItemUpdate);
             }
