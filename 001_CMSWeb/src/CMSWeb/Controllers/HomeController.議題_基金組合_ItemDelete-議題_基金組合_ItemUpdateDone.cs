@@ -57,21 +57,21 @@ SELECT *
                 #region Delete Trigger
                 #endregion Delete Trigger
 
-                var AjaxDone = new CMSWeb._Code.Models.AjaxDone() {
+                var ajaxDone = new CMSWeb._Code.Models.AjaxDone() {
                     message = "操作成功",
                                         statusCode = "200",
                     rel = "議題_基金組合",
                     navTabId = "議題_基金組合"
                     
                 };
-                ViewBag.AjaxDone = AjaxDone;
-                return Content(JSON.ToJSON(AjaxDone), "application/json");
+                ViewBag.AjaxDone = ajaxDone;
+                return Content(JSON.ToJSON(ajaxDone), "application/json");
             } catch (Exception ex) {
-                var AjaxDone = new CMSWeb._Code.Models.AjaxDone() {
+                var ajaxDone = new CMSWeb._Code.Models.AjaxDone() {
                     message = "操作失敗",
                     statusCode = "500"
                 };
-                return Content(JSON.ToJSON(AjaxDone), "application/json");
+                return Content(JSON.ToJSON(ajaxDone), "application/json");
             }
         }
 
@@ -196,7 +196,7 @@ SELECT *
                 #region Update Trigger
                 #endregion Update Trigger
 
-                var AjaxDone = new CMSWeb._Code.Models.AjaxDone() {
+                var ajaxDone = new CMSWeb._Code.Models.AjaxDone() {
                     message = "操作成功",
                     statusCode = "200",
                     callbackType = "closeCurrent",
@@ -205,14 +205,14 @@ SELECT *
 
 
                 };
-                ViewBag.AjaxDone = AjaxDone;
-                return Content(JSON.ToJSON(AjaxDone), "application/json");
+                ViewBag.AjaxDone = ajaxDone;
+                return Content(JSON.ToJSON(ajaxDone), "application/json");
             } catch (Exception ex) {
-                var AjaxDone = new CMSWeb._Code.Models.AjaxDone() {
+                var ajaxDone = new CMSWeb._Code.Models.AjaxDone() {
                     message = "操作失敗",
                     statusCode = "500"
                 };
-                return Content(JSON.ToJSON(AjaxDone), "application/json");
+                return Content(JSON.ToJSON(ajaxDone), "application/json");
             }
 
         }
