@@ -16,14 +16,14 @@ namespace CMSWeb.Controllers
         [Route("研報_ItemAddDone")]
         public async virtual Task<ActionResult> 研報_ItemAddDone()
         {
-            ItemReturn<CMSWeb.DB.CMS.研報> ret = new ItemReturn<CMSWeb.DB.CMS.研報>();
+            ItemReturn<研報> ret = new ItemReturn<研報>();
             // A request without a logged-in session gets the timeout response and never builds or
             // saves a record.
             if (!SessionObj.GetInstance().IsLogged())
                 return Content(retAjaxTimeout);
             try
             {
-                CMSWeb.DB.CMS.研報 item = new CMSWeb.DB.CMS.研報();
+                研報 item = new 研報();
                 // OnLoaded runs before any field is read so the comparisons below see the record's
                 // initial values rather than unset fields.
                 item.OnLoaded();                    

@@ -22,7 +22,7 @@ namespace CMSWeb.Controllers
         [Route("研報_ItemUpdateDone")]
         public virtual async Task<ActionResult> 研報_ItemUpdateDone()
         {
-            var ret = new ItemReturn<DB.CMS.研報>();
+            var ret = new ItemReturn<研報>();
 
             if (!SessionObj.GetInstance().IsLogged()) return Content(retAjaxTimeout);
 
@@ -33,11 +33,11 @@ namespace CMSWeb.Controllers
 SELECT *
     FROM [{0}] 
     WHERE 1=1
-", DB.CMS.研報.TableName));
+", 研報.TableName));
 
                 if (Request["研報_ID"].Nullify() != null)
                 {
-                    query.Append(string.Format(" AND {0}=@0", DB.CMS.研報.PrimaryKey), int.Parse(Request["研報_ID"]));
+                    query.Append(string.Format(" AND {0}=@0", 研報.PrimaryKey), int.Parse(Request["研報_ID"]));
                 }
                 else
                 {
@@ -47,9 +47,9 @@ SELECT *
                 query.Append(string.Format("ORDER BY {0} DESC", 研報.PrimaryKey));
 
 
-                var db = DB.CMS.CMS.GetInstance();
+                var db = CMS.GetInstance();
 
-                List<研報> items = await db.FetchAsync<DB.CMS.研報>(query);
+                List<研報> items = await db.FetchAsync<研報>(query);
 
                 if (!items.Any())
                 {

@@ -112,26 +112,26 @@ namespace CMSWeb.Controllers
                 query.Append(
                     $@"
 SELECT *
-    FROM [{nameof(CMSWeb.DB.CMS.研報_關鍵字組合)}] 
+    FROM [{nameof(研報_關鍵字組合)}] 
     WHERE 1=1
 ");
 
                 if (Request["研報_關鍵字組合_ID"].Nullify() != null)
                 {
-                    query.Append($" AND {nameof(CMSWeb.DB.CMS.研報_關鍵字組合.研報_關鍵字組合_ID)}=@0", int.Parse(Request["研報_關鍵字組合_ID"]));
+                    query.Append($" AND {nameof(研報_關鍵字組合.研報_關鍵字組合_ID)}=@0", int.Parse(Request["研報_關鍵字組合_ID"]));
                 }
                 else
                 {
-                    throw new InvalidOperationException(nameof(CMSWeb.DB.CMS.研報_關鍵字組合.研報_關鍵字組合_ID));
+                    throw new InvalidOperationException(nameof(研報_關鍵字組合.研報_關鍵字組合_ID));
                 }
 
-                query.Append($"ORDER BY {nameof(CMSWeb.DB.CMS.研報_關鍵字組合.研報_關鍵字組合_ID)} DESC");
+                query.Append($"ORDER BY {nameof(研報_關鍵字組合.研報_關鍵字組合_ID)} DESC");
 
                 var db = CMS.GetInstance();
                 var items = await db.FetchAsync<研報_關鍵字組合>(query);
                 if (!items.Any())
                 {
-                    throw new InvalidOperationException(nameof(CMSWeb.DB.CMS.研報_關鍵字組合.研報_關鍵字組合_ID));
+                    throw new InvalidOperationException(nameof(研報_關鍵字組合.研報_關鍵字組合_ID));
                 }
 
                 var item = items.First();

@@ -45,7 +45,7 @@ SELECT *
 
                 query.Append($"ORDER BY {研報_關鍵字組合.PrimaryKey} DESC");
 
-                var db = DB.CMS.CMS.GetInstance();
+                var db = CMS.GetInstance();
                 var items = await db.FetchAsync<研報_關鍵字組合>(query);
                 // An id with no matching row also throws, so the view always receives an item.
                 if (!items.Any())

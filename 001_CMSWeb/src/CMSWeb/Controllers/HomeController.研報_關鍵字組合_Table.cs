@@ -21,7 +21,7 @@ namespace CMSWeb.Controllers
         [Route("研報_關鍵字組合_Table")]
         public virtual async Task<ActionResult> 研報_關鍵字組合_Table()
         {
-            var ret = new TableReturn<CMSWeb.DB.CMS.研報_關鍵字組合>();
+            var ret = new TableReturn<研報_關鍵字組合>();
 
             // Checked before any query is built, so an expired session gets the timeout content
             // instead of data.
@@ -38,42 +38,42 @@ namespace CMSWeb.Controllers
           // WHERE 1=1 lets every filter below start with AND, whichever of them are present.
           query.Append($@"
 SELECT *
-    FROM [{typeof(CMSWeb.DB.CMS.研報_關鍵字組合).Name}] 
+    FROM [{typeof(研報_關鍵字組合).Name}] 
     WHERE 1=1
 ");
           // Each filter is skipped when its request value is empty, and its value goes in as
           // parameter @0 rather than into the SQL text.
           if (Request["研報_關鍵字組合_ID"].Nullify() != null)
                {
-                    query.Append($" AND [{typeof(CMSWeb.DB.CMS.研報_關鍵字組合).Name}].{nameof(CMSWeb.DB.CMS.研報_關鍵字組合.研報_關鍵字組合_ID)}=@0", Request["研報_關鍵字組合_ID"]);
+                    query.Append($" AND [{typeof(研報_關鍵字組合).Name}].{nameof(研報_關鍵字組合.研報_關鍵字組合_ID)}=@0", Request["研報_關鍵字組合_ID"]);
                }
                if (Request["組別_ID"].Nullify() != null)
                {
-                    query.Append($" AND [{typeof(CMSWeb.DB.CMS.研報_關鍵字組合).Name}].{nameof(CMSWeb.DB.CMS.研報_關鍵字組合.組別_ID)}=@0", Request["組別_ID"]);
+                    query.Append($" AND [{typeof(研報_關鍵字組合).Name}].{nameof(研報_關鍵字組合.組別_ID)}=@0", Request["組別_ID"]);
                }
                if (Request["關鍵字_ID"].Nullify() != null)
                {
-                    query.Append($" AND [{typeof(CMSWeb.DB.CMS.研報_關鍵字組合).Name}].{nameof(CMSWeb.DB.CMS.研報_關鍵字組合.關鍵字_ID)}=@0", Request["關鍵字_ID"]);
+                    query.Append($" AND [{typeof(研報_關鍵字組合).Name}].{nameof(研報_關鍵字組合.關鍵字_ID)}=@0", Request["關鍵字_ID"]);
                }
                if (Request["關鍵字詞"].Nullify() != null)
                {
-                    query.Append($" AND [{typeof(CMSWeb.DB.CMS.研報_關鍵字組合).Name}].{nameof(CMSWeb.DB.CMS.研報_關鍵字組合.關鍵字詞)}=@0", Request["關鍵字詞"]);
+                    query.Append($" AND [{typeof(研報_關鍵字組合).Name}].{nameof(研報_關鍵字組合.關鍵字詞)}=@0", Request["關鍵字詞"]);
                }
                if (Request["權重"].Nullify() != null)
                {
-                    query.Append($" AND [{typeof(CMSWeb.DB.CMS.研報_關鍵字組合).Name}].{nameof(CMSWeb.DB.CMS.研報_關鍵字組合.權重)}=@0", Request["權重"]);
+                    query.Append($" AND [{typeof(研報_關鍵字組合).Name}].{nameof(研報_關鍵字組合.權重)}=@0", Request["權重"]);
                }
                if (Request["有效碼"].Nullify() != null)
                {
-                    query.Append($" AND [{typeof(CMSWeb.DB.CMS.研報_關鍵字組合).Name}].{nameof(CMSWeb.DB.CMS.研報_關鍵字組合.有效碼)}=@0", Request["有效碼"]);
+                    query.Append($" AND [{typeof(研報_關鍵字組合).Name}].{nameof(研報_關鍵字組合.有效碼)}=@0", Request["有效碼"]);
                }
                if (Request["最後修改資料帳戶"].Nullify() != null)
                {
-                    query.Append($" AND [{typeof(CMSWeb.DB.CMS.研報_關鍵字組合).Name}].{nameof(CMSWeb.DB.CMS.研報_關鍵字組合.最後修改資料帳戶)}=@0", Request["最後修改資料帳戶"]);
+                    query.Append($" AND [{typeof(研報_關鍵字組合).Name}].{nameof(研報_關鍵字組合.最後修改資料帳戶)}=@0", Request["最後修改資料帳戶"]);
                }
                if (Request["最後修改資料時間"].Nullify() != null)
                {
-                    query.Append($" AND [{typeof(CMSWeb.DB.CMS.研報_關鍵字組合).Name}].{nameof(CMSWeb.DB.CMS.研報_關鍵字組合.最後修改資料時間)}=@0", Request["最後修改資料時間"]);
+                    query.Append($" AND [{typeof(研報_關鍵字組合).Name}].{nameof(研報_關鍵字組合.最後修改資料時間)}=@0", Request["最後修改資料時間"]);
                }
                // Stored back into ViewBag so the view can show the current sort state.
                string orderDirection = Request["orderDirection"] ?? "";
@@ -88,35 +88,35 @@ SELECT *
                     {
                          // The appended text has no leading space, so it relies on the newline
                          // left after WHERE 1=1 when no filter was appended.
-                         query.Append($"ORDER BY {nameof(CMSWeb.DB.CMS.研報_關鍵字組合.研報_關鍵字組合_ID)} {orderDirection.ToUpper()}");
+                         query.Append($"ORDER BY {nameof(研報_關鍵字組合.研報_關鍵字組合_ID)} {orderDirection.ToUpper()}");
                     }
                     if (Request["orderField"] == "組別_ID")
                     {
-                         query.Append($"ORDER BY {nameof(CMSWeb.DB.CMS.研報_關鍵字組合.組別_ID)} {orderDirection.ToUpper()}");
+                         query.Append($"ORDER BY {nameof(研報_關鍵字組合.組別_ID)} {orderDirection.ToUpper()}");
                     }
                     if (Request["orderField"] == "關鍵字_ID")
                     {
-                         query.Append($"ORDER BY {nameof(CMSWeb.DB.CMS.研報_關鍵字組合.關鍵字_ID)} {orderDirection.ToUpper()}");
+                         query.Append($"ORDER BY {nameof(研報_關鍵字組合.關鍵字_ID)} {orderDirection.ToUpper()}");
                     }
                     if (Request["orderField"] == "關鍵字詞")
                     {
-                         query.Append($"ORDER BY {nameof(CMSWeb.DB.CMS.研報_關鍵字組合.關鍵字詞)} {orderDirection.ToUpper()}");
+                         query.Append($"ORDER BY {nameof(研報_關鍵字組合.關鍵字詞)} {orderDirection.ToUpper()}");
                     }
                     if (Request["orderField"] == "權重")
                     {
-                         query.Append($"ORDER BY {nameof(CMSWeb.DB.CMS.研報_關鍵字組合.權重)} {orderDirection.ToUpper()}");
+                         query.Append($"ORDER BY {nameof(研報_關鍵字組合.權重)} {orderDirection.ToUpper()}");
                     }
                     if (Request["orderField"] == "有效碼")
                     {
-                         query.Append($"ORDER BY {nameof(CMSWeb.DB.CMS.研報_關鍵字組合.有效碼)} {orderDirection.ToUpper()}");
+                         query.Append($"ORDER BY {nameof(研報_關鍵字組合.有效碼)} {orderDirection.ToUpper()}");
                     }
                     if (Request["orderField"] == "最後修改資料帳戶")
                     {
-                         query.Append($"ORDER BY {nameof(CMSWeb.DB.CMS.研報_關鍵字組合.最後修改資料帳戶)} {orderDirection.ToUpper()}");
+                         query.Append($"ORDER BY {nameof(研報_關鍵字組合.最後修改資料帳戶)} {orderDirection.ToUpper()}");
                     }
                     if (Request["orderField"] == "最後修改資料時間")
                     {
-                         query.Append($"ORDER BY {nameof(CMSWeb.DB.CMS.研報_關鍵字組合.最後修改資料時間)} {orderDirection.ToUpper()}");
+                         query.Append($"ORDER BY {nameof(研報_關鍵字組合.最後修改資料時間)} {orderDirection.ToUpper()}");
                     }
                }
                CMS db = CMS.GetInstance();
@@ -124,7 +124,7 @@ SELECT *
                // also carries the total row and page counts.
                if (param_CurrentPage != -1)
                {
-                    var page = await db.PageAsync<CMSWeb.DB.CMS.研報_關鍵字組合>(param_CurrentPage, param_ItemsPerPage, query);
+                    var page = await db.PageAsync<研報_關鍵字組合>(param_CurrentPage, param_ItemsPerPage, query);
 		
 		    ret.Items = page.Items;
 
@@ -144,7 +144,7 @@ SELECT *
                else if (param_CurrentPage == -1)
                {
 		    // Fetch-all sets only Items, so PagingThumb and TableInfo stay unset in this branch.
-		    ret.Items = await db.FetchAsync<CMSWeb.DB.CMS.研報_關鍵字組合>(query);
+		    ret.Items = await db.FetchAsync<研報_關鍵字組合>(query);
 
                }
 		

@@ -17,7 +17,7 @@ namespace CMSWeb.Controllers
         [Route("素材_ItemAddDone")]  
 public virtual async Task<ActionResult> 素材_ItemAddDone()
         {
-            ItemReturn<CMSWeb.DB.CMS.素材> ret = new  ItemReturn<CMSWeb.DB.CMS.素材>();
+            ItemReturn<素材> ret = new  ItemReturn<素材>();
             #region 物件基本 判斷是否登入如果無登入 不給它存檔
                 if (!SessionObj.GetInstance().IsLogged()) return Content (retAjaxTimeout);
             #endregion
@@ -25,7 +25,7 @@ public virtual async Task<ActionResult> 素材_ItemAddDone()
                 try
                 {
                     
-                    CMSWeb.DB.CMS.素材 item = new CMSWeb.DB.CMS.素材();
+                    素材 item = new 素材();
                 #region OnLoaded
                 item.OnLoaded();
                 #endregion
@@ -234,10 +234,10 @@ public virtual async Task<ActionResult> 素材_ItemAddDone()
                     try
                     {
                         //copy file into its destination
-                        CMSWeb._Code.Models.AttachmentUploadDoneInternal uploadDoneInternal = (Session[paramId] as AttachmentUploadDoneInternal);
+                        AttachmentUploadDoneInternal uploadDoneInternal = (Session[paramId] as AttachmentUploadDoneInternal);
 
                         //to real file path
-                        string finalFilePath = System.IO.Path.Combine(CMSWeb._Code.Config.StorageRoot,
+                        string finalFilePath = Path.Combine(Config.StorageRoot,
                             "素材" + item.素材_ID + Path.GetExtension(uploadDoneInternal.internal_tempFilePath));
                         System.IO.File.Copy(uploadDoneInternal.internal_tempFilePath, finalFilePath, true);
                     }

@@ -25,7 +25,7 @@ namespace CMSWeb.Controllers
         [Route(nameof(素材_ItemDelete) + "Done")]
         public virtual async Task<ActionResult> 素材_ItemDelete()
         {
-            ItemReturn<DB.CMS.素材> ret = new ItemReturn<DB.CMS.素材>();
+            ItemReturn<素材> ret = new ItemReturn<素材>();
             // Anyone not signed in gets the shared timeout text, not JSON; nothing is queried or
             // deleted.
             if (!SessionObj.GetInstance().IsLogged()) return Content(retAjaxTimeout);
@@ -34,7 +34,7 @@ namespace CMSWeb.Controllers
                 Sql query = Sql.Builder
                     .Append(@"
 SELECT *
-    FROM [" + DB.CMS.素材.TableName + @"] 
+    FROM [" + 素材.TableName + @"] 
     WHERE 1=1
 ");
                 // A missing or empty 素材_ID is rejected before any query runs; a non-numeric value
@@ -43,7 +43,7 @@ SELECT *
                 {
                     // The id is bound as parameter @0, while table and column names are
                     // concatenated into the SQL text.
-                    query.Append(" AND " + DB.CMS.素材.PrimaryKey + "=@0", int.Parse(Request["素材_ID"]));
+                    query.Append(" AND " + 素材.PrimaryKey + "=@0", int.Parse(Request["素材_ID"]));
                 }
                 else
                 {
@@ -53,16 +53,16 @@ SELECT *
 
                 // The filter is on one id, so the sort only matters if several rows ever share it;
                 // then the highest comes first and only that one is deleted.
-                query.Append("ORDER BY " + DB.CMS.素材.PrimaryKey + " DESC");
-                DB.CMS.CMS db = DB.CMS.CMS.GetInstance();
-                var items = await db.FetchAsync<DB.CMS.素材>(query);
+                query.Append("ORDER BY " + 素材.PrimaryKey + " DESC");
+                CMS db = CMS.GetInstance();
+                var items = await db.FetchAsync<素材>(query);
                 // An unknown id is treated as a failure, so the caller gets "操作失敗" rather than a
                 // silent success.
                 if (!items.Any())
                 {
                     throw new InvalidOperationException("素材_ID");
                 }
-                DB.CMS.素材 item = items.First();
+                素材 item = items.First();
                 await item.DeleteAsync();
                 AjaxDone ajaxDone = new AjaxDone { message = "操作成功", statusCode = "200", rel = nameof(素材) , navTabId=nameof(素材) };
                 ViewBag.AjaxDone = ajaxDone;
@@ -78,19 +78,19 @@ SELECT *
         [Route(nameof(素材_ItemUpdate))]
         public virtual async Task<ActionResult> 素材_ItemUpdate()
         {
-            ItemReturn <DB.CMS.素材> ret = new ItemReturn<DB.CMS.素材>();
+            ItemReturn <素材> ret = new ItemReturn<素材>();
             if (!SessionObj.GetInstance().IsLogged()) return Content(retAjaxTimeout);
             try
             {
                 Sql query = Sql.Builder
                     .Append(@"
 SELECT *
-    FROM [" + DB.CMS.素材.TableName+ @"] 
+    FROM [" + 素材.TableName+ @"] 
     WHERE 1=1
 ");
                 if (Request["素材_ID"].Nullify() != null)
                 {
-                    query.Append(" AND " + DB.CMS.素材.PrimaryKey + "=@0", int.Parse(Request["素材_ID"]));
+                    query.Append(" AND " + 素材.PrimaryKey + "=@0", int.Parse(Request["素材_ID"]));
                 }
                 else
                 {
@@ -98,14 +98,14 @@ SELECT *
                 }
                 
 
-                query.Append("ORDER BY " + DB.CMS.素材.PrimaryKey + " DESC");
-                var items = await DB.CMS.CMS.GetInstance().FetchAsync<DB.CMS.素材>(query);
+                query.Append("ORDER BY " + 素材.PrimaryKey + " DESC");
+                var items = await CMS.GetInstance().FetchAsync<素材>(query);
                 if (!items.Any())
                 {
                     throw new InvalidOperationException("素材_ID");
                 }
-                DB.CMS.素材 item = items.First();
-                ViewBag.Item = new ItemReturn<DB.CMS.素材>{Item = item,Key="素材_ID" };
+                素材 item = items.First();
+                ViewBag.Item = new ItemReturn<素材>{Item = item,Key="素材_ID" };
                 return View(MVC.Home.Views.素材_ItemUpdate);
             }
             catch (Exception)

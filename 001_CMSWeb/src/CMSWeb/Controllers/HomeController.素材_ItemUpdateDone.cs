@@ -34,7 +34,7 @@ SELECT *
 				    throw new InvalidOperationException("素材_ID"); 
 			    }
 			    query.Append("ORDER BY 素材_ID DESC");
-			    CMSWeb.DB.CMS.CMS db = CMSWeb.DB.CMS.CMS.GetInstance();
+			    CMS db = CMS.GetInstance();
 			    var items= await db.FetchAsync<素材>(query);
 			    if (!items.Any()){
 				    throw new InvalidOperationException("素材_ID");

@@ -23,7 +23,7 @@ namespace CMSWeb.Controllers
         [Route("素材_Table")]
         public virtual async Task<ActionResult> 素材_Table()
         {
-            HomeController.TableReturn<素材> ret = new HomeController.TableReturn<素材>();
+            TableReturn<素材> ret = new TableReturn<素材>();
 
             // Logged-out callers get the timeout text as plain content, so no query is ever built
             // or run for them.
@@ -283,7 +283,7 @@ Request["最後修改資料時間"]);
                     }
                 }
                 //param_CurrentPage=-1 禁用分頁
-                CMSWeb.DB.CMS.CMS db = CMSWeb.DB.CMS.CMS.GetInstance();
+                CMS db = CMS.GetInstance();
                 // Only -1 fetches every row. In that case PagingThumb and TableInfo stay unset, so
                 // the view must handle them being null.
                 if (param_CurrentPage != -1)

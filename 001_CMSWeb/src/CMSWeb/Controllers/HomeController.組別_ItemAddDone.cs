@@ -16,11 +16,11 @@ namespace CMSWeb.Controllers
         [Route("組別_ItemAddDone")]
         public virtual async Task<ActionResult> 組別_ItemAddDone()
         {
-            var ret = new ItemReturn<CMSWeb.DB.CMS.組別>();
+            var ret = new ItemReturn<組別>();
             if (!SessionObj.GetInstance().IsLogged()) return Content(retAjaxTimeout);
             try
             {
-                var item = new CMSWeb.DB.CMS.組別();
+                var item = new 組別();
 
                 item.OnLoaded();
 
@@ -105,7 +105,7 @@ namespace CMSWeb.Controllers
                 };
                 ViewBag.AjaxDone = ajaxDone;
 
-                return Content(fastJSON.JSON.ToJSON(ajaxDone), "application/json");
+                return Content(JSON.ToJSON(ajaxDone), "application/json");
             }
             catch (Exception)
             {
@@ -114,7 +114,7 @@ namespace CMSWeb.Controllers
                     message = "操作失敗",
                     statusCode = "500"
                 };
-                return Content(fastJSON.JSON.ToJSON(ajaxDone), "application/json");
+                return Content(JSON.ToJSON(ajaxDone), "application/json");
             }
         }
 		}

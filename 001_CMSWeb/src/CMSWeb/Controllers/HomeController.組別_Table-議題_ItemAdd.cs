@@ -129,7 +129,7 @@ SELECT *
                         query.Append($@"ORDER BY {組別.Columns.最後修改資料時間} {orderDirection.ToUpper()}");
                     }
                 }
-                var db = CMSWeb.DB.CMS.CMS.GetInstance();
+                var db = CMS.GetInstance();
                 // Query
                 if (param_CurrentPage != -1)
                 {

@@ -8,7 +8,6 @@ using System.Threading.Tasks;
 using System.Linq;
 using AsyncPoco;
 using CMSWeb.DB.CMS;
-using static CMSWeb.Controllers.HomeController;
 
 namespace CMSWeb.Controllers
 {
@@ -51,7 +50,7 @@ SELECT *
                 }
 
                 query.Append($"ORDER BY {"議題_ID"} DESC");
-                var db = CMSWeb.DB.CMS.CMS.GetInstance();
+                var db = CMS.GetInstance();
                 var items = await db.FetchAsync<議題>(query);
 
                 if (!items.Any())
@@ -117,7 +116,7 @@ SELECT *
                 }
 
                 query.Append($"ORDER BY {"議題_ID"} DESC");
-                var db = CMSWeb.DB.CMS.CMS.GetInstance();
+                var db = CMS.GetInstance();
                 var items = await db.FetchAsync<議題>(query);
 
                 if (!items.Any())

@@ -21,7 +21,7 @@ namespace CMSWeb.Controllers
 [Route("議題_ItemUpdateDone")]
 public virtual async Task<ActionResult> 議題_ItemUpdateDone()
 {
-    ItemReturn<CMSWeb.DB.CMS.議題> ret = new ItemReturn<CMSWeb.DB.CMS.議題>();
+    ItemReturn<議題> ret = new ItemReturn<議題>();
     if (!SessionObj.GetInstance().IsLogged()) return Content(retAjaxTimeout);
     try
     {
@@ -40,7 +40,7 @@ SELECT *
         };
         query.Append($"ORDER BY {"議題_ID"} DESC");
         var db = CMS.GetInstance();
-        List<CMSWeb.DB.CMS.議題> items = await db.FetchAsync<CMSWeb.DB.CMS.議題>(query);
+        List<議題> items = await db.FetchAsync<議題>(query);
         if (!items.Any()) throw new InvalidOperationException("議題_ID");
         var item = items.First();
 

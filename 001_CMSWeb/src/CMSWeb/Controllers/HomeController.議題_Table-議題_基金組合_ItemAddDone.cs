@@ -18,7 +18,7 @@ namespace CMSWeb.Controllers
         [Route("議題_Table")]
         public virtual async Task<ActionResult> 議題_Table()
         {
-            TableReturn<DB.CMS.議題> ret = new TableReturn<DB.CMS.議題>();
+            TableReturn<議題> ret = new TableReturn<議題>();
 
             // A session that is not logged in gets the timeout content instead of the table view.
             if (!SessionObj.GetInstance().IsLogged())
@@ -40,7 +40,7 @@ namespace CMSWeb.Controllers
 SELECT *
     FROM [{0}] 
     WHERE 1=1
-", DB.CMS.議題.TableName));  // select all columns
+", 議題.TableName));  // select all columns
 
                 
                 // Each Append carries its own argument list, so every filter can use @0.
@@ -49,62 +49,62 @@ SELECT *
                 // non-null value, and each one is an exact match.
                 if (Request["議題_ID"].Nullify() != null)
                 {
-                    query.Append($" AND [{DB.CMS.議題.TableName}].{DB.CMS.議題.Columns.議題_ID}=@0", Request["議題_ID"]);
+                    query.Append($" AND [{議題.TableName}].{議題.Columns.議題_ID}=@0", Request["議題_ID"]);
                 }
 
                 if (Request["大標"].Nullify() != null)
                 {
-                    query.Append($" AND [{DB.CMS.議題.TableName}].{DB.CMS.議題.Columns.大標}=@0", Request["大標"]);
+                    query.Append($" AND [{議題.TableName}].{議題.Columns.大標}=@0", Request["大標"]);
                 }
 
                 if (Request["小標"].Nullify() != null)
                 {
-                    query.Append($" AND [{DB.CMS.議題.TableName}].{DB.CMS.議題.Columns.小標}=@0", Request["小標"]);
+                    query.Append($" AND [{議題.TableName}].{議題.Columns.小標}=@0", Request["小標"]);
                 }
 
                 if (Request["摘要"].Nullify() != null)
                 {
-                    query.Append($" AND [{DB.CMS.議題.TableName}].{DB.CMS.議題.Columns.摘要}=@0", Request["摘要"]);
+                    query.Append($" AND [{議題.TableName}].{議題.Columns.摘要}=@0", Request["摘要"]);
                 }
 
                 if (Request["圖檔"].Nullify() != null)
                 {
-                    query.Append($" AND [{DB.CMS.議題.TableName}].{DB.CMS.議題.Columns.圖檔}=@0", Request["圖檔"]);
+                    query.Append($" AND [{議題.TableName}].{議題.Columns.圖檔}=@0", Request["圖檔"]);
                 }
 
                 if (Request["內文"].Nullify() != null)
                 {
-                    query.Append($" AND [{DB.CMS.議題.TableName}].{DB.CMS.議題.Columns.內文}=@0", Request["內文"]);
+                    query.Append($" AND [{議題.TableName}].{議題.Columns.內文}=@0", Request["內文"]);
                 }
 
                 if (Request["開始日期"].Nullify() != null)
                 {
-                    query.Append($" AND [{DB.CMS.議題.TableName}].{DB.CMS.議題.Columns.開始日期}=@0", Request["開始日期"]);
+                    query.Append($" AND [{議題.TableName}].{議題.Columns.開始日期}=@0", Request["開始日期"]);
                 }
 
                 if (Request["結束日期"].Nullify() != null)
                 {
-                    query.Append($" AND [{DB.CMS.議題.TableName}].{DB.CMS.議題.Columns.結束日期}=@0", Request["結束日期"]);
+                    query.Append($" AND [{議題.TableName}].{議題.Columns.結束日期}=@0", Request["結束日期"]);
                 }
 
                 if (Request["曝光率權重"].Nullify() != null)
                 {
-                    query.Append($" AND [{DB.CMS.議題.TableName}].{DB.CMS.議題.Columns.曝光率權重}=@0", Request["曝光率權重"]);
+                    query.Append($" AND [{議題.TableName}].{議題.Columns.曝光率權重}=@0", Request["曝光率權重"]);
                 }
 
                 if (Request["有效碼"].Nullify() != null)
                 {
-                    query.Append($" AND [{DB.CMS.議題.TableName}].{DB.CMS.議題.Columns.有效碼}=@0", Request["有效碼"]);
+                    query.Append($" AND [{議題.TableName}].{議題.Columns.有效碼}=@0", Request["有效碼"]);
                 }
 
                 if (Request["最後修改資料帳戶"].Nullify() != null)
                 {
-                    query.Append($" AND [{DB.CMS.議題.TableName}].{DB.CMS.議題.Columns.最後修改資料帳戶}=@0", Request["最後修改資料帳戶"]);
+                    query.Append($" AND [{議題.TableName}].{議題.Columns.最後修改資料帳戶}=@0", Request["最後修改資料帳戶"]);
                 }
 
                 if (Request["最後修改資料時間"].Nullify() != null)
                 {
-                    query.Append($" AND [{DB.CMS.議題.TableName}].{DB.CMS.議題.Columns.最後修改資料時間}=@0", Request["最後修改資料時間"]);
+                    query.Append($" AND [{議題.TableName}].{議題.Columns.最後修改資料時間}=@0", Request["最後修改資料時間"]);
                 }
 
 
@@ -123,62 +123,62 @@ SELECT *
                 {
                     if (Request["orderField"] == "議題_ID")
                     {
-                        query.Append(string.Format("ORDER BY {0} {1}", DB.CMS.議題.Columns.議題_ID, orderDirection.ToUpper()));
+                        query.Append(string.Format("ORDER BY {0} {1}", 議題.Columns.議題_ID, orderDirection.ToUpper()));
                     }
 
                     if (Request["orderField"] == "大標")
                     {
-                        query.Append(string.Format("ORDER BY {0} {1}", DB.CMS.議題.Columns.大標, orderDirection.ToUpper()));
+                        query.Append(string.Format("ORDER BY {0} {1}", 議題.Columns.大標, orderDirection.ToUpper()));
                     }
 
                     if (Request["orderField"] == "小標")
                     {
-                        query.Append(string.Format("ORDER BY {0} {1}", DB.CMS.議題.Columns.小標, orderDirection.ToUpper()));
+                        query.Append(string.Format("ORDER BY {0} {1}", 議題.Columns.小標, orderDirection.ToUpper()));
                     }
 
                     if (Request["orderField"] == "摘要")
                     {
-                        query.Append(string.Format("ORDER BY {0} {1}", DB.CMS.議題.Columns.摘要, orderDirection.ToUpper()));
+                        query.Append(string.Format("ORDER BY {0} {1}", 議題.Columns.摘要, orderDirection.ToUpper()));
                     }
 
                     if (Request["orderField"] == "圖檔")
                     {
-                        query.Append(string.Format("ORDER BY {0} {1}", DB.CMS.議題.Columns.圖檔, orderDirection.ToUpper()));
+                        query.Append(string.Format("ORDER BY {0} {1}", 議題.Columns.圖檔, orderDirection.ToUpper()));
                     }
 
                     if (Request["orderField"] == "內文")
                     {
-                        query.Append(string.Format("ORDER BY {0} {1}", DB.CMS.議題.Columns.內文, orderDirection.ToUpper()));
+                        query.Append(string.Format("ORDER BY {0} {1}", 議題.Columns.內文, orderDirection.ToUpper()));
                     }
 
                     if (Request["orderField"] == "開始日期")
                     {
-                        query.Append(string.Format("ORDER BY {0} {1}", DB.CMS.議題.Columns.開始日期, orderDirection.ToUpper()));
+                        query.Append(string.Format("ORDER BY {0} {1}", 議題.Columns.開始日期, orderDirection.ToUpper()));
                     }
 
                     if (Request["orderField"] == "結束日期")
                     {
-                        query.Append(string.Format("ORDER BY {0} {1}", DB.CMS.議題.Columns.結束日期, orderDirection.ToUpper()));
+                        query.Append(string.Format("ORDER BY {0} {1}", 議題.Columns.結束日期, orderDirection.ToUpper()));
                     }
 
                     if (Request["orderField"] == "曝光率權重")
                     {
-                        query.Append(string.Format("ORDER BY {0} {1}", DB.CMS.議題.Columns.曝光率權重, orderDirection.ToUpper()));
+                        query.Append(string.Format("ORDER BY {0} {1}", 議題.Columns.曝光率權重, orderDirection.ToUpper()));
                     }
 
                     if (Request["orderField"] == "有效碼")
                     {
-                        query.Append(string.Format("ORDER BY {0} {1}", DB.CMS.議題.Columns.有效碼, orderDirection.ToUpper()));
+                        query.Append(string.Format("ORDER BY {0} {1}", 議題.Columns.有效碼, orderDirection.ToUpper()));
                     }
 
                     if (Request["orderField"] == "最後修改資料帳戶")
                     {
-                        query.Append(string.Format("ORDER BY {0} {1}", DB.CMS.議題.Columns.最後修改資料帳戶, orderDirection.ToUpper()));
+                        query.Append(string.Format("ORDER BY {0} {1}", 議題.Columns.最後修改資料帳戶, orderDirection.ToUpper()));
                     }
 
                     if (Request["orderField"] == "最後修改資料時間")
                     {
-                        query.Append(string.Format("ORDER BY {0} {1}", DB.CMS.議題.Columns.最後修改資料時間, orderDirection.ToUpper()));
+                        query.Append(string.Format("ORDER BY {0} {1}", 議題.Columns.最後修改資料時間, orderDirection.ToUpper()));
                     }
                 }
 
@@ -191,7 +191,7 @@ SELECT *
                 {
                     // The PagingThumb and TableInfo values are copied from the page that AsyncPoco
                     // returns, not from the request.
-                    Page<DB.CMS.議題> page = await db.PageAsync<DB.CMS.議題>(param_CurrentPage, param_ItemsPerPage, query);
+                    Page<議題> page = await db.PageAsync<議題>(param_CurrentPage, param_ItemsPerPage, query);
                     ret.Items = page.Items;
 
                     ret.PagingThumb = new PageInfo()
@@ -208,11 +208,11 @@ SELECT *
                 }
                 else if (param_CurrentPage == -1)
                 {
-                    ret.Items = await db.FetchAsync<DB.CMS.議題>(query);
+                    ret.Items = await db.FetchAsync<議題>(query);
                 }
 
                 // Tells the view which column identifies each row.
-                ret.Key = DB.CMS.議題.PrimaryKey;
+                ret.Key = 議題.PrimaryKey;
 
                 ViewBag.Table = ret;
             }
@@ -247,14 +247,14 @@ SELECT *
         [Route("議題_基金組合_ItemAddDone")]
         public virtual async Task<ActionResult> 議題_基金組合_ItemAddDone()
         {
-            ItemReturn<DB.CMS.議題_基金組合> ret = new ItemReturn<DB.CMS.議題_基金組合>();
+            ItemReturn<議題_基金組合> ret = new ItemReturn<議題_基金組合>();
 
             if (!SessionObj.GetInstance().IsLogged())
                 return Content(retAjaxTimeout);
 
             try
             {
-                DB.CMS.議題_基金組合 item = new DB.CMS.議題_基金組合();
+                議題_基金組合 item = new 議題_基金組合();
                 item.OnLoaded();
 
                 // An empty or missing field leaves the property at the value it has after

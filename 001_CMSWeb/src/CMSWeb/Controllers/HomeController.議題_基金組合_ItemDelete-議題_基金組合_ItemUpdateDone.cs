@@ -18,8 +18,8 @@ namespace CMSWeb.Controllers
         /// <summary>
         /// 議題_基金組合 ItemDelete
         /// </summary>
-        [System.Web.Mvc.HttpPost, System.Web.Mvc.ValidateAntiForgeryToken]
-        [System.Web.Mvc.Route("議題_基金組合_ItemDeleteDone")]
+        [HttpPost, ValidateAntiForgeryToken]
+        [Route("議題_基金組合_ItemDeleteDone")]
         public virtual async Task<ActionResult> 議題_基金組合_ItemDelete()
         {
             var ret = new ItemReturn<議題_基金組合>();
@@ -39,7 +39,7 @@ SELECT *
                 {
                     query.Append($@" AND {議題_基金組合.PrimaryKey}=@0", int.Parse(Request["議題_基金組合_ID"]));
                 } else {
-                    throw new System.InvalidOperationException("議題_基金組合_ID");
+                    throw new InvalidOperationException("議題_基金組合_ID");
                 }
 
                 query.Append($@"ORDER BY {議題_基金組合.PrimaryKey} DESC");
@@ -47,7 +47,7 @@ SELECT *
                 var db = CMS.GetInstance();
                 var items = await db.FetchAsync<議題_基金組合>(query);
                 if (!items.Any()) {
-                    throw new System.InvalidOperationException("議題_基金組合_ID");
+                    throw new InvalidOperationException("議題_基金組合_ID");
                 }
                 var item = items.First();
                 #region Delete Validation
@@ -80,7 +80,7 @@ SELECT *
         /// <summary>
         /// 議題_基金組合 ItemUpdate
         /// </summary>
-        [System.Web.Mvc.Route("議題_基金組合_ItemUpdate")]
+        [Route("議題_基金組合_ItemUpdate")]
         public virtual async Task<ActionResult> 議題_基金組合_ItemUpdate()
         {
             var ret = new ItemReturn<議題_基金組合>();
@@ -100,14 +100,14 @@ SELECT *
                 {
                     query.Append($@" AND {議題_基金組合.PrimaryKey}=@0", int.Parse(Request["議題_基金組合_ID"]));
                 } else {
-                    throw new System.InvalidOperationException("議題_基金組合_ID");
+                    throw new InvalidOperationException("議題_基金組合_ID");
                 }
                 query.Append($@"ORDER BY {議題_基金組合.PrimaryKey} DESC");
 
                 var db = CMS.GetInstance();
                 var items = await db.FetchAsync<議題_基金組合>(query);
                 if (!items.Any()) {
-                    throw new System.InvalidOperationException("議題_基金組合_ID");
+                    throw new InvalidOperationException("議題_基金組合_ID");
                 }
                 var item = items.First();
                 ret.Item = item;
@@ -125,7 +125,7 @@ SELECT *
         /// <summary>
         /// 議題_基金組合 ItemUpdateDone
         /// </summary>
-        [System.Web.Mvc.Route("議題_基金組合_ItemUpdateDone")]
+        [Route("議題_基金組合_ItemUpdateDone")]
         public virtual async Task<ActionResult> 議題_基金組合_ItemUpdateDone()
         {
             var ret = new ItemReturn<議題_基金組合>();
@@ -144,14 +144,14 @@ SELECT *
                 {
                     query.Append($@" AND {議題_基金組合.PrimaryKey}=@0", int.Parse(Request["議題_基金組合_ID"]));
                 } else {
-                    throw new System.InvalidOperationException("議題_基金組合_ID");
+                    throw new InvalidOperationException("議題_基金組合_ID");
                 }
                 query.Append($@"ORDER BY {議題_基金組合.PrimaryKey} DESC");
 
                 var db = CMS.GetInstance();
                 var items = await db.FetchAsync<議題_基金組合>(query);
                 if (!items.Any()) {
-                    throw new System.InvalidOperationException("議題_基金組合_ID");
+                    throw new InvalidOperationException("議題_基金組合_ID");
                 }
                 var item = items.First();
 

@@ -16,8 +16,8 @@ namespace CMSWeb.Controllers
     {
 // 議題_基金組合_Table
 
-        [System.Web.Mvc.Route("議題_基金組合_Table")]
-        public virtual async System.Threading.Tasks.Task<ActionResult> 議題_基金組合_Table()
+        [Route("議題_基金組合_Table")]
+        public virtual async Task<ActionResult> 議題_基金組合_Table()
         {
             TableReturn<議題_基金組合> ret = new TableReturn<議題_基金組合>();
 
@@ -30,7 +30,7 @@ namespace CMSWeb.Controllers
 // A missing or unparsable pageNum becomes 1, and numPerPage becomes 20.
 int param_CurrentPage = Request["pageNum"].ParseInt(1); // default is page 1
 int param_ItemsPerPage = Request["numPerPage"].ParseInt(20); // default is 20 items per page
-AsyncPoco.Sql query = AsyncPoco.Sql.Builder;
+Sql query = Sql.Builder;
 // WHERE 1=1 lets every optional filter below start with " AND" whether or not an earlier filter
 // was added.
 query.Append($@"
@@ -89,7 +89,7 @@ if (orderDirection == "asc" || orderDirection == "desc")
         query.Append($"ORDER BY {"最後修改資料時間"} {orderDirection.ToUpper()}");
     }
 }
-                CMSWeb.DB.CMS.CMS db = CMS.GetInstance();
+                CMS db = CMS.GetInstance();
                 // A pageNum of -1 fetches every matching row unpaged. In that case PagingThumb and
                 // TableInfo stay unset, so the view gets only Items.
                 if (param_CurrentPage != -1)
@@ -130,24 +130,24 @@ if (orderDirection == "asc" || orderDirection == "desc")
 
 // 議題_基金組合_TableSearch
 
-        [System.Web.Mvc.Route("議題_基金組合_TableSearch")]
-        public virtual async System.Threading.Tasks.Task<ActionResult> 議題_基金組合_TableSearch()
+        [Route("議題_基金組合_TableSearch")]
+        public virtual async Task<ActionResult> 議題_基金組合_TableSearch()
         {
             return View(MVC.Home.Views.議題_基金組合_TableSearch);
         }
 
 // 議題_關鍵字組合_ItemAdd
 
-        [System.Web.Mvc.Route("議題_關鍵字組合_ItemAdd")]
-        public virtual async System.Threading.Tasks.Task<ActionResult> 議題_關鍵字組合_ItemAdd()
+        [Route("議題_關鍵字組合_ItemAdd")]
+        public virtual async Task<ActionResult> 議題_關鍵字組合_ItemAdd()
         {
             if (!SessionObj.GetInstance().IsLogged()) return Content(retAjaxTimeout);
 
             return View(MVC.Home.Views.議題_關鍵字組合_ItemAdd);
         }
 
-        [System.Web.Mvc.Route("議題_關鍵字組合_ItemAddDone")]
-        public virtual async System.Threading.Tasks.Task<ActionResult> 議題_關鍵字組合_ItemAddDone()
+        [Route("議題_關鍵字組合_ItemAddDone")]
+        public virtual async Task<ActionResult> 議題_關鍵字組合_ItemAddDone()
         {
             ItemReturn<議題_關鍵字組合> ret = new ItemReturn<議題_關鍵字組合>();
            
@@ -223,7 +223,7 @@ if (orderDirection == "asc" || orderDirection == "desc")
                 ViewBag.AjaxDone = ajaxDone;
                 // The client reads the JSON body, with closeCurrent closing the current dialog.
                 // The ViewBag copy is not used by this response.
-                return Content(fastJSON.JSON.ToJSON(ajaxDone), "application/json");
+                return Content(JSON.ToJSON(ajaxDone), "application/json");
             }
             catch (Exception ex)
             {
@@ -234,15 +234,15 @@ if (orderDirection == "asc" || orderDirection == "desc")
                     message = "操作失敗" ,
                     statusCode = "500"
                 };
-                return Content(fastJSON.JSON.ToJSON(ajaxDone), "application/json");
+                return Content(JSON.ToJSON(ajaxDone), "application/json");
             }
         }
 
 // 議題_關鍵字組合_ItemDelete
 
-        [System.Web.Mvc.HttpPost, System.Web.Mvc.ValidateAntiForgeryToken]
-        [System.Web.Mvc.Route("議題_關鍵字組合_ItemDeleteDone")]
-        public virtual async System.Threading.Tasks.Task<ActionResult> 議題_關鍵字組合_ItemDelete()
+        [HttpPost, ValidateAntiForgeryToken]
+        [Route("議題_關鍵字組合_ItemDeleteDone")]
+        public virtual async Task<ActionResult> 議題_關鍵字組合_ItemDelete()
         {
             
             ItemReturn<議題_關鍵字組合> ret = new ItemReturn<議題_關鍵字組合>();
@@ -252,7 +252,7 @@ if (orderDirection == "asc" || orderDirection == "desc")
             try
             {
 	
-                AsyncPoco.Sql query = AsyncPoco.Sql.Builder;
+                Sql query = Sql.Builder;
                 query.Append($@"
 SELECT *
     FROM [{"議題_關鍵字組合"}] 
@@ -270,7 +270,7 @@ SELECT *
 					throw new InvalidOperationException("議題_關鍵字組合_ID");
 				}
                 query.Append($"ORDER BY {"議題_關鍵字組合_ID"} DESC");
-                CMSWeb.DB.CMS.CMS db = CMS.GetInstance();
+                CMS db = CMS.GetInstance();
                 List<議題_關鍵字組合> items = await db.FetchAsync<議題_關鍵字組合>(query);
                 // An id that matches no row gives the failure response. Nothing is deleted.
                 if (!items.Any())
@@ -292,7 +292,7 @@ SELECT *
                 ViewBag.AjaxDone = ajaxDone;
                 // This action returns a success body without a callbackType, unlike the add
                 // action, so the current dialog is left open.
-                return Content(fastJSON.JSON.ToJSON(ajaxDone), "application/json");
+                return Content(JSON.ToJSON(ajaxDone), "application/json");
             }
             catch (Exception ex)
             {
@@ -301,7 +301,7 @@ SELECT *
                     message = "操作失敗" ,
                     statusCode = "500"
                 };
-                return Content(fastJSON.JSON.ToJSON(ajaxDone), "application/json");
+                return Content(JSON.ToJSON(ajaxDone), "application/json");
             }
         }
     }

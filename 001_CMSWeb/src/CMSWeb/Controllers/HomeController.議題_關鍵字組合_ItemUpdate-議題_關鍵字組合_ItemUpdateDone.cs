@@ -45,7 +45,7 @@ SELECT *
 
                 return View(MVC.Home.Views.議題_關鍵字組合_ItemUpdate);
            }
-           catch (System.Exception)
+           catch (Exception)
            {
                 throw;
            }
@@ -135,7 +135,7 @@ SELECT *
                 return Content(fastJSON.JSON.ToJSON(ajaxDone), "application/json");
 
            }
-           catch (System.Exception)
+           catch (Exception)
            {
                 var ajaxDone = new _Code.Models.AjaxDone{
                    message = "操作失敗",

@@ -9,10 +9,10 @@ using Bamboo.BSTL.Extension;
 
 namespace CMSWeb.Controllers
 {
-    public partial class HomeController : System.Web.Mvc.Controller
+    public partial class HomeController : Controller
     {
-        [System.Web.Mvc.RouteAttribute("關鍵字_ItemAddDone")]
-        public virtual async System.Threading.Tasks.Task<System.Web.Mvc.ActionResult> 關鍵字_ItemAddDone()
+        [Route("關鍵字_ItemAddDone")]
+        public virtual async System.Threading.Tasks.Task<ActionResult> 關鍵字_ItemAddDone()
         {
             var ret = new ItemReturn<DB.CMS.關鍵字>();
             if (!_Code.SessionObj.GetInstance().IsLogged()) return Content(retAjaxTimeout);
@@ -107,9 +107,9 @@ namespace CMSWeb.Controllers
             }
         }
         
-        [System.Web.Mvc.HttpPost, System.Web.Mvc.ValidateAntiForgeryToken]
-        [System.Web.Mvc.RouteAttribute("關鍵字_ItemDeleteDone")]
-        public virtual async System.Threading.Tasks.Task<System.Web.Mvc.ActionResult> 關鍵字_ItemDelete()
+        [HttpPost, ValidateAntiForgeryToken]
+        [Route("關鍵字_ItemDeleteDone")]
+        public virtual async System.Threading.Tasks.Task<ActionResult> 關鍵字_ItemDelete()
         {
             var ret = new ItemReturn<DB.CMS.關鍵字>();
             if (!_Code.SessionObj.GetInstance().IsLogged()) return Content(retAjaxTimeout);

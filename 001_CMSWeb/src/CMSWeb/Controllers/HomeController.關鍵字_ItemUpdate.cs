@@ -16,7 +16,7 @@ namespace CMSWeb.Controllers
         [Route("關鍵字_ItemUpdate")]
         public virtual async Task<ActionResult> 關鍵字_ItemUpdate()
         {
-            var ret = new ItemReturn<DB.CMS.關鍵字>();
+            var ret = new ItemReturn<關鍵字>();
             // An expired session gets the timeout reply rather than a view.
             if (!SessionObj.GetInstance().IsLogged())
                 return Content(retAjaxTimeout);
@@ -27,7 +27,7 @@ namespace CMSWeb.Controllers
 SELECT *
     FROM [{0}] 
     WHERE 1=1
-", DB.CMS.關鍵字.TableName));
+", 關鍵字.TableName));
 
                 // A missing or empty ID is rejected before any query runs.
                 if (Request["關鍵字_ID"].Nullify() != null)
@@ -35,7 +35,7 @@ SELECT *
                     // The ID is passed as parameter @0, not spliced into the SQL; int.Parse throws
                     // on a non-numeric value, so such an ID fails the request instead of matching
                     // nothing.
-                    query.Append(string.Format(" AND {0}=@0", DB.CMS.關鍵字.Columns.關鍵字_ID), int.Parse(Request["關鍵字_ID"]));
+                    query.Append(string.Format(" AND {0}=@0", 關鍵字.Columns.關鍵字_ID), int.Parse(Request["關鍵字_ID"]));
                 }
                 else
                 {
@@ -43,10 +43,10 @@ SELECT *
                 }
 
 
-                query.Append(String.Format("ORDER BY {0} DESC",DB.CMS.關鍵字.Columns.關鍵字_ID));  
+                query.Append(String.Format("ORDER BY {0} DESC",關鍵字.Columns.關鍵字_ID));  
 
-                var db = DB.CMS.CMS.GetInstance();
-                var items = await db.FetchAsync<DB.CMS.關鍵字>(query);
+                var db = CMS.GetInstance();
+                var items = await db.FetchAsync<關鍵字>(query);
 
                 // An unknown ID throws rather than showing an empty edit page.
                 if (!items.Any())
@@ -58,7 +58,7 @@ SELECT *
 
 
                 // Key names the ID field the edit view uses to identify this record.
-                ViewBag.Item = new ItemReturn<DB.CMS.關鍵字> { Item = item, Key = "關鍵字_ID" };
+                ViewBag.Item = new ItemReturn<關鍵字> { Item = item, Key = "關鍵字_ID" };
 
                 return View(MVC.Home.Views.關鍵字_ItemUpdate);
             }

@@ -41,7 +41,7 @@ SELECT *
 
                 query.Append(String.Format("ORDER BY {0} DESC", "關鍵字群組_ID"));
 
-                var db = CMSWeb.DB.CMS.CMS.GetInstance();
+                var db = CMS.GetInstance();
                 var items = (await db.FetchAsync<關鍵字群組>(query));
                 if (!items.Any())
                 {
@@ -100,7 +100,7 @@ SELECT *
                 query.Append(String.Format("ORDER BY {0} DESC", "關鍵字群組_ID"));
 
 
-                var db = CMSWeb.DB.CMS.CMS.GetInstance();
+                var db = CMS.GetInstance();
                 var items = (await db.FetchAsync<關鍵字群組>(query));
                 if (!items.Any())
                 {
@@ -230,7 +230,7 @@ SELECT *
                 #endregion
 
 
-                var db = CMSWeb.DB.CMS.CMS.GetInstance();
+                var db = CMS.GetInstance();
                 if (param_CurrentPage != -1)
                 {
                     var page = (await db.PageAsync<關鍵字群組>(param_CurrentPage, param_ItemsPerPage, query));
