@@ -116,7 +116,7 @@ if (orderDirection == "asc" || orderDirection == "desc")
                     ret.Items = await db.FetchAsync<議題_基金組合>(query);
                 }
                 // Key names the id column, so the view can identify each row.
-                ret.Key = $"議題_基金組合_ID";
+                ret.Key = "議題_基金組合_ID";
                 ViewBag.Table = ret;
             }
             catch (Exception ex)
@@ -216,7 +216,7 @@ if (orderDirection == "asc" || orderDirection == "desc")
                 {
                     message = "操作成功" ,
                     statusCode = "200",
-                    callbackType = $"closeCurrent" ,
+                    callbackType = "closeCurrent" ,
                     rel = "議題_關鍵字組合",
                     navTabId = "議題_關鍵字組合",
                 };

@@ -45,7 +45,7 @@ SELECT *
 					// The search text is passed as a parameter and wrapped in % on the SQL side,
 					// so it matches anywhere in the column without the value being spliced into
 					// the SQL text.
-					query.Append($" AND [{DB.CMS.關鍵字.TableName}].{DB.CMS.關鍵字.Columns.關鍵字詞} like N'%' + @0 + N'%'", Request["關鍵字詞"].ToString());
+					query.Append($" AND [{DB.CMS.關鍵字.TableName}].{DB.CMS.關鍵字.Columns.關鍵字詞} like N'%' + @0 + N'%'", Request["關鍵字詞"]);
 				}
 				if (Request["內容描述"].Nullify() != null) {
 					query.Append($" AND [{DB.CMS.關鍵字.TableName}].{DB.CMS.關鍵字.Columns.內容描述}=@0", Request["內容描述"]);
@@ -54,7 +54,7 @@ SELECT *
 					query.Append($" AND [{DB.CMS.關鍵字.TableName}].{DB.CMS.關鍵字.Columns.有效碼}=@0", Request["有效碼"]);
 				}
 				if (Request["最後修改資料帳戶"].Nullify() != null) {
-					query.Append($" AND [{DB.CMS.關鍵字.TableName}].{DB.CMS.關鍵字.Columns.最後修改資料帳戶} like N'%' + @0 + N'%'", Request["最後修改資料帳戶"].ToString());
+					query.Append($" AND [{DB.CMS.關鍵字.TableName}].{DB.CMS.關鍵字.Columns.最後修改資料帳戶} like N'%' + @0 + N'%'", Request["最後修改資料帳戶"]);
 				}
 				if (Request["最後修改資料時間"].Nullify() != null) {
 					query.Append($" AND [{DB.CMS.關鍵字.TableName}].{DB.CMS.關鍵字.Columns.最後修改資料時間}=@0", Request["最後修改資料時間"]);

@@ -192,11 +192,11 @@ SELECT *
                 }
                 if (Request["名稱"].Nullify() != null)
                 {
-                    query.Append(String.Format(" AND [{0}].{1} like @0", "關鍵字群組", "名稱"), "%" + Request["名稱"].ToString() + "%");
+                    query.Append(String.Format(" AND [{0}].{1} like @0", "關鍵字群組", "名稱"), "%" + Request["名稱"] + "%");
                 }
                 if (Request["最後修改資料帳戶"].Nullify() != null)
                 {
-                    query.Append(String.Format(" AND [{0}].{1} like @0", "關鍵字群組", "最後修改資料帳戶"), "%" + Request["最後修改資料帳戶"].ToString() + "%");
+                    query.Append(String.Format(" AND [{0}].{1} like @0", "關鍵字群組", "最後修改資料帳戶"), "%" + Request["最後修改資料帳戶"] + "%");
                 }
                 if (Request["最後修改資料時間"].Nullify() != null)
                 {
