@@ -11,7 +11,6 @@ using Bamboo.BSTL.Extension;
 using CMSWeb.DB.CMS;
 using CMSWeb._Code.Models;
 using AsyncPoco;
-using Cms = CMSWeb.DB.CMS;
 
 namespace CMSWeb.Controllers
 {
@@ -32,27 +31,27 @@ namespace CMSWeb.Controllers
 
                 query.Append($@"
 SELECT *
-    FROM [{Cms.研報_基金組合.TableName}] 
+    FROM [{研報_基金組合.TableName}] 
     WHERE 1=1
 ");
 
 			if (Request["研報_基金組合_ID"].Nullify() != null)
 			{
-				query.Append($" AND {Cms.研報_基金組合.PrimaryKey}=@0"
+				query.Append($" AND {研報_基金組合.PrimaryKey}=@0"
 								, int.Parse(Request["研報_基金組合_ID"]));
 			}
 			else
 			{
-				throw new InvalidOperationException(Cms.研報_基金組合.PrimaryKey);
+				throw new InvalidOperationException(研報_基金組合.PrimaryKey);
 			}
 
-                query.Append($"ORDER BY {Cms.研報_基金組合.PrimaryKey} DESC");
+                query.Append($"ORDER BY {研報_基金組合.PrimaryKey} DESC");
                 
                 var db = CMS.GetInstance();
 
                 List<研報_基金組合> items = await db.FetchAsync<研報_基金組合>(query);
 
-                if (!items.Any()) { throw new InvalidOperationException(Cms.研報_基金組合.PrimaryKey); }
+                if (!items.Any()) { throw new InvalidOperationException(研報_基金組合.PrimaryKey); }
 
                  研報_基金組合 item = items.First();
 
@@ -91,27 +90,27 @@ SELECT *
 
                 query.Append($@"
 SELECT *
-    FROM [{Cms.研報_基金組合.TableName}] 
+    FROM [{研報_基金組合.TableName}] 
     WHERE 1=1
 ");
 
 				if (Request["研報_基金組合_ID"].Nullify() != null)
 				{
-					query.Append($" AND {Cms.研報_基金組合.PrimaryKey}=@0"
+					query.Append($" AND {研報_基金組合.PrimaryKey}=@0"
 									, int.Parse(Request["研報_基金組合_ID"]));
 				}
 				else
 				{
-					throw new InvalidOperationException(Cms.研報_基金組合.PrimaryKey);
+					throw new InvalidOperationException(研報_基金組合.PrimaryKey);
 				}
 
-                query.Append($"ORDER BY {Cms.研報_基金組合.PrimaryKey} DESC");
+                query.Append($"ORDER BY {研報_基金組合.PrimaryKey} DESC");
                 
                 var db = CMS.GetInstance();
 
                 List<研報_基金組合> items = await db.FetchAsync<研報_基金組合>(query);
 
-                if (!items.Any()) { throw new InvalidOperationException(Cms.研報_基金組合.PrimaryKey); }
+                if (!items.Any()) { throw new InvalidOperationException(研報_基金組合.PrimaryKey); }
 
 				研報_基金組合 item = items.First();
 
@@ -191,33 +190,33 @@ if (!string.IsNullOrEmpty(Request["最後修改資料時間"]))
 
                 query.Append($@"
 SELECT *
-    FROM [{Cms.研報_基金組合.TableName}] 
+    FROM [{研報_基金組合.TableName}] 
     WHERE 1=1
 ");
 
 				if (Request["研報_基金組合_ID"].Nullify() != null)
 				{
-					query.Append($" AND {Cms.研報_基金組合.PrimaryKey}=@0"
+					query.Append($" AND {研報_基金組合.PrimaryKey}=@0"
 									, int.Parse(Request["研報_基金組合_ID"]));
 				}
 				else
 				{
-					throw new InvalidOperationException(Cms.研報_基金組合.PrimaryKey);
+					throw new InvalidOperationException(研報_基金組合.PrimaryKey);
 				}
 
-                query.Append($" ORDER BY {Cms.研報_基金組合.PrimaryKey} DESC");
+                query.Append($" ORDER BY {研報_基金組合.PrimaryKey} DESC");
                 
                 var db = CMS.GetInstance();
 
                 List<研報_基金組合> items = await db.FetchAsync<研報_基金組合>(query);
 
-                if (!items.Any()) { throw new InvalidOperationException(Cms.研報_基金組合.PrimaryKey); }
+                if (!items.Any()) { throw new InvalidOperationException(研報_基金組合.PrimaryKey); }
 
                  研報_基金組合 item = items.First();
                 ViewBag.Item = new ItemReturn<研報_基金組合>()
                 {
                     Item = item,
-                    Key = Cms.研報_基金組合.PrimaryKey
+                    Key = 研報_基金組合.PrimaryKey
                 };
                 
                 return View(MVC.Home.Views.研報_基金組合_ItemUpdate);
