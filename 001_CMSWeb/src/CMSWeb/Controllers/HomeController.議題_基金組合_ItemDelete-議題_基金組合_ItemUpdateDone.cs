@@ -18,8 +18,8 @@ namespace CMSWeb.Controllers
         /// <summary>
         /// 議題_基金組合 ItemDelete
         /// </summary>
-        [System.Web.Mvc.HttpPost, System.Web.Mvc.ValidateAntiForgeryToken]
-        [System.Web.Mvc.Route("議題_基金組合_ItemDeleteDone")]
+        [HttpPost, ValidateAntiForgeryToken]
+        [Route("議題_基金組合_ItemDeleteDone")]
         public virtual async Task<ActionResult> 議題_基金組合_ItemDelete()
         {
             var ret = new ItemReturn<議題_基金組合>();
@@ -35,13 +35,11 @@ SELECT *
     WHERE 1=1
 ");
                 #endregion  // select
-                String p;
                 if (Request["議題_基金組合_ID"].Nullify() != null)
                 {
-                    p = Request["議題_基金組合_ID"];
-                    query.Append($@" AND {議題_基金組合.PrimaryKey}=@0", int.Parse(p));
+                    query.Append($@" AND {議題_基金組合.PrimaryKey}=@0", int.Parse(Request["議題_基金組合_ID"]));
                 } else {
-                    throw new System.InvalidOperationException("議題_基金組合_ID");
+                    throw new InvalidOperationException("議題_基金組合_ID");
                 }
 
                 query.Append($@"ORDER BY {議題_基金組合.PrimaryKey} DESC");
@@ -49,7 +47,7 @@ SELECT *
                 var db = CMS.GetInstance();
                 var items = await db.FetchAsync<議題_基金組合>(query);
                 if (!items.Any()) {
-                    throw new System.InvalidOperationException("議題_基金組合_ID");
+                    throw new InvalidOperationException("議題_基金組合_ID");
                 }
                 var item = items.First();
                 #region Delete Validation
@@ -59,21 +57,21 @@ SELECT *
                 #region Delete Trigger
                 #endregion Delete Trigger
 
-                var AjaxDone = new CMSWeb._Code.Models.AjaxDone() {
+                var ajaxDone = new CMSWeb._Code.Models.AjaxDone() {
                     message = "操作成功",
                                         statusCode = "200",
                     rel = "議題_基金組合",
                     navTabId = "議題_基金組合"
                     
                 };
-                ViewBag.AjaxDone = AjaxDone;
-                return Content(JSON.ToJSON(AjaxDone), "application/json");
+                ViewBag.AjaxDone = ajaxDone;
+                return Content(JSON.ToJSON(ajaxDone), "application/json");
             } catch (Exception ex) {
-                var AjaxDone = new CMSWeb._Code.Models.AjaxDone() {
+                var ajaxDone = new CMSWeb._Code.Models.AjaxDone() {
                     message = "操作失敗",
                     statusCode = "500"
                 };
-                return Content(JSON.ToJSON(AjaxDone), "application/json");
+                return Content(JSON.ToJSON(ajaxDone), "application/json");
             }
         }
 
@@ -82,7 +80,7 @@ SELECT *
         /// <summary>
         /// 議題_基金組合 ItemUpdate
         /// </summary>
-        [System.Web.Mvc.Route("議題_基金組合_ItemUpdate")]
+        [Route("議題_基金組合_ItemUpdate")]
         public virtual async Task<ActionResult> 議題_基金組合_ItemUpdate()
         {
             var ret = new ItemReturn<議題_基金組合>();
@@ -98,20 +96,18 @@ SELECT *
     WHERE 1=1
 ");
                 #endregion  // select
-                String p;
                 if (Request["議題_基金組合_ID"].Nullify() != null)
                 {
-                    p = Request["議題_基金組合_ID"];
-                    query.Append($@" AND {議題_基金組合.PrimaryKey}=@0", int.Parse(p));
+                    query.Append($@" AND {議題_基金組合.PrimaryKey}=@0", int.Parse(Request["議題_基金組合_ID"]));
                 } else {
-                    throw new System.InvalidOperationException("議題_基金組合_ID");
+                    throw new InvalidOperationException("議題_基金組合_ID");
                 }
                 query.Append($@"ORDER BY {議題_基金組合.PrimaryKey} DESC");
 
                 var db = CMS.GetInstance();
                 var items = await db.FetchAsync<議題_基金組合>(query);
                 if (!items.Any()) {
-                    throw new System.InvalidOperationException("議題_基金組合_ID");
+                    throw new InvalidOperationException("議題_基金組合_ID");
                 }
                 var item = items.First();
                 ret.Item = item;
@@ -129,7 +125,7 @@ SELECT *
         /// <summary>
         /// 議題_基金組合 ItemUpdateDone
         /// </summary>
-        [System.Web.Mvc.Route("議題_基金組合_ItemUpdateDone")]
+        [Route("議題_基金組合_ItemUpdateDone")]
         public virtual async Task<ActionResult> 議題_基金組合_ItemUpdateDone()
         {
             var ret = new ItemReturn<議題_基金組合>();
@@ -144,20 +140,18 @@ SELECT *
     WHERE 1=1
 ");
                 #endregion  // select
-                String p;
                 if (Request["議題_基金組合_ID"].Nullify() != null)
                 {
-                    p = Request["議題_基金組合_ID"];
-                    query.Append($@" AND {議題_基金組合.PrimaryKey}=@0", int.Parse(p));
+                    query.Append($@" AND {議題_基金組合.PrimaryKey}=@0", int.Parse(Request["議題_基金組合_ID"]));
                 } else {
-                    throw new System.InvalidOperationException("議題_基金組合_ID");
+                    throw new InvalidOperationException("議題_基金組合_ID");
                 }
                 query.Append($@"ORDER BY {議題_基金組合.PrimaryKey} DESC");
 
                 var db = CMS.GetInstance();
                 var items = await db.FetchAsync<議題_基金組合>(query);
                 if (!items.Any()) {
-                    throw new System.InvalidOperationException("議題_基金組合_ID");
+                    throw new InvalidOperationException("議題_基金組合_ID");
                 }
                 var item = items.First();
 
@@ -202,7 +196,7 @@ SELECT *
                 #region Update Trigger
                 #endregion Update Trigger
 
-                var AjaxDone = new CMSWeb._Code.Models.AjaxDone() {
+                var ajaxDone = new CMSWeb._Code.Models.AjaxDone() {
                     message = "操作成功",
                     statusCode = "200",
                     callbackType = "closeCurrent",
@@ -211,14 +205,14 @@ SELECT *
 
 
                 };
-                ViewBag.AjaxDone = AjaxDone;
-                return Content(JSON.ToJSON(AjaxDone), "application/json");
+                ViewBag.AjaxDone = ajaxDone;
+                return Content(JSON.ToJSON(ajaxDone), "application/json");
             } catch (Exception ex) {
-                var AjaxDone = new CMSWeb._Code.Models.AjaxDone() {
+                var ajaxDone = new CMSWeb._Code.Models.AjaxDone() {
                     message = "操作失敗",
                     statusCode = "500"
                 };
-                return Content(JSON.ToJSON(AjaxDone), "application/json");
+                return Content(JSON.ToJSON(ajaxDone), "application/json");
             }
 
         }

@@ -37,16 +37,15 @@ SELECT *
                 }
                 var item = items.First();
 
-                var ret2 = new ItemReturn<CMSWeb.DB.CMS.議題_關鍵字組合>{
+                ViewBag.Item = new ItemReturn<CMSWeb.DB.CMS.議題_關鍵字組合>{
                     Item = item,
                     Key = "議題_關鍵字組合_ID",
                 };
-                ViewBag.Item = ret2;
 
 
                 return View(MVC.Home.Views.議題_關鍵字組合_ItemUpdate);
            }
-           catch (System.Exception)
+           catch (Exception)
            {
                 throw;
            }
@@ -136,7 +135,7 @@ SELECT *
                 return Content(fastJSON.JSON.ToJSON(ajaxDone), "application/json");
 
            }
-           catch (System.Exception)
+           catch (Exception)
            {
                 var ajaxDone = new _Code.Models.AjaxDone{
                    message = "操作失敗",

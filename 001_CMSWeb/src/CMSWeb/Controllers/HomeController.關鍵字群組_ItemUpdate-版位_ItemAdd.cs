@@ -41,7 +41,7 @@ SELECT *
 
                 query.Append(String.Format("ORDER BY {0} DESC", "關鍵字群組_ID"));
 
-                var db = CMSWeb.DB.CMS.CMS.GetInstance();
+                var db = CMS.GetInstance();
                 var items = (await db.FetchAsync<關鍵字群組>(query));
                 if (!items.Any())
                 {
@@ -100,7 +100,7 @@ SELECT *
                 query.Append(String.Format("ORDER BY {0} DESC", "關鍵字群組_ID"));
 
 
-                var db = CMSWeb.DB.CMS.CMS.GetInstance();
+                var db = CMS.GetInstance();
                 var items = (await db.FetchAsync<關鍵字群組>(query));
                 if (!items.Any())
                 {
@@ -192,11 +192,11 @@ SELECT *
                 }
                 if (Request["名稱"].Nullify() != null)
                 {
-                    query.Append(String.Format(" AND [{0}].{1} like @0", "關鍵字群組", "名稱"), "%" + Request["名稱"].ToString() + "%");
+                    query.Append(String.Format(" AND [{0}].{1} like @0", "關鍵字群組", "名稱"), "%" + Request["名稱"] + "%");
                 }
                 if (Request["最後修改資料帳戶"].Nullify() != null)
                 {
-                    query.Append(String.Format(" AND [{0}].{1} like @0", "關鍵字群組", "最後修改資料帳戶"), "%" + Request["最後修改資料帳戶"].ToString() + "%");
+                    query.Append(String.Format(" AND [{0}].{1} like @0", "關鍵字群組", "最後修改資料帳戶"), "%" + Request["最後修改資料帳戶"] + "%");
                 }
                 if (Request["最後修改資料時間"].Nullify() != null)
                 {
@@ -230,7 +230,7 @@ SELECT *
                 #endregion
 
 
-                var db = CMSWeb.DB.CMS.CMS.GetInstance();
+                var db = CMS.GetInstance();
                 if (param_CurrentPage != -1)
                 {
                     var page = (await db.PageAsync<關鍵字群組>(param_CurrentPage, param_ItemsPerPage, query));
@@ -250,8 +250,7 @@ SELECT *
                 }
                 else if (param_CurrentPage == -1)
                 {
-                    var audits = (await db.FetchAsync<關鍵字群組>(query));
-                    ret.Items = audits;
+                    ret.Items = await db.FetchAsync<關鍵字群組>(query);
 
                 }
                 ret.Key = "關鍵字群組_ID";
