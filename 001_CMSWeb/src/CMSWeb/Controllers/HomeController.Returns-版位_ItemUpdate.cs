@@ -166,8 +166,7 @@ SELECT *
                         ret.TableInfo.NumberPerPage = page.ItemsPerPage;
                     }   else if (param_CurrentPage == -1)
                     {
-                        var items = await db.FetchAsync<CMSWeb.DB.CMS.版位>(query);
-                        ret.Items = items;
+                        ret.Items = await db.FetchAsync<CMSWeb.DB.CMS.版位>(query);
                     }
                         // The view uses Key to know which column identifies a row.
                         ret.Key = "版位_ID";

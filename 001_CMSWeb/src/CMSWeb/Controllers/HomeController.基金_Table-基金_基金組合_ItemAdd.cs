@@ -351,8 +351,7 @@ WHERE     (IsReady = 1) AND (DelRmk = 0)
                     // With pageNum = -1 every matching row is loaded in one query. PagingThumb and
                     // TableInfo stay unset on this path, so the view must cope without paging
                     // data.
-                    List<基金> items = await db.FetchAsync<基金>(query);
-                    ret.Items = items;
+                    ret.Items = await db.FetchAsync<基金>(query);
                 }
                 // Key names the id column that the view uses to identify each row.
                 ret.Key = "基金_ID";

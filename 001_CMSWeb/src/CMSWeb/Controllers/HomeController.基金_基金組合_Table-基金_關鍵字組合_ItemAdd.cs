@@ -131,8 +131,7 @@ SELECT *
             else if (param_CurrentPage == -1)
             {
                 // Fetch-all mode loads no dependent tables and sets no paging or table info.
-                var items = await db.FetchAsync<基金_基金組合>(query);
-                ret.Items = items;
+                ret.Items = await db.FetchAsync<基金_基金組合>(query);
             }
             // Tells the view which column identifies each row.
             ret.Key = "基金_基金組合_ID";

@@ -116,8 +116,7 @@ SELECT *
         // ALL for export
         else if (param_CurrentPage == -1)
         {
-          var items = await db.FetchAsync<基金_關鍵字組合>(query);
-          ret.Items = items;
+          ret.Items = await db.FetchAsync<基金_關鍵字組合>(query);
         }
         // Key
         ret.Key = "基金_關鍵字組合_ID";

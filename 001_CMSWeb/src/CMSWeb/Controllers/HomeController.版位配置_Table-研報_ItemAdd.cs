@@ -117,8 +117,7 @@ SELECT *
                 }
                 else if (param_CurrentPage == -1)
                 {
-                    var items = await db.FetchAsync<版位配置>(query);
-                    ret.Items = items;
+                    ret.Items = await db.FetchAsync<版位配置>(query);
                 }
 
                 // Tells the view which column identifies a row.
