@@ -6,7 +6,6 @@ using System.Web;
 using System.Web.Mvc;
 using System.Threading.Tasks;
 using Bamboo.BSTL.Extension;
-using CMSWeb.Controllers;
 using AsyncPoco;
 
 namespace CMSWeb.Controllers

@@ -1,5 +1,4 @@
 using Bamboo.BSTL.Extension;
-using CMSWeb.Controllers;
 using CMSWeb.DB.CMS;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using CMSWeb.Controllers;
 using System.Threading.Tasks;
 using System.Web;
 using System.Web.Mvc;

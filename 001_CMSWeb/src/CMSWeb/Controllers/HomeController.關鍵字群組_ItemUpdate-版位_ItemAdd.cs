@@ -8,7 +8,6 @@ using fastJSON;
 using CMSWeb.DB.CMS;
 using CMSWeb._Code.Models;
 using Bamboo.BSTL.Extension;
-using CMSWeb.Controllers;
 
 namespace CMSWeb.Controllers
 {
