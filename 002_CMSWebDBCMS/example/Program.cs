@@ -1,4 +1,4 @@
-// L1 example of the CMSWebDBCMS library: stores one 帳號 record through CMS.Record and reads it
+// Example of the CMSWebDBCMS library: stores one 帳號 record through CMS.Record and reads it
 // back, on the SQLite file that the "CMS" connection string in App.config names.
 using System;
 using System.Configuration;

@@ -11,17 +11,15 @@ namespace CMSWeb.DB.CMS
 		{
 			if (typeof(T) == typeof(int))
 			{
-				Sql outSql = new Sql().Append("declare @@returnParameter int;").Append(s).Append(";select @@returnParameter");
-				return outSql;
+				return new Sql().Append("declare @@returnParameter int;").Append(s).Append(";select @@returnParameter");
 			}
 			else if (typeof(T) == typeof(string))
 			{
-				Sql outSql = new Sql().Append("declare @@returnParameter NVARCHAR(MAX);").Append(s).Append(";select @@returnParameter");
-				return outSql;
+				return new Sql().Append("declare @@returnParameter NVARCHAR(MAX);").Append(s).Append(";select @@returnParameter");
 			}
 			else
 			{
-				throw new System.Exception("Not supportted");
+				throw new Exception("Not supportted");
 			}
 		}
 	}
