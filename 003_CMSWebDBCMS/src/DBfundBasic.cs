@@ -162,7 +162,7 @@ namespace CMSWeb.DB.CMS
         /// This is a non-nullable DateTime, so an instance that never sets it holds
         /// DateTime.MinValue rather than null.
         /// </summary>
-        private System.DateTime _ModifyDate;
+        private DateTime _ModifyDate;
 
         /// <summary>
         /// This is the primary key column. The caller supplies its value, because the table's key
@@ -1175,7 +1175,7 @@ namespace CMSWeb.DB.CMS
         /// set it themselves on each change.
         /// </summary>
         [AsyncPoco.Column]
-        public System.DateTime ModifyDate
+        public DateTime ModifyDate
         {
             get
             {

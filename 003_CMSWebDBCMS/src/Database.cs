@@ -12,7 +12,7 @@ namespace CMSWeb.DB.CMS
 	/// the shared one for the current async flow, so every record helper used inside the transaction
 	/// runs on the same connection.
 	/// </summary>
-	public class CMS : AsyncPoco.Database
+	public class CMS : Database
 	{
 		/// <summary>
 		/// Uses the connection string named "CMS".
@@ -93,11 +93,11 @@ namespace CMSWeb.DB.CMS
 			/// Returns the default value for the type: a boxed zero-value for value types and null
 			/// for reference types.
 			/// </summary>
-			public static object _GetDefault(System.Type type)
+			public static object _GetDefault(Type type)
 			{
 				if (type.IsValueType)
 				{
-					return System.Activator.CreateInstance(type);
+					return Activator.CreateInstance(type);
 				}
 				return null;
 			}
@@ -105,8 +105,8 @@ namespace CMSWeb.DB.CMS
 			public bool IsPKAssigned()
 			{
 				// The key is named by the PrimaryKey attribute on the class.
-				var key = (AsyncPoco.PrimaryKeyAttribute)System.Attribute.GetCustomAttribute(typeof(T), typeof(AsyncPoco.PrimaryKeyAttribute));
-				var properties = typeof(T).GetProperties().Where(r => System.Attribute.IsDefined(r, (typeof(AsyncPoco.PrimaryKeyAttribute))) || (key != null && r.Name == key.Value)).ToArray();
+				var key = (PrimaryKeyAttribute)Attribute.GetCustomAttribute(typeof(T), typeof(PrimaryKeyAttribute));
+				var properties = typeof(T).GetProperties().Where(r => Attribute.IsDefined(r, typeof(PrimaryKeyAttribute)) || (key != null && r.Name == key.Value)).ToArray();
 				foreach (var i in properties)
 				{
 					var value = typeof(T).GetProperty(i.Name).GetValue(this, null);
@@ -133,7 +133,7 @@ namespace CMSWeb.DB.CMS
 				return repo.IsNew(this);
 			}
 
-			public new Task<object> InsertAsync()
+			public Task<object> InsertAsync()
 			{
 				return repo.InsertAsync(this);
 			}
@@ -143,12 +143,12 @@ namespace CMSWeb.DB.CMS
 				return repo.UpdateAsync(this, columns);
 			}
 
-			public static new Task<int> UpdateAsync(string sql, params object[] args)
+			public static Task<int> UpdateAsync(string sql, params object[] args)
 			{
 				return repo.UpdateAsync<T>(sql, args);
 			}
 
-			public static new Task<int> UpdateAsync(Sql sql)
+			public static Task<int> UpdateAsync(Sql sql)
 			{
 				return repo.UpdateAsync<T>(sql);
 			}
@@ -158,117 +158,117 @@ namespace CMSWeb.DB.CMS
 				return repo.DeleteAsync(this);
 			}
 
-			public static new Task<int> DeleteAsync(string sql, params object[] args)
+			public static Task<int> DeleteAsync(string sql, params object[] args)
 			{
 				return repo.DeleteAsync<T>(sql, args);
 			}
 
-			public static new Task<int> DeleteAsync(Sql sql)
+			public static Task<int> DeleteAsync(Sql sql)
 			{
 				return repo.DeleteAsync<T>(sql);
 			}
 
-			public static new Task<int> DeleteAsync(object primaryKey)
+			public static Task<int> DeleteAsync(object primaryKey)
 			{
 				return repo.DeleteAsync<T>(primaryKey);
 			}
 
-			public static new Task<bool> ExistsAsync(object primaryKey)
+			public static Task<bool> ExistsAsync(object primaryKey)
 			{
 				return repo.ExistsAsync<T>(primaryKey);
 			}
 
-			public static new Task<bool> ExistsAsync(string sql, params object[] args)
+			public static Task<bool> ExistsAsync(string sql, params object[] args)
 			{
 				return repo.ExistsAsync<T>(sql, args);
 			}
 
-			public static new Task<T> SingleOrDefaultAsync(object primaryKey)
+			public static Task<T> SingleOrDefaultAsync(object primaryKey)
 			{
 				return repo.SingleOrDefaultAsync<T>(primaryKey);
 			}
 
-			public static new Task<T> SingleOrDefaultAsync(string sql, params object[] args)
+			public static Task<T> SingleOrDefaultAsync(string sql, params object[] args)
 			{
 				return repo.SingleOrDefaultAsync<T>(sql, args);
 			}
 
-			public static new Task<T> SingleOrDefaultAsync(Sql sql)
+			public static Task<T> SingleOrDefaultAsync(Sql sql)
 			{
 				return repo.SingleOrDefaultAsync<T>(sql);
 			}
 
-			public static new Task<T> FirstOrDefaultAsync(string sql, params object[] args)
+			public static Task<T> FirstOrDefaultAsync(string sql, params object[] args)
 			{
 				return repo.FirstOrDefaultAsync<T>(sql, args);
 			}
 
-			public static new Task<T> FirstOrDefaultAsync(Sql sql)
+			public static Task<T> FirstOrDefaultAsync(Sql sql)
 			{
 				return repo.FirstOrDefaultAsync<T>(sql);
 			}
 
-			public static new Task<T> SingleAsync(object primaryKey)
+			public static Task<T> SingleAsync(object primaryKey)
 			{
 				return repo.SingleAsync<T>(primaryKey);
 			}
 
-			public static new Task<T> SingleAsync(string sql, params object[] args)
+			public static Task<T> SingleAsync(string sql, params object[] args)
 			{
 				return repo.SingleAsync<T>(sql, args);
 			}
 
-			public static new Task<T> SingleAsync(Sql sql)
+			public static Task<T> SingleAsync(Sql sql)
 			{
 				return repo.SingleAsync<T>(sql);
 			}
 
-			public static new Task<T> FirstAsync(string sql, params object[] args)
+			public static Task<T> FirstAsync(string sql, params object[] args)
 			{
 				return repo.FirstAsync<T>(sql, args);
 			}
 
-			public static new Task<T> FirstAsync(Sql sql)
+			public static Task<T> FirstAsync(Sql sql)
 			{
 				return repo.FirstAsync<T>(sql);
 			}
 
-			public static new Task<List<T>> FetchAsync(string sql, params object[] args)
+			public static Task<List<T>> FetchAsync(string sql, params object[] args)
 			{
 				return repo.FetchAsync<T>(sql, args);
 			}
 
-			public static new Task<List<T>> FetchAsync(Sql sql)
+			public static Task<List<T>> FetchAsync(Sql sql)
 			{
 				return repo.FetchAsync<T>(sql);
 			}
 
-			public static new Task<List<T>> FetchAsync(long page, long itemsPerPage, string sql, params object[] args)
+			public static Task<List<T>> FetchAsync(long page, long itemsPerPage, string sql, params object[] args)
 			{
 				return repo.FetchAsync<T>(page, itemsPerPage, sql, args);
 			}
 
-			public static new Task<List<T>> FetchAsync(long page, long itemsPerPage, Sql sql)
+			public static Task<List<T>> FetchAsync(long page, long itemsPerPage, Sql sql)
 			{
 				return repo.FetchAsync<T>(page, itemsPerPage, sql);
 			}
 
-			public static new Task<List<T>> SkipTakeAsync(long skip, long take, string sql, params object[] args)
+			public static Task<List<T>> SkipTakeAsync(long skip, long take, string sql, params object[] args)
 			{
 				return repo.SkipTakeAsync<T>(skip, take, sql, args);
 			}
 
-			public static new Task<List<T>> SkipTakeAsync(long skip, long take, Sql sql)
+			public static Task<List<T>> SkipTakeAsync(long skip, long take, Sql sql)
 			{
 				return repo.SkipTakeAsync<T>(skip, take, sql);
 			}
 
-			public static new Task<AsyncPoco.Page<T>> PageAsync(long page, long itemsPerPage, string sql, params object[] args)
+			public static Task<Page<T>> PageAsync(long page, long itemsPerPage, string sql, params object[] args)
 			{
 				return repo.PageAsync<T>(page, itemsPerPage, sql, args);
 			}
 
-			public static new Task<AsyncPoco.Page<T>> PageAsync(long page, long itemsPerPage, Sql sql)
+			public static Task<Page<T>> PageAsync(long page, long itemsPerPage, Sql sql)
 			{
 				return repo.PageAsync<T>(page, itemsPerPage, sql);
 			}
@@ -648,20 +648,20 @@ namespace CMSWeb.DB.CMS
 		private string _版位區塊;
 		private string _素材標題;
 		private string _素材摘要;
-		private System.Nullable<int> _素材尺寸_寬;
-		private System.Nullable<int> _素材尺寸_高;
+		private Nullable<int> _素材尺寸_寬;
+		private Nullable<int> _素材尺寸_高;
 		private string _到達網址;
 		private string _替代文字;
 		private string _圖片path;
 		private string _HTML5碼;
-		private System.Nullable<int> _目標視窗;
-		private System.Nullable<DateTime> _放送開始時間;
-		private System.Nullable<DateTime> _放送結束時間;
+		private Nullable<int> _目標視窗;
+		private Nullable<DateTime> _放送開始時間;
+		private Nullable<DateTime> _放送結束時間;
 		private string _關鍵字組合;
-		private System.Nullable<int> _曝光率權重;
-		private System.Nullable<int> _素材有效碼;
+		private Nullable<int> _曝光率權重;
+		private Nullable<int> _素材有效碼;
 		private string _最後修改資料帳戶;
-		private System.Nullable<DateTime> _最後修改資料時間;
+		private Nullable<DateTime> _最後修改資料時間;
 
 		
 		/// <summary>
@@ -672,22 +672,22 @@ namespace CMSWeb.DB.CMS
 		[Column] public string 版位區塊 { get { return _版位區塊; } set { _版位區塊 = value; MarkColumnModified("版位區塊"); } }
 		[Column] public string 素材標題 { get { return _素材標題; } set { _素材標題 = value; MarkColumnModified("素材標題"); } }
 		[Column] public string 素材摘要 { get { return _素材摘要; } set { _素材摘要 = value; MarkColumnModified("素材摘要"); } }
-		[Column] public System.Nullable<int> 素材尺寸_寬 { get { return _素材尺寸_寬; } set { _素材尺寸_寬 = value; MarkColumnModified("素材尺寸_寬"); } }
-		[Column] public System.Nullable<int> 素材尺寸_高 { get { return _素材尺寸_高; } set { _素材尺寸_高 = value; MarkColumnModified("素材尺寸_高"); } }
+		[Column] public Nullable<int> 素材尺寸_寬 { get { return _素材尺寸_寬; } set { _素材尺寸_寬 = value; MarkColumnModified("素材尺寸_寬"); } }
+		[Column] public Nullable<int> 素材尺寸_高 { get { return _素材尺寸_高; } set { _素材尺寸_高 = value; MarkColumnModified("素材尺寸_高"); } }
 		[Column] public string 到達網址 { get { return _到達網址; } set { _到達網址 = value; MarkColumnModified("到達網址"); } }
 		[Column] public string 替代文字 { get { return _替代文字; } set { _替代文字 = value; MarkColumnModified("替代文字"); } }
 		[Column] public string 圖片path { get { return _圖片path; } set { _圖片path = value; MarkColumnModified("圖片path"); } }
 		[Column] public string HTML5碼 { get { return _HTML5碼; } set { _HTML5碼 = value; MarkColumnModified("HTML5碼"); } }
-		[Column] public System.Nullable<int> 目標視窗 { get { return _目標視窗; } set { _目標視窗 = value; MarkColumnModified("目標視窗"); } }
+		[Column] public Nullable<int> 目標視窗 { get { return _目標視窗; } set { _目標視窗 = value; MarkColumnModified("目標視窗"); } }
 		/// <summary>
 		/// Both delivery times are nullable. Null means no value is stored for the start or end.
 		/// </summary>
-		[Column] public System.Nullable<DateTime> 放送開始時間 { get { return _放送開始時間; } set { _放送開始時間 = value; MarkColumnModified("放送開始時間"); } }
-		[Column] public System.Nullable<DateTime> 放送結束時間 { get { return _放送結束時間; } set { _放送結束時間 = value; MarkColumnModified("放送結束時間"); } }
+		[Column] public Nullable<DateTime> 放送開始時間 { get { return _放送開始時間; } set { _放送開始時間 = value; MarkColumnModified("放送開始時間"); } }
+		[Column] public Nullable<DateTime> 放送結束時間 { get { return _放送結束時間; } set { _放送結束時間 = value; MarkColumnModified("放送結束時間"); } }
 		[Column] public string 關鍵字組合 { get { return _關鍵字組合; } set { _關鍵字組合 = value; MarkColumnModified("關鍵字組合"); } }
-		[Column] public System.Nullable<int> 曝光率權重 { get { return _曝光率權重; } set { _曝光率權重 = value; MarkColumnModified("曝光率權重"); } }
-		[Column] public System.Nullable<int> 素材有效碼 { get { return _素材有效碼; } set { _素材有效碼 = value; MarkColumnModified("素材有效碼"); } }
+		[Column] public Nullable<int> 曝光率權重 { get { return _曝光率權重; } set { _曝光率權重 = value; MarkColumnModified("曝光率權重"); } }
+		[Column] public Nullable<int> 素材有效碼 { get { return _素材有效碼; } set { _素材有效碼 = value; MarkColumnModified("素材有效碼"); } }
 		[Column] public string 最後修改資料帳戶 { get { return _最後修改資料帳戶; } set { _最後修改資料帳戶 = value; MarkColumnModified("最後修改資料帳戶"); } }
-		[Column] public System.Nullable<DateTime> 最後修改資料時間 { get { return _最後修改資料時間; } set { _最後修改資料時間 = value; MarkColumnModified("最後修改資料時間"); } }
+		[Column] public Nullable<DateTime> 最後修改資料時間 { get { return _最後修改資料時間; } set { _最後修改資料時間 = value; MarkColumnModified("最後修改資料時間"); } }
 	}
 }

@@ -9,7 +9,7 @@ namespace CMSWeb.DB.CMS
 	[PrimaryKey("基金_基金組合_ID")]
 	[ExplicitColumns]
     [MetadataType(typeof(Metadata))]
-	public class 基金_基金組合 : CMSWeb.DB.CMS.CMS.Record<基金_基金組合>  
+	public class 基金_基金組合 : CMS.Record<基金_基金組合>  
     {
 		private int _基金_基金組合_ID;
 		[Column]
