@@ -88,7 +88,7 @@ namespace CMSWeb.DB.CMS
 		/// </summary>
 		public class Record<T>  where T : new()
 		{
-			#region IsPAssigned
+			#region IsPKAssigned
 			/// <summary>
 			/// Returns the default value for the type: a boxed zero-value for value types and null
 			/// for reference types.
@@ -106,11 +106,11 @@ namespace CMSWeb.DB.CMS
 			{
 				// The key is named by the PrimaryKey attribute on the class.
 				var key = (PrimaryKeyAttribute)Attribute.GetCustomAttribute(typeof(T), typeof(PrimaryKeyAttribute));
-				var properties = typeof(T).GetProperties().Where(r => Attribute.IsDefined(r, typeof(PrimaryKeyAttribute)) || (key != null && r.Name == key.Value)).ToArray();
-				foreach (var i in properties)
+				var keyColumns = typeof(T).GetProperties().Where(r => Attribute.IsDefined(r, typeof(PrimaryKeyAttribute)) || (key != null && r.Name == key.Value)).ToArray();
+				foreach (var property in keyColumns)
 				{
-					var value = typeof(T).GetProperty(i.Name).GetValue(this, null);
-					if (!Equals(value, _GetDefault(i.PropertyType)))
+					var value = typeof(T).GetProperty(property.Name).GetValue(this, null);
+					if (!Equals(value, _GetDefault(property.PropertyType)))
 					{
 						return true;
 					}
@@ -351,13 +351,13 @@ namespace CMSWeb.DB.CMS
 				if (ModifiedColumns.Any())
 				{
 					// Update modified columns
-					int retv = await repo.UpdateAsync(this, ModifiedColumns.Keys);
+					int updatedRows = await repo.UpdateAsync(this, ModifiedColumns.Keys);
 
 					// Reset modified flags
 					ModifiedColumns.Clear();
 
 					// Done
-					return retv;
+					return updatedRows;
 				}
 
 				return 0;
