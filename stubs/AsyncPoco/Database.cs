@@ -19,7 +19,6 @@ namespace AsyncPoco
 		readonly string _connectionString;
 		SqliteConnection _connection;
 		int _connectionDepth;
-		SqliteTransaction _transaction;
 
 		/// <summary>
 		/// The connection string of that name from the configuration. Mono.Data.Sqlite expands
@@ -35,28 +34,6 @@ namespace AsyncPoco
 		public virtual void OnBeginTransaction() { }
 
 		public virtual void OnEndTransaction() { }
-
-		public void BeginTransaction()
-		{
-			_transaction = Open().BeginTransaction();
-			OnBeginTransaction();
-		}
-
-		public void CompleteTransaction() { EndTransaction(true); }
-
-		public void AbortTransaction() { EndTransaction(false); }
-
-		void EndTransaction(bool commit)
-		{
-			if (commit)
-				_transaction.Commit();
-			else
-				_transaction.Rollback();
-			_transaction.Dispose();
-			_transaction = null;
-			OnEndTransaction();
-			Close();
-		}
 
 		#endregion
 
@@ -331,7 +308,6 @@ namespace AsyncPoco
 		{
 			SqliteCommand cmd = conn.CreateCommand();
 			cmd.CommandText = SqliteDialect.Rewrite(sql);
-			cmd.Transaction = _transaction;
 			if (args != null)
 				for (int i = 0; i < args.Length; i++)
 					cmd.Parameters.Add(new SqliteParameter("@" + i, PocoData.ToDbValue(args[i]) ?? DBNull.Value));
